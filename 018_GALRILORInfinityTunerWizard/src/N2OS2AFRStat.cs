@@ -1,0 +1,18 @@
+using System.Linq;
+
+namespace GALRILOR.InfinityTuner.Wizard
+{
+    public class N2OS2AFRStat : CalibrationOptionBase<N2OLambdaFeedbackValues>
+    {
+        /// <summary>
+        /// Lambda feedback setting for stage 2, stored as an integer.
+        /// </summary>
+        public const string NAME = "Stage 2 Lambda Feedback";
+
+        protected override bool SaveToModelCore()
+        {
+            // The same integer is written both as the test output and as the initial value.
+            return ELGenericItem.SetBothTestOutputAndInitialValue(UsedELItemNames.First(), (int)Value);
+        }
+    }
+}
