@@ -579,9 +579,10 @@ namespace GALRILOR.Database
         /// A parent that is not an IWin32Window becomes null, so the dialog is shown without an
         /// owner.
         /// </summary>
-        public static InfinityTunerWizardScript GetUserSelectedWizardScript(object parentWindow, string matchedScriptName, InfinityTunerWizardTypes wizardType)
+        public static InfinityTunerWizardScript GetUserSelectedWizardScript(object parentWindow, string matchedScriptName, InfinityTunerWizardTypes wizardType,
+            Func<InfinityTunerWizardScript, bool> filter = null)
         {
-            using (var dlg = new WizardScriptSelectionForm(matchedScriptName, wizardType))
+            using (var dlg = new WizardScriptSelectionForm(matchedScriptName, wizardType, filter))
             {
                 if (dlg.ShowDialog(parentWindow as IWin32Window) == DialogResult.OK)
                     return dlg.SelectedWizardScript;

@@ -34,10 +34,6 @@ namespace GALRILOR.Metric
 					_unitDisplayNameWithSymbolToUnit.Add(HelperMethods.GetDisplayNameWithSymbol(unit), unit);
 				}
 			}
-
-			// The single selection form is reused by every GetUserSelectedUnit call, so its state
-			// carries over between dialogs.
-			_unitSelectionForm = new UnitSelectionForm();
 		}
 
 		public static string XmlFileName { get; private set; }
@@ -53,7 +49,7 @@ namespace GALRILOR.Metric
 		/// </summary>
 		public static void InitWithUnitsXML(bool showUnitsWarning)
 		{
-			XmlFileName = string.Format( "{0}\\{1}", AssemblyDirectory, XML_FILE_NAME);
+			XmlFileName = System.IO.Path.Combine(AssemblyDirectory, XML_FILE_NAME);
 			if (!ReadFromXML(XmlFileName, showUnitsWarning))
 			{
 				_idToUnitDict = new SerializableDictionary();
@@ -92,7 +88,8 @@ namespace GALRILOR.Metric
 		{
 			if (!System.IO.File.Exists(fileName))
 			{
-				MessageBox.Show(string.Format("File doesn't exist: {0}", fileName));
+				if (showUnitsWarning)
+					MessageBox.Show(string.Format("File doesn't exist: {0}", fileName));
 				return false;
 			}
 
@@ -104,7 +101,8 @@ namespace GALRILOR.Metric
 			}
 			if (_idToUnitDict == null)
 			{
-				MessageBox.Show("Cannot deserialize file");
+				if (showUnitsWarning)
+					MessageBox.Show("Cannot deserialize file");
 				return false;
 			}
 			
@@ -203,6 +201,9 @@ namespace GALRILOR.Metric
 
 		public static IUnit GetUserSelectedUnit(IWin32Window parentWindow, IUnit inputUnit, string desiredQuantityName)
 		{
+			// The single selection form is made on first use (not in the static constructor, which
+			// needs no display) and reused by every call, so its state carries over between dialogs.
+			_unitSelectionForm = _unitSelectionForm ?? new UnitSelectionForm();
 			_unitSelectionForm.SetSelectedUnit(inputUnit, desiredQuantityName);
 			// Cancel or closing the dialog returns the input unit unchanged, so callers cannot
 			// tell a cancel from choosing the same unit.

@@ -171,7 +171,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.EEU.Server
     }
 
     [Serializable]
-    public class PI_EEUPlugin
+    public class PI_EEUPlugin : ISource
     {
         protected SourceDescriptor Descriptor_;
         protected SourceDescriptor.SourceStateChanger SourceStateChanger_;
@@ -287,6 +287,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.EEU.Server
         {
             get { return Descriptor_; }
         }
+
+        public bool Enabled { set { } }
     }
 
 

@@ -315,11 +315,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             // The event type and index are written before the trigger rises, so the controller
             // already holds the target output when the pulse starts. Any failed write stops the
             // sequence and reports failure.
-            if (!ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(_diagnosticsCal.OutputDiagnosticsEventName, ELStructFieldNames.EventType), type))
+            if (!ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(_diagnosticsCal.OutputDiagnosticsEventName, ELStructFieldNames.event_type), type))
             {
                 return false;
             }
-            if (!ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(_diagnosticsCal.OutputDiagnosticsEventName, ELStructFieldNames.EventIndex), value))
+            if (!ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(_diagnosticsCal.OutputDiagnosticsEventName, ELStructFieldNames.event_index), value))
             {
                 return false;
             }

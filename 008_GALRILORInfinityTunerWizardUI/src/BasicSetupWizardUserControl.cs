@@ -117,7 +117,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                               "\r\n" +
                               "Note that selecting Analog MAF (0-5V) or Frequency MAF (digital) for Airflow Calculation Method disables VE Table Load Axis Selection. Likewise, selecting VE for Airflow Calculation Method disables modifications to the Mass Airflow Wizard.";
             // bind title and CalibrationOption of "Engine Displacement (L)"
-            UIRowsHelper.BindToOption(
+            BindingHelper.AddBindingSingleDecimal(
                 this.numericUpDown_EngineDisplacement,
                 WizardManager.GetInstance().Calibration.GetOption("Engine Displacement (L)"));
 
@@ -185,8 +185,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 // throws InvalidCastException.
                 var val = (AirflowCalculationMethods)e.Value;
                 // The enum is turned into a bool, so the VE axis panel shows only for
-                // StandardSpeedDensity and hides for the MAF methods described in PanelText.
-                e.Value = val == AirflowCalculationMethods.StandardSpeedDensity;
+                // SpeedDensity and hides for the MAF methods described in PanelText.
+                e.Value = val == AirflowCalculationMethods.SpeedDensity;
             };
             panel_VEAxis.DataBindings.Add(bindAirflowMethodFormatted);
 
@@ -232,7 +232,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 firOrd.PropertyChanged -= HandleFOPropertyChanged;
             }
 
-            UIRowsHelper.Unbind(
+            BindingHelper.RemoveDataBindings(
                 this.numericUpDown_EngineDisplacement);
             
             BindingHelper.RemoveDataBindings(

@@ -32,6 +32,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         /// <summary>
         /// Bindings are only removed, never disposed; controls keep their last displayed values.
         /// </summary>
+        public static void RemoveDataBindings(params Control[] controls)
+        {
+            RemoveDataBindings((IEnumerable<Control>)controls);
+        }
+
         public static void RemoveDataBindings(IEnumerable<Control> controls)
         {
             foreach(var c in controls)

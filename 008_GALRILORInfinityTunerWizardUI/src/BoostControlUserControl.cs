@@ -151,7 +151,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             binding.Format += (object o, ConvertEventArgs e) =>
             {
                 if (e.DesiredType == typeof(bool))
-                    e.Value = ((BoostModes)e.Value == BoostModes.TARGET_VS_TABLE);
+                    e.Value = ((BoostModes)e.Value == BoostModes.BoostByTargetTable);
             };
             return binding;
         }
@@ -167,7 +167,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             binding.Format += (object o, ConvertEventArgs e) =>
             {
                 if (e.DesiredType == typeof(bool))
-                    e.Value = ((BoostModes)e.Value == BoostModes.TARGET_VS_TIME);
+                    e.Value = ((BoostModes)e.Value == BoostModes.BoostByTime);
             };
             return binding;
         }

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using GALRILOR.Database;
+using GALRILOR.UI;
 using GALRILOR.InfinityTuner.Wizard;
 using GALRILOR.Common;
 
@@ -135,13 +136,13 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             Func<Binding> MakeIFOVisibleBinding = delegate()
             {
                 // Formatting is enabled so that the Format handler can turn the enum into a bool.
-                // Only DIS shows the injector firing order.
+                // Only WastedSpark shows the injector firing order.
                 var visibleBinding = new Binding( "Visible", cal.GetOptionAs<IgnitionType>( "Ignition Type" ), "Value", true, DataSourceUpdateMode.OnPropertyChanged );
 
                 visibleBinding.Format += ( object o, ConvertEventArgs e ) =>
                 {
                     var value = (IgnitionTypes)e.Value;
-                    e.Value = value == IgnitionTypes.DIS;
+                    e.Value = value == IgnitionTypes.WastedSpark;
                 };
 
                 visibleBinding.Parse += ( object o, ConvertEventArgs e ) =>
@@ -201,7 +202,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                                    afBinding.Format += ( object o, ConvertEventArgs e ) =>
                                                                            {
                                                                                var set  = (AirflowCalculationMethods)e.Value;
-                                                                               e.Value = set == AirflowCalculationMethods.CALCULATED_INTERNALLY;
+                                                                               e.Value = set == AirflowCalculationMethods.SpeedDensity;
                                                                            };
 
                                                    afBinding.Parse += ( object o, ConvertEventArgs e ) =>
@@ -314,7 +315,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
         /// <summary>
         /// This keeps spark events per cycle in step with the ignition type on any property change.
-        /// MP_COIL takes the cylinder count, for example 6 cylinders gives 6. SES gives 1 and DIS
+        /// Sequential takes the cylinder count, for example 6 cylinders gives 6. Distributed gives 1 and WastedSpark
         /// gives 2. Other types leave the value as it is.
         /// </summary>
         void HandleITPropertyChanged( object o, PropertyChangedEventArgs e )
@@ -328,11 +329,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             if (sparksPerCycleItem != null)
         	{
                 sparksPerCycle = cal.GetOptionAs<Int32CalibrationOptionFromNoOp>( SPARKS_PER_CYCLE );
-                if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.MP_COIL) 
+                if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.Sequential) 
                     sparksPerCycle.Value = (int) cal.GetOptionAs<CylinderCount>("Number of Cylinders").Value;
-                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.SES) 
+                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.Distributed) 
                     sparksPerCycle.Value = 1;
-                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.DIS) 
+                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.WastedSpark) 
                     sparksPerCycle.Value = 2;
             }
         }
@@ -352,11 +353,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             {
                 sparksPerCycle = cal.GetOptionAs<Int32CalibrationOptionFromNoOp>( SPARKS_PER_CYCLE );
 
-                if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.MP_COIL)
+                if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.Sequential)
                     sparksPerCycle.Value = (int) cal.GetOptionAs<CylinderCount>("Number of Cylinders").Value;
-                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.SES) 
+                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.Distributed) 
                     sparksPerCycle.Value = 1;
-                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.DIS) 
+                else if (cal.GetOptionAs<IgnitionType>("Ignition Type").Value == IgnitionTypes.WastedSpark) 
                     sparksPerCycle.Value = 2;
             }
         }

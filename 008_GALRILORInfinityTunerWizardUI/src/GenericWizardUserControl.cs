@@ -227,6 +227,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             var wizardDefinition = WizardManager.GetInstance().Calibration.ModelInfo.GetUIDefinitionContent(this.WizardName);
 
             var content = UIRowsHelper.CreateNew();
+            this.AddStockRows(content);
             {
                 if (wizardDefinition["ui_rows"] != null)
                 {
@@ -256,6 +257,13 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             this.IsCalibrationLoaded = true;
         }
 
+        /// <summary>
+        /// Stock pages put their own rows here, above the rows of the page definition.
+        /// </summary>
+        protected virtual void AddStockRows(IList<Tuple<Control, Control, Control>> rows)
+        {
+        }
+
         public void UnloadCalibration()
         {
             if (!this.IsCalibrationLoaded) { return; }
@@ -278,7 +286,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
         #region Implements ILiveDataSubscriber
 
-        public void RefreshLiveData()
+        public virtual void RefreshLiveData()
         {
             if (_liveValueConditioner != null)
             {
@@ -293,7 +301,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         /// <summary>
         /// Only the engine-speed mode has a channel, so the other modes register nothing.
         /// </summary>
-        public void DoBeforeDisactive()
+        public virtual void DoBeforeDisactive()
         {
             if (_liveValueConditioner != null)
             {
@@ -305,7 +313,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         {
         }
 
-        public void DoBeforeActive()
+        public virtual void DoBeforeActive()
         {
             if (_liveValueConditioner != null)
             {
@@ -521,7 +529,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     {
                         // Any other action leaves the button with no click handler.
                         case "Drive by Wire Form":     // it means showing Drive by Wire Form
-                            btn.Click += delegate(object o, EventArgs e) { WizardManager.GetInstance().ShowWizardForm(WizardFormTypes.DriveByWireForm); };
+                            btn.Click += delegate(object o, EventArgs e) { WizardManager.GetInstance().ShowWizardForm(WizardFormTypes.DBWSetupForm); };
                             break;
                         case "Pin Out Form":
                             btn.Click += delegate(object o, EventArgs e) { WizardManager.GetInstance().ShowWizardForm(WizardFormTypes.PinOutForm); };

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GALRILOR.InfinityTuner.Wizard.Core;
 
 namespace GALRILOR.InfinityTuner.Wizard.UI
 {

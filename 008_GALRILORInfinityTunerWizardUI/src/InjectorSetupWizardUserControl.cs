@@ -438,7 +438,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                 bool Is3rdStage = WizardManager.GetInstance().Calibration.GetOptionAs<Injector3rdStageEnabled>(Injector3rdStageEnabled.GetName(inum)).Value;
 
                                 // Secondary OR Third.
-                                rtype = Is3rdStage ? RotaryInjectorTypes.SecondaryThird : RotaryInjectorTypes.Secondary;
+                                rtype = Is3rdStage ? RotaryInjectorTypes.ThirdStage : RotaryInjectorTypes.Secondary;
                             }
 
                             return ValueStringConverters.RotaryInjectorTypeConverter(rtype);
@@ -679,7 +679,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     if (inum >= 4)
                     {
                         // Rotary mapping: Primary stores Primary with 3rd stage off, Secondary
-                        // stores Secondary with it off, and SecondaryThird stores Secondary with
+                        // stores Secondary with it off, and ThirdStage stores Secondary with
                         // it on.
                         RotaryInjectorTypes rtype = (RotaryInjectorTypes)cb.SelectedValue;
 
@@ -691,7 +691,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                         WizardManager.GetInstance().Calibration.GetOptionAs<InjectorCount>("Number of Injectors").SetInjectorType(inum, type);
 
                         // Set 3rd.
-                        bool Is3rdStage = rtype == RotaryInjectorTypes.SecondaryThird ? true : false;
+                        bool Is3rdStage = rtype == RotaryInjectorTypes.ThirdStage ? true : false;
                         WizardManager.GetInstance().Calibration.GetOptionAs<Injector3rdStageEnabled>(Injector3rdStageEnabled.GetName(inum)).Value = Is3rdStage;
                     }
                     else

@@ -281,7 +281,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                         // tempLiveValCondition is passed by ref across all rows, so a conditioner
                         // set while parsing one row is visible to the rows parsed after it. The
                         // definition must hold a "ui_rows" list.
-                        IList<Tuple<Control, Control, Control>> wizardRow =
+                        var wizardRow =
                             GenericWizardUserControl.ParseAndCreateUIRows(row, Font.FontFamily, 
                             ref tempLiveValCondition, wizardUiRows,null);
                         UIRowsHelper.AddRange(uiRows, wizardRow);

@@ -89,7 +89,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             foreach (string k in _dataSink.Keys)
             {
                 val = 0f;
-                if (ELGenericItem.GetOutputValueLive(k, out val))
+                if (ELGenericItem.GetOutputValueLive(k, ref val))
                 {
                     // The indexer adds the key back if it was removed after the snapshot.
                     _dataSink[k] = val;

@@ -350,7 +350,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 		{
 			var o = (LogbookItem)e.Model;
 			var option = o.Option;
-			ushort id = MetricSystem.GetUserSelectedUnitID(this.ParentForm, option.DisplayUnitID, MetricSystem.GetQuantityName(option.DisplayUnitID));
+			ushort id = MetricSystem.GetUserSelectedUnitID(this, option.DisplayUnitID, MetricSystem.GetQuantityName(option.DisplayUnitID));
 			WizardManager.GetInstance().ChangeUnit(id, false);
 		}
 

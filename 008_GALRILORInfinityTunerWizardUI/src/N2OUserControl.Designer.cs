@@ -150,7 +150,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OLambdaFeedbackValues s = (N2OLambdaFeedbackValues)e.Value;
-                    e.Value = (s == N2OLambdaFeedbackValues.O2) ? true : false;
+                    e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
                 return b;
@@ -190,7 +190,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OEnableValues s = (N2OEnableValues)e.Value;
-                    e.Value = ((int)s >= (int)N2OEnableValues.Stage1Only);
+                    e.Value = ((int)s >= (int)N2OEnableValues.Enable1StageN2OSol);
                 };
 
                 return b;
@@ -228,7 +228,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OLambdaFeedbackValues s = (N2OLambdaFeedbackValues)e.Value;
-                    e.Value = (s == N2OLambdaFeedbackValues.O2) ? true : false;
+                    e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
                 return b;
@@ -268,7 +268,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OEnableValues s = (N2OEnableValues)e.Value;
-                    e.Value = (((int)s > (int)N2OEnableValues.Stage1Only) && (s != N2OEnableValues.OneStageSLAL120));
+                    e.Value = (((int)s > (int)N2OEnableValues.Enable1StageN2OSol) && (s != N2OEnableValues.Enable1StageN2OFuel));
                 };
 
                 return b;
@@ -306,7 +306,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OLambdaFeedbackValues s = (N2OLambdaFeedbackValues)e.Value;
-                    e.Value = (s == N2OLambdaFeedbackValues.O2) ? true : false;
+                    e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
                 return b;
@@ -384,7 +384,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OLambdaFeedbackValues s = (N2OLambdaFeedbackValues)e.Value;
-                    e.Value = (s == N2OLambdaFeedbackValues.O2) ? true : false;
+                    e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
                 return b;
@@ -482,7 +482,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OEnableValues s = (N2OEnableValues)e.Value;
-                    e.Value = (s >= N2OEnableValues.Stage1Only);
+                    e.Value = (s >= N2OEnableValues.Enable1StageN2OSol);
                 };
 
                 return b;
@@ -500,7 +500,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
                     N2OEnableValues s = (N2OEnableValues)e.Value;
-                    e.Value = (s == N2OEnableValues.Stage2PlusDry || s == N2OEnableValues.OneStageSLAL120);
+                    e.Value = (s == N2OEnableValues.Enable2StageN2OFuel || s == N2OEnableValues.Enable1StageN2OFuel);
                 };
 
                 return b;

@@ -41,7 +41,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
             switch (option.DataType)
             {
-                case OptionDataType.SingleFloat:
+                case OptionDataType.Single:
                     {
                         ICalibrationOptionBase<float> optionT = (ICalibrationOptionBase<float>)option;
                         BindingHelper.AddBindingSameDataType(this, "DecimalPlaces", option, "DisplayDecimalPlaces");
@@ -56,7 +56,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                         break;
                     }
 
-                case OptionDataType.SingleInt32:
+                case OptionDataType.Int32:
                     {
                         ICalibrationOptionBase<int> optionT = (ICalibrationOptionBase<int>)option;
                         BindingHelper.AddBindingSameDataType(this, "DecimalPlaces", option, "DisplayDecimalPlaces");
@@ -67,7 +67,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                         break;
                     }
 
-                case OptionDataType.SingleUInt8:
+                case OptionDataType.Byte:
                     {
                         ICalibrationOptionBase<byte> optionT = (ICalibrationOptionBase<byte>)option;
                         BindingHelper.AddBindingSameDataType(this, "DecimalPlaces", option, "DisplayDecimalPlaces");

@@ -214,7 +214,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI {
                             string input;
                             // A 1D table names its input as a byte index into Inputs. A failed
                             // read or an unknown index leaves the pin unassigned.
-                            if (ELGenericItem.GetByteValue(new Tuple<string, ELStructFieldNames>(itemName, ELStructFieldNames.Input), ref inputIndex)
+                            if (ELGenericItem.GetByteValue(new Tuple<string, ELStructFieldNames>(itemName, ELStructFieldNames.axis_selector), ref inputIndex)
                                 && channelDef.Inputs.TryGetValue(inputIndex, out input)
                                 && string.Equals(input, pinChannel)) {
                                 AssignFunction(pin, itemName);

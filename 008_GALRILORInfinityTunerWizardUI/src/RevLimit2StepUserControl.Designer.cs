@@ -38,7 +38,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             this.twoStepInputMethodsRadioGroup1.Radio1Text = "radioButton1";
             this.twoStepInputMethodsRadioGroup1.Radio2Text = "radioButton2";
             this.twoStepInputMethodsRadioGroup1.Radio3Text = "radioButton3";
-            this.twoStepInputMethodsRadioGroup1.SelectedMethod = GALRILOR.InfinityTuner.Wizard.TwoStepInputMethods.Switch;
+            this.twoStepInputMethodsRadioGroup1.SelectedMethod = GALRILOR.InfinityTuner.Wizard.TwoStepInputMethods.ActiveWhen12V;
             this.twoStepInputMethodsRadioGroup1.Size = new System.Drawing.Size(361, 71);
             this.twoStepInputMethodsRadioGroup1.TabIndex = 46;
             // 

@@ -102,9 +102,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             // The first two captions are fixed. The third follows the maximum-speed option through
             // the binding below.
             twoStepInputMethodsRadioGroup1.Radio1Text =
-                ValueStringConverters.TwoStepInputMethodsConverter(TwoStepInputMethods.Switch);
+                ValueStringConverters.TwoStepInputMethodsConverter(TwoStepInputMethods.ActiveWhen12V);
             twoStepInputMethodsRadioGroup1.Radio2Text =
-                ValueStringConverters.TwoStepInputMethodsConverter(TwoStepInputMethods.TPS);
+                ValueStringConverters.TwoStepInputMethodsConverter(TwoStepInputMethods.DisableWhen12V);
             Binding b = new Binding("Radio3Text", cal.GetOption("2 Step Maximum Vehicle Speed"), "Value", false, DataSourceUpdateMode.OnPropertyChanged);
             // The format handler runs whenever the speed option pushes a value to the control. It
             // only rewrites string targets, and reads the display-unit value and symbol instead of

@@ -1,6 +1,7 @@
 namespace GALRILOR.InfinityTuner.Wizard.UI
 {
     using GALRILOR.Common;
+    using System.Linq;
 
     /// <summary>
     /// A manager that contains all stock IWizardUserControl in this assembly.

@@ -108,7 +108,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 				case TwoStepInputMethods.ActiveWhen12V:
 					radioButton_ActiveWhen12V.Checked = true;
 					break;
-				case TwoStepInputMethods.DisabledWhen12V:
+				case TwoStepInputMethods.DisableWhen12V:
 					radioButton_DisabledWhen12V.Checked = true;
 					break;
 				case TwoStepInputMethods.IgnoreSwitchInput:
@@ -124,7 +124,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 			if (radioButton_ActiveWhen12V.Checked)
 				return TwoStepInputMethods.ActiveWhen12V;
 			if (radioButton_DisabledWhen12V.Checked)
-				return TwoStepInputMethods.DisabledWhen12V;
+				return TwoStepInputMethods.DisableWhen12V;
 			return TwoStepInputMethods.IgnoreSwitchInput;
 		}
 

@@ -75,23 +75,23 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             else
                 switch (control.DataType)
                 {
-                    case OptionDataType.combo:
-                    case OptionDataType.multiplelists:
-                    case OptionDataType.text2:
+                    case OptionDataType.Enum:
+                    case OptionDataType.ByteAsEnum:
+                    case OptionDataType.StringAsEnum:
                         uirows.Add(CreateLabelForOptionName(control.Name), CreateOptionBoundComboBox(control),
                             CreateOptionBoundLabelForUnitsSysmbolAndComments(control));
                         break;
-                    case OptionDataType.logic:
+                    case OptionDataType.Boolean:
                         uirows.Add(CreateLabelForOptionName(control.Name), CreateOptionBoundCheckBox(control),
                             CreateOptionBoundLabelForUnitsSysmbolAndComments(control));
                         break;
-                    case OptionDataType._12428bit:
-                    case OptionDataType.real:
-                    case OptionDataType.number:
+                    case OptionDataType.Byte:
+                    case OptionDataType.Single:
+                    case OptionDataType.Int32:
                         uirows.Add(CreateLabelForOptionName(control.Name), CreateOptionBoundNumericUpDown(control),
                             CreateOptionBoundLabelForUnitsSysmbolAndComments(control));
                         break;
-                    case OptionDataType.range:
+                    case OptionDataType.Range:
                         {
                             // A range option's name must hold a '|' between the lower and upper
                             // captions. Without it, names[1] throws IndexOutOfRangeException.
@@ -223,7 +223,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             return uirows.Add(CreateLabel(text, initializer), null);
         }
 
-        public static IList<Tuple<Control, Control, Control>> AddSpacer(this IList<Tuple<Control, Control, Control>> uirows, int value)
+        public static IList<Tuple<Control, Control, Control>> AddSpacer(this IList<Tuple<Control, Control, Control>> uirows, int value = 1)
         {
             // A value of zero or less adds no rows.
             for (int i = 0; i < value; i++)

@@ -837,7 +837,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             try
             {
                 // Get the calibration for the connected model
-                var modelInfo = WizardManager.GetInstance().GetModelInfoFromModel(out msg, overwriteExistingITW: true);
+                var modelInfo = WizardManager.GetInstance().GetModelInfoFromModel(out msg, rereadItwiz: true);
                 if (modelInfo == null)
                 {
                     this.WhyCalibrationIsNotLoaded = msg;

@@ -7,6 +7,10 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         /// </summary>
         Normal,
         Upgrade,
-        Import
+        Import,
+        // the host's names for the same states (ELMediator: upgrade, import, back to normal)
+        Enable = Normal,
+        ProhibitedSelf = Upgrade,
+        ProhibitedAll = Import
     }
 }

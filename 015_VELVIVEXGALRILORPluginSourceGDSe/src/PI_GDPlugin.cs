@@ -7,7 +7,7 @@ using VELVIVEX.GALRILOR.Plugin.Source.GD.Shared;
 namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
 {
     [System.Serializable]
-    public class PI_GDPlugin
+    public class PI_GDPlugin : ISource
     {
         protected SourceDescriptor Descriptor_;
         private SourceDescriptor.SourceStateChanger SourceStateChanger_;
@@ -105,6 +105,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
                 return Descriptor_;
             }
         }
+
+        public bool Enabled { set { } }
         #endregion
 
         class MyGDAction : GDAction

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GALRILOR.InfinityTuner.Wizard.Core;
-using GALRILOR.Metric.ValueString;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -162,11 +160,11 @@ namespace GALRILOR.InfinityTuner.Wizard
             switch (axis)
             {
                 case AxisSelection.Axis_1D:
-                    return ELStructFieldNames.AXIS_SELECT_1D;
+                    return ELStructFieldNames.axis_selector;
                 case AxisSelection.Axis_2D_x:
-                    return ELStructFieldNames.AXIS_SELECT_2DX;
+                    return ELStructFieldNames.axis0_selector;
                 case AxisSelection.Axis_2D_y:
-                    return ELStructFieldNames.AXIS_SELECT_2DY;
+                    return ELStructFieldNames.axis1_selector;
                 default:
                     throw new NotImplementedException(axis.ToString());
             }

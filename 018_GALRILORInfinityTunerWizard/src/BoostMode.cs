@@ -5,6 +5,17 @@ namespace GALRILOR.InfinityTuner.Wizard
     {
         public const string NAME = "Boost Mode";
 
+        public BoostMode(IOptionsContainer cal)
+            : base(cal, NAME, BoostModes.BoostByTargetTable, BoostModes.BoostByTime, new[] { SetupWizardTypes.BoostControl }, new[] { ELItemNames.BoostTimebase_Enable },
+                ValueStringConverters.BoostModesParser, ValueStringConverters.BoostModesConverter)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref BoostModes readin)
+        {
+            return ReadEnumFromOutputValue(UsedELItemNames.First(), ref readin);
+        }
+
         /// <summary>
         /// Saves the enum's numeric value as a float into both the test output and the initial
         /// value of the first item.

@@ -69,6 +69,14 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// </summary>
         public byte[] SecondaryInjectorNumbers { get; private set; }
 
+        public InjectorCount(IOptionsContainer cal)
+            : base(cal, NAME, (byte)1, (byte)12, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description, ELItemNames.Fuel_System },
+                ValueStringConverters.ByteParser, null, 1f)
+        {
+            ValueStringSelections = CalcValueStringSelections();
+            ResetPrimaryAndSecondary();
+        }
+
         /// <summary>
         /// Factor 0 returns the value unchanged. The cast truncates the sum to a byte, so results
         /// above 255 wrap.
@@ -104,7 +112,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         {
             // Number of injectors is top level item, and LambdaStaged (OutputInjectMap) has the injector numbers
             if (!ELGenericItem.GetByteValue(
-                Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.NumInjectors), ref readin))
+                Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.num_injectors), ref readin))
             {
                 return false;
             }
@@ -159,7 +167,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         {
             // Set injector count, in top level option (ECU Settings)
             if (!ELGenericItem.SetByteValue(
-                Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.NumInjectors), Value))
+                Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.num_injectors), Value))
             {
                 return false;
             }

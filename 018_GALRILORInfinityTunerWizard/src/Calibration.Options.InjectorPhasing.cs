@@ -8,6 +8,13 @@ namespace GALRILOR.InfinityTuner.Wizard
     /// </summary>
     public class InjectorPhasing : CalibrationOptionBase<float>
     {
+        public InjectorPhasing(byte injectorNumber, IOptionsContainer cal)
+            : base(cal, FormatName(injectorNumber), 0f, 719f, new[] { SetupWizardTypes.Injector }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.SingleParser, ValueStringConverters.SingleConverter, 0.1f)
+        {
+            InjectorNumber = injectorNumber;
+        }
+
         public override float CalcValueIncreasedByResolution(float value, int factor)
         {
             if (factor == 0)
@@ -23,7 +30,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         {
             float[] phasingArray = null;
             bool result = ELGenericItem.GetArray(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.InjectorPhasing), ref phasingArray);
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.injector_base_timings), ref phasingArray);
             if (phasingArray != null)
             {
                 // An array too short for this injector reads as 0. With a null array readin is
@@ -37,7 +44,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         {
             float[] phasingArray = null;
             if (!ELGenericItem.GetArray(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.InjectorPhasing), ref phasingArray))
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.injector_base_timings), ref phasingArray))
             {
                 return false;
             }
@@ -46,7 +53,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             // Unlike the read, a too-short array throws IndexOutOfRangeException here.
             phasingArray[InjectorNumber] = Value;
             return ELGenericItem.SetArray(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.InjectorPhasing), phasingArray);
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.injector_base_timings), phasingArray);
         }
 
         public override void RegisterDependencyEvents()

@@ -60,7 +60,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             }
             else
             {
-                nearestValue = NumericConverter.ToSingle((int)val / 10);
+                nearestValue = NumericConverter.ToSingle((double)((int)val / 10));
             }
             return isValid ? 0 : -1;
         }

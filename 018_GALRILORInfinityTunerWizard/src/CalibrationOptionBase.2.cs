@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using GALRILOR.Code.Framework.Tuner.Common.AECL;
-using GALRILOR.Code.Framework.Tuner.Common.AECL.Utilities;
-using GALRILOR.Code.Framework.Tuner.Data.Common.AECL.Utilities;
-using GALRILOR.Code.Framework.Tuner.UIWizard.Core.WizardHost.Data.CalibrationOptions;
-using GALRILOR.InfinityTuner.Wizard.Core.Data.AssemblyOutputCalibration;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -69,9 +63,9 @@ namespace GALRILOR.InfinityTuner.Wizard
             float[][] resultArray = null;
             //If failed, try the prediction way
             var isPredicted = ELGenericItem.PredictSetArrayResult(Tuple.Create(UsedELItemNames.First(),
-                ELStructFieldNames.ArrayValue),
+                ELStructFieldNames.value_2D),
                 readInSrcUnit,
-                out resultArray);
+                ref resultArray);
             if (!isPredicted)
             {
                 //If the prediction failed, there is nothing to do here.
@@ -157,12 +151,12 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         protected override bool ReadFromModelCore(ref float[][] readin)
         {
-            return ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.ArrayValue), ref readin);
+            return ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.value_2D), ref readin);
         }
 
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.ArrayValue), Value);
+            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.value_2D), Value);
         }
     }
     public abstract class ByteTypeCalibrationOption : CalibrationOptionBase<byte>
@@ -328,7 +322,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         {
             float srcUnitReadin = 0;
             bool isInit = false;
-            if (!ELGenericItem.GetBothOutputAndInitialValue(UsedELItemNames.First(), AllowDifferentInitOut, UseInitialValue, out srcUnitReadin, out isInit))
+            if (!ELGenericItem.GetBothOutputAndInitialValue(UsedELItemNames.First(), AllowDifferentInitOut, UseInitialValue, ref srcUnitReadin, ref isInit))
             {
                 return false;
             }
@@ -449,12 +443,12 @@ namespace GALRILOR.InfinityTuner.Wizard
             float tmpLower = 0.0f;
             float tmpHigher = 0.0f;
             if (!ELGenericItem.GetBothOutputAndInitialValue(UsedELItemNames.ElementAt(0), AllowDifferentInitOut, UseInitialValue,
-                out tmpLower, out initLowerIn))
+                ref tmpLower, ref initLowerIn))
             {
                 return false;
             }
             if (!ELGenericItem.GetBothOutputAndInitialValue(UsedELItemNames.ElementAt(1), AllowDifferentInitOut, UseInitialValue,
-                out tmpHigher, out initHigherIn))
+                ref tmpHigher, ref initHigherIn))
             {
                 return false;
             }
@@ -496,7 +490,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref bool readin)
         {
             byte tmpVal = 0;
-            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.ClampOverrideEnable), ref tmpVal))
+            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.clamping_override_enable), ref tmpVal))
             {
                 return false;
             }
@@ -507,7 +501,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.ClampOverrideEnable),
+            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.clamping_override_enable),
                 (Value ? (byte)1 : (byte)0));
         }
     }
@@ -541,12 +535,12 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref float readin)
         {
             return ELGenericItem.GetSingleValue(Tuple.Create(UsedELItemNames.First(),
-                ELStructFieldNames.ClampOverride), ref readin);
+                ELStructFieldNames.clamping_override), ref readin);
         }
 
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.ClampOverride), Value);
+            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.clamping_override), Value);
         }
     }
     public class ClampOutputEnableCalibrationOptionFromAIC : CalibrationOptionBase<bool>
@@ -610,10 +604,10 @@ namespace GALRILOR.InfinityTuner.Wizard
         }
         protected override bool ReadFromModelCore(ref Range readin)
         {
-            float lower;
-            float higher;
-            if (!ELGenericItem.GetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.LowerClampOutputLimit,
-                ELStructFieldNames.UpperClampOutputLimit), out lower, out higher))
+            float lower = 0;
+            float higher = 0;
+            if (!ELGenericItem.GetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.clamp_lower,
+                ELStructFieldNames.clamp_upper), ref lower, ref higher))
             {
                 return false;
             }
@@ -623,8 +617,8 @@ namespace GALRILOR.InfinityTuner.Wizard
         }
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.LowerClampOutputLimit,
-                ELStructFieldNames.UpperClampOutputLimit), Value.Lower, Value.Upper);
+            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.clamp_lower,
+                ELStructFieldNames.clamp_upper), Value.Lower, Value.Upper);
         }
         #endregion
     }
@@ -658,10 +652,10 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// </summary>
         protected override bool ReadFromModelCore(ref Range readin)
         {
-            float lower;
-            float higher;
-            if (!ELGenericItem.GetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.LowerInputClampLimit,
-                ELStructFieldNames.UpperInputClampLimit), out lower, out higher))
+            float lower = 0;
+            float higher = 0;
+            if (!ELGenericItem.GetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.input_min,
+                ELStructFieldNames.input_max), ref lower, ref higher))
             {
                 return false;
             }
@@ -671,8 +665,8 @@ namespace GALRILOR.InfinityTuner.Wizard
         }
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.LowerInputClampLimit,
-                ELStructFieldNames.UpperInputClampLimit), Value.Lower, Value.Upper);
+            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.input_min,
+                ELStructFieldNames.input_max), Value.Lower, Value.Upper);
         }
         #endregion
     }
@@ -705,13 +699,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// </summary>
         protected override bool ReadFromModelCore(ref Range readin)
         {
-            float lower;
-            float higher;
-            float inputLower;
-            float inputHigher;
-            if (!ELGenericItem.GetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.LowerClampOutputLimit, ELStructFieldNames.UpperClampOutputLimit,
-                ELStructFieldNames.LowerInputClampLimit, ELStructFieldNames.UpperInputClampLimit),
-                out lower, out higher, out inputLower, out inputHigher))
+            float lower = 0;
+            float higher = 0;
+            float inputLower = 0;
+            float inputHigher = 0;
+            if (!ELGenericItem.GetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.clamp_lower, ELStructFieldNames.clamp_upper,
+                ELStructFieldNames.input_min, ELStructFieldNames.input_max),
+                ref lower, ref higher, ref inputLower, ref inputHigher))
             {
                 return false;
             }
@@ -734,9 +728,9 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// </summary>
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.LowerClampOutputLimit,
-                ELStructFieldNames.LowerInputClampLimit, ELStructFieldNames.UpperClampOutputLimit,
-                ELStructFieldNames.UpperInputClampLimit), Value.Lower, Value.Lower, Value.Upper, Value.Upper);
+            return ELGenericItem.SetSingleValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.clamp_lower,
+                ELStructFieldNames.input_min, ELStructFieldNames.clamp_upper,
+                ELStructFieldNames.input_max), Value.Lower, Value.Lower, Value.Upper, Value.Upper);
         }
         #endregion
     }
@@ -803,7 +797,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             float maskedWord = 0;
             bool isInit = false;
             if (!ELGenericItem.GetBothOutputAndInitialValue(UsedELItemNames.First(), AllowDifferentInitOut, UseInitialValue,
-                out maskedWord, out isInit))
+                ref maskedWord, ref isInit))
             {
                 return false;
             }
@@ -824,7 +818,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 float tmpMaskedWord = 0;
                 bool tmpIsInit = false;
                 if (!ELGenericItem.GetBothOutputAndInitialValue(item, AllowDifferentInitOut, UseInitialValue,
-                    out tmpMaskedWord, out tmpIsInit))
+                    ref tmpMaskedWord, ref tmpIsInit))
                 {
                     return false;
                 }

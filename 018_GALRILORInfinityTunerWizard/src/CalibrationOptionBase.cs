@@ -18,6 +18,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         ICalibrationOptionBase,
         INotifyPropertyChangedWithSuspension
     {
+        protected const string PropertyName_ValueStringSelections = PropertyName.ValueStringSelections;
         protected T _value;
         protected List<string> _valueStringSelections;
         protected bool _needSaveToModel;
@@ -131,6 +132,8 @@ namespace GALRILOR.InfinityTuner.Wizard
                 // ValueStringSelections, so narrowing this list narrows the valid range.
                 foreach (Enum value in Enum.GetValues(type))
                 {
+                    // 003's enums end with EnumCount, a bound and no value to select.
+                    if (value.ToString() == "EnumCount") continue;
                     valueStringSelections.Add(ValueToStringConverter((T)(object)value));
                 }
                 ValueStringSelections = valueStringSelections;
@@ -715,6 +718,33 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         protected abstract bool ReadFromModelCore(ref T readin);
         protected abstract bool SaveToModelCore();
+
+        /// <summary>
+        /// Reads the item's output value; unless AllowDifferentInitOut, it must equal the initial value.
+        /// </summary>
+        protected bool ReadOutputValue(string itemName, ref float value)
+        {
+            bool isSame = false;
+            if (!ELGenericItem.GetBothOutputAndInitialValue(itemName, AllowDifferentInitOut, UseInitialValue, ref value, ref isSame))
+            {
+                return false;
+            }
+            return AllowDifferentInitOut || isSame;
+        }
+
+        /// <summary>
+        /// Reads an enum option that SaveToModelCore writes as the item's output and initial value.
+        /// </summary>
+        protected bool ReadEnumFromOutputValue(string itemName, ref T readin)
+        {
+            float value = 0;
+            if (!ReadOutputValue(itemName, ref value))
+            {
+                return false;
+            }
+            readin = (T)Enum.ToObject(typeof(T), (int)value);
+            return true;
+        }
 
         /// <summary>
         /// set value and check whether the value is changed. this method is called

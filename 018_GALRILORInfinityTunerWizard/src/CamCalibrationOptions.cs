@@ -27,28 +27,28 @@ namespace GALRILOR.InfinityTuner.Wizard
       ELStructFieldName = CamHelper.GetELStructFieldName(cam);
     }
 
-    protected override bool ReadFromModelCore(out byte readin)
+    protected override bool ReadFromModelCore(ref byte readin)
     {
       // The key has three parts: the first used item name, the cam's struct field, and the member
       // inside it. First() throws InvalidOperationException if UsedELItemNames is empty.
-      return ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.cam_NoiseCancellation), out readin);
+      return ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.noise_cancellation), ref readin);
     }
 
     protected override bool SaveToModelCore()
     {
       // Writes through the same three-part key used for reading, so a saved value reads back from
       // the same slot.
-      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.cam_NoiseCancellation), Value);
+      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.noise_cancellation), Value);
     }
 
     public static String FormatName(Cams cam)
     {
       switch (cam)
       {
-        case Cams.cam1: return NAME_CAM1;
-        case Cams.cam2: return NAME_CAM2;
-        case Cams.cam3: return NAME_CAM3;
-        case Cams.cam4: return NAME_CAM4;
+        case Cams.Cam1: return NAME_CAM1;
+        case Cams.Cam2: return NAME_CAM2;
+        case Cams.Cam3: return NAME_CAM3;
+        case Cams.Cam4: return NAME_CAM4;
         default: throw new NotImplementedException(cam.ToString());
       }
     }
@@ -73,24 +73,24 @@ namespace GALRILOR.InfinityTuner.Wizard
       ELStructFieldName = CamHelper.GetELStructFieldName(cam);
     }
 
-    protected override bool ReadFromModelCore(out byte readin)
+    protected override bool ReadFromModelCore(ref byte readin)
     {
-      return ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.cam_TeethCount), out readin);
+      return ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.number_of_teeth), ref readin);
     }
 
     protected override bool SaveToModelCore()
     {
-      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.cam_TeethCount), Value);
+      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.number_of_teeth), Value);
     }
 
     public static String FormatName(Cams cam)
     {
       switch (cam)
       {
-        case Cams.cam1: return NAME_CAM1;
-        case Cams.cam2: return NAME_CAM2;
-        case Cams.cam3: return NAME_CAM3;
-        case Cams.cam4: return NAME_CAM4;
+        case Cams.Cam1: return NAME_CAM1;
+        case Cams.Cam2: return NAME_CAM2;
+        case Cams.Cam3: return NAME_CAM3;
+        case Cams.Cam4: return NAME_CAM4;
         default: throw new NotImplementedException(cam.ToString());
       }
     }
@@ -113,19 +113,35 @@ namespace GALRILOR.InfinityTuner.Wizard
     /// </summary>
     private ELStructFieldNames ELStructFieldName { get; set; }
 
+    public CamEdgeTriggerType(Cams cam, IOptionsContainer cal)
+        : base(cal, FormatName(cam), EdgeTriggerTypes.RisingEdge, EdgeTriggerTypes.RisingAndFallingEdges, new[] { SetupWizardTypes.CamCrank }, new[] { ELItemNames.Engine_Description },
+            ValueStringConverters.EdgeTriggerTypesParser, ValueStringConverters.EdgeTriggerTypesConverter)
+    {
+        ELStructFieldName = CamHelper.GetELStructFieldName(cam);
+    }
+
+    protected override bool ReadFromModelCore(ref EdgeTriggerTypes readin)
+    {
+        byte value = 0;
+        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.edge_trigger), ref value))
+            return false;
+        readin = (EdgeTriggerTypes)value;
+        return true;
+    }
+
     protected override bool SaveToModelCore()
     {
-      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.cam_EdgeTriggerType), (Byte)Value);
+      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.edge_trigger), (Byte)Value);
     }
 
     public static String FormatName(Cams cam)
     {
       switch (cam)
       {
-        case Cams.cam1: return NAME_CAM1;
-        case Cams.cam2: return NAME_CAM2;
-        case Cams.cam3: return NAME_CAM3;
-        case Cams.cam4: return NAME_CAM4;
+        case Cams.Cam1: return NAME_CAM1;
+        case Cams.Cam2: return NAME_CAM2;
+        case Cams.Cam3: return NAME_CAM3;
+        case Cams.Cam4: return NAME_CAM4;
         default: throw new NotImplementedException(cam.ToString());
       }
     }
@@ -139,10 +155,25 @@ namespace GALRILOR.InfinityTuner.Wizard
   {
     public const String NAME = "Cam/Crank Timing Type";
     
+    public CamCrankTimingType(IOptionsContainer cal)
+        : base(cal, NAME, TimingTypes.SingleToothCam, TimingTypes.Mazda_nb8c_3t_cam_4_crank_vvt, new[] { SetupWizardTypes.CamCrank }, new[] { ELItemNames.Engine_Description },
+            ValueStringConverters.TimingTypesParser, ValueStringConverters.TimingTypesConverter)
+    {
+    }
+
+    protected override bool ReadFromModelCore(ref TimingTypes readin)
+    {
+        byte value = 0;
+        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.timing_type), ref value))
+            return false;
+        readin = (TimingTypes)value;
+        return true;
+    }
+
     protected override bool SaveToModelCore()
     {
       // The enum is narrowed to a byte, so TimingTypes values must fit in 0..255.
-      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.cam_CrankTimingType), (Byte)Value);
+      return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.timing_type), (Byte)Value);
     }
   }
 
@@ -191,18 +222,33 @@ namespace GALRILOR.InfinityTuner.Wizard
     /// </summary>
     private SyncStates SyncState { get; set; }
 
+    public CamCrankSyncResponse(SyncStates syncState, IOptionsContainer cal)
+        : base(cal, FormatName(syncState), SyncResponses.Ignore, SyncResponses.ShutDown, new[] { SetupWizardTypes.CamCrank }, new[] { ELItemNames.Engine_Description },
+            ValueStringConverters.SyncResponsesParser, ValueStringConverters.SyncResponsesConverter)
+    {
+        SyncState = syncState;
+    }
+
+    protected override bool ReadFromModelCore(ref SyncResponses readin)
+    {
+      Byte[] array = null;
+      if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.sync_response), ref array)) return false;
+      readin = (SyncResponses)array[(Int32)SyncState];
+      return true;
+    }
+
     protected override bool SaveToModelCore()
     {
-      Byte[] array;
+      Byte[] array = null;
       // The whole array is read, one slot changed and the whole array written back, so the other
       // sync states' responses keep their values. If the read fails, nothing is written and false
       // is returned.
-      if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.cam_SyncResponses), out array)) return false;
+      if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.sync_response), ref array)) return false;
       // The slot is the integer value of SyncState, so the stored array must be longer than the
       // largest SyncStates value or this throws IndexOutOfRangeException. Value is stored as a
       // single byte, so SyncResponses values must fit in 0..255.
       array[(Int32)SyncState] = (Byte)Value;
-      return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.cam_SyncResponses), array);
+      return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.sync_response), array);
     }
 
     /// <summary>
@@ -215,36 +261,36 @@ namespace GALRILOR.InfinityTuner.Wizard
       {
         case SyncStates.NotSynced: return NAME_SYNC_STATE_NOT_SYNCED;
         case SyncStates.Synced: return NAME_SYNC_STATE_SYNCED;
-        case SyncStates.ErrorCrankToothMissed: return NAME_SYNC_STATE_SYNC_ERROR_CRANK_TOOTH_MISSED;
-        case SyncStates.ErrorCrankToothPresent: return NAME_SYNC_STATE_SYNC_ERROR_CRANK_TOOTH_PRESENT;
-        case SyncStates.GenericError0: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC0;
-        case SyncStates.GenericError1: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC1;
-        case SyncStates.GenericError2: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC2;
-        case SyncStates.GenericError3: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC3;
-        case SyncStates.GenericError4: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC4;
-        case SyncStates.GenericError5: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC5;
-        case SyncStates.GenericError6: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC6;
-        case SyncStates.GenericError7: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC7;
-        case SyncStates.GenericError8: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC8;
-        case SyncStates.GenericError9: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC9;
-        case SyncStates.PrimaryCamSignatureError: return NAME_SYNC_STATE_SYNC_ERROR_PRIMARY_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam0SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY0_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam10SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY10_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam11SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY11_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam12SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY12_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam13SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY13_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam14SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY14_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam15SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY15_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam1SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY1_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam2SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY2_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam3SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY3_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam4SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY4_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam5SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY5_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam6SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY6_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam7SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY7_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam8SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY8_CAM_SIGNATURE;
-        case SyncStates.SecondaryCam9SignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY9_CAM_SIGNATURE;
-        case SyncStates.SecondaryCamSignatureError: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_CRANK_TOOTH_MISSED: return NAME_SYNC_STATE_SYNC_ERROR_CRANK_TOOTH_MISSED;
+        case SyncStates.SYNC_ERROR_CRANK_TOOTH_PRESENT: return NAME_SYNC_STATE_SYNC_ERROR_CRANK_TOOTH_PRESENT;
+        case SyncStates.SYNC_ERROR_GENERIC0: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC0;
+        case SyncStates.SYNC_ERROR_GENERIC1: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC1;
+        case SyncStates.SYNC_ERROR_GENERIC2: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC2;
+        case SyncStates.SYNC_ERROR_GENERIC3: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC3;
+        case SyncStates.SYNC_ERROR_GENERIC4: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC4;
+        case SyncStates.SYNC_ERROR_GENERIC5: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC5;
+        case SyncStates.SYNC_ERROR_GENERIC6: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC6;
+        case SyncStates.SYNC_ERROR_GENERIC7: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC7;
+        case SyncStates.SYNC_ERROR_GENERIC8: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC8;
+        case SyncStates.SYNC_ERROR_GENERIC9: return NAME_SYNC_STATE_SYNC_ERROR_GENERIC9;
+        case SyncStates.SYNC_ERROR_PRIMARY_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_PRIMARY_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY0_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY0_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY10_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY10_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY11_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY11_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY12_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY12_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY13_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY13_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY14_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY14_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY15_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY15_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY1_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY1_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY2_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY2_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY3_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY3_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY4_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY4_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY5_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY5_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY6_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY6_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY7_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY7_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY8_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY8_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY9_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY9_CAM_SIGNATURE;
+        case SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE: return NAME_SYNC_STATE_SYNC_ERROR_SECONDARY_CAM_SIGNATURE;
         default: throw new NotImplementedException(state.ToString());
       }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using GALRILOR.Database;
-using GALRILOR.InfinityTuner.Wizard.Core;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -20,13 +19,13 @@ namespace GALRILOR.InfinityTuner.Wizard
             switch (cam)
             {
                 case Cams.Cam1:
-                    return ELStructFieldNames.CAM1_HARNESS_PIN;
+                    return ELStructFieldNames.cam0;
                 case Cams.Cam2:
-                    return ELStructFieldNames.CAM2_HARNESS_PIN;
+                    return ELStructFieldNames.cam1;
                 case Cams.Cam3:
-                    return ELStructFieldNames.CAM3_HARNESS_PIN;
+                    return ELStructFieldNames.cam2;
                 case Cams.Cam4:
-                    return ELStructFieldNames.CAM4_HARNESS_PIN;
+                    return ELStructFieldNames.cam3;
                 default:
                     // Only Cam1 to Cam4 are mapped. Any other value throws.
                     throw new NotImplementedException(cam.ToString());
@@ -41,6 +40,14 @@ namespace GALRILOR.InfinityTuner.Wizard
         public const string NAME = "Crank Harness Pin";
 
 #endregion
+
+        public CrankHarnessPin(IOptionsContainer cal)
+            : base(cal, NAME, string.Empty, string.Empty, new[] { SetupWizardTypes.CamCrank }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.StringParser)
+        {
+            DataType = OptionDataType.StringAsEnum;
+            ValueStringSelections = cal.ModelInfo.CamCrankPinNameNumberDict.FirstValues.ToList();
+        }
 
         /// <summary>
         /// Checks whether the value is within the acceptable range, if not it creates a nearest value.
@@ -68,13 +75,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref string readin)
         {
             var index = (byte)0;
-            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.TRIGGER, ELStructFieldNames.HARNESS_PIN),
+            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.harness_pin_number),
                                             ref index))
             {
                 return false;
             }
             // A pin number with no name in the dictionary fails the read.
-            if (!ParentCalibration.ModelInfo.CamCrankPinNameNumberDict.TryGetBySecond(index, ref readin))
+            if (!ParentCalibration.ModelInfo.CamCrankPinNameNumberDict.TryGetBySecond(index, out readin))
             {
                 return false;
             }
@@ -90,7 +97,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             // The value must exist as a pin name. It is saved as its number in the trigger
             // harness-pin field.
             var index = ParentCalibration.ModelInfo.CamCrankPinNameNumberDict.GetByFirst(Value);
-            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.TRIGGER, ELStructFieldNames.HARNESS_PIN), index);
+            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.harness_pin_number), index);
         }
     }
 
@@ -113,13 +120,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref byte readin)
         {
             return ELGenericItem.GetByteValue(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.TRIGGER, ELStructFieldNames.NOISE_CANCEL),
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.noise_cancellation),
                 ref readin);
         }
         protected override bool SaveToModelCore()
         {
             return ELGenericItem.SetByteValue(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.TRIGGER, ELStructFieldNames.NOISE_CANCEL),
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.noise_cancellation),
                 Value);
         }
     }
@@ -143,13 +150,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref byte readin)
         {
             return ELGenericItem.GetByteValue(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.TRIGGER, ELStructFieldNames.WHEEL_TEETHS),
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.number_of_teeth),
                 ref readin);
         }
         protected override bool SaveToModelCore()
         {
             return ELGenericItem.SetByteValue(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.TRIGGER, ELStructFieldNames.WHEEL_TEETHS),
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.number_of_teeth),
                 Value);
         }
     }
@@ -163,11 +170,26 @@ namespace GALRILOR.InfinityTuner.Wizard
 #endregion
 
 
+        public CrankEdgeTriggerType(IOptionsContainer cal)
+            : base(cal, NAME, EdgeTriggerTypes.RisingEdge, EdgeTriggerTypes.RisingAndFallingEdges, new[] { SetupWizardTypes.CamCrank }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.EdgeTriggerTypesParser, ValueStringConverters.EdgeTriggerTypesConverter)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref EdgeTriggerTypes readin)
+        {
+            byte value = 0;
+            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.edge_trigger), ref value))
+                return false;
+            readin = (EdgeTriggerTypes)value;
+            return true;
+        }
+
         protected override bool SaveToModelCore()
         {
             // The enum is cast to a byte, so its values must fit in 0 to 255.
             return ELGenericItem.SetByteValue(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.TRIGGER, ELStructFieldNames.EDGE_TYPE),
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.crank, ELStructFieldNames.edge_trigger),
                 (byte)Value);
         }
     }
@@ -182,6 +204,15 @@ namespace GALRILOR.InfinityTuner.Wizard
         public const string NAME_CAM4 = "Cam 4 Harness Pin";
 
 #endregion
+
+        public CamHarnessPin(Cams cam, IOptionsContainer cal)
+            : base(cal, FormatName(cam), string.Empty, string.Empty, new[] { SetupWizardTypes.CamCrank }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.StringParser)
+        {
+            ELStructFieldName = CamHelper.GetELStructFieldName(cam);
+            DataType = OptionDataType.StringAsEnum;
+            ValueStringSelections = cal.ModelInfo.CamCrankPinNameNumberDict.FirstValues.ToList();
+        }
 
         /// <summary>
         /// Checks whether the value is within the acceptable range, if not it creates a nearest value.
@@ -210,12 +241,12 @@ namespace GALRILOR.InfinityTuner.Wizard
             var index = (byte)0;
             // The field is picked per cam by ELStructFieldName, which stays at its default unless
             // it is set elsewhere.
-            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.HARNESS_PIN),
+            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.harness_pin_number),
                                             ref index))
             {
                 return false;
             }
-            if (!ParentCalibration.ModelInfo.CamCrankPinNameNumberDict.TryGetBySecond(index, ref readin))
+            if (!ParentCalibration.ModelInfo.CamCrankPinNameNumberDict.TryGetBySecond(index, out readin))
             {
                 return false;
             }
@@ -229,7 +260,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool SaveToModelCore()
         {
             var index = ParentCalibration.ModelInfo.CamCrankPinNameNumberDict.GetByFirst(Value);
-            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.HARNESS_PIN), index);
+            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldName, ELStructFieldNames.harness_pin_number), index);
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using GALRILOR.Common;
 using GALRILOR.Database;
-using Utilities = GALRILOR.Common.Utility;
+using Utilities = GALRILOR.InfinityTuner.Wizard.Utility;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -14,15 +14,12 @@ namespace GALRILOR.InfinityTuner.Wizard
     {
         public const string NAME = "Number of Coils";
 
-        /// <summary>
-        /// Never reports an override from the model, so the base always reads the value normally.
-        /// </summary>
-        public override bool ReadOverrideFromModel(out byte overriden)
+        public CoilCount(IOptionsContainer cal)
+            : base(cal, NAME, (byte)1, (byte)12, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.ByteParser, null, 1f)
         {
-            overriden = default(byte);
-            return false;
         }
-        
+
         public override byte CalcValueIncreasedByResolution(byte value, int factor)
         {
             // The step is added as a byte, so a sum over 255 wraps around.
@@ -50,14 +47,14 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         protected override bool ReadFromModelCore(ref byte readin)
         {
-            if (!ELGenericItem.GetByteValue(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.COP_number_of_coils), ref readin))
+            if (!ELGenericItem.GetByteValue(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.num_coils), ref readin))
                 return false;
             return true;
         }
 
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.COP_number_of_coils), Value);
+            return ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.num_coils), Value);
         }
 
         public override void RegisterDependencyEvents()
@@ -66,7 +63,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             base.ParentCalibration.GetOptionAs<IgnitionType>(IgnitionType.NAME).PropertyChanged += 
                 (o, e ) =>
                 {
-                    if (string.Equals(e.PropertyName, Calculations.PropertyName_Value))
+                    if (string.Equals(e.PropertyName, PropertyName.Value))
                     {
                         var raisePropertyChanged = !(this.IsReadingFromModel);
                         SetValue(CalcCoilCount(), raisePropertyChanged);
@@ -75,7 +72,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             base.ParentCalibration.GetOptionAs<CylinderCount>(CylinderCount.NAME).PropertyChanged +=
                 (o, e ) =>
                 {
-                    if (string.Equals(e.PropertyName, Calculations.PropertyName_Value))
+                    if (string.Equals(e.PropertyName, PropertyName.Value))
                     {
                         var raisePropertyChanged = !(this.IsReadingFromModel);
                         SetValue(CalcCoilCount(), raisePropertyChanged);
@@ -92,12 +89,12 @@ namespace GALRILOR.InfinityTuner.Wizard
             var IgnType = this.ParentCalibration.GetOptionAs<IgnitionType>(IgnitionType.NAME).Value;
             switch (IgnType)
             {
-                case IgnitionTypes.MultipleDischarge:
+                case IgnitionTypes.Sequential:
                     return this.ParentCalibration.GetOptionAs<CylinderCount>(CylinderCount.NAME).Value;
                 case IgnitionTypes.WastedSpark:
                     return (byte)(this.ParentCalibration.GetOptionAs<CylinderCount>(CylinderCount.NAME).Value / 2);
-                case IgnitionTypes.SingleDischarge:
-                case IgnitionTypes.ComponentTest:
+                case IgnitionTypes.Distributed:
+                case IgnitionTypes.Rotary:
                     return 1;
                 default:
                     throw new NotImplementedException(IgnType.ToString());

@@ -1,6 +1,7 @@
 namespace GALRILOR.InfinityTuner.Wizard
 {
     using GALRILOR.Database;
+    using GALRILOR.Metric;
     using GALRILOR.InfinityTuner.Wizard.UI;
     using System;
     using System.Collections.Generic;

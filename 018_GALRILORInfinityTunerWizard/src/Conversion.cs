@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GALRILOR.InfinityTuner.Wizard.Core;
 using Newtonsoft.Json;
 using GALRILOR.Common;
 using Newtonsoft.Json.Linq;
@@ -538,7 +537,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                     
                 case "clamp_lower":
                     float fromClampL = 0;
-                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampLower), out fromClampL))
+                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamp_lower), ref fromClampL))
                     {
                         return null;
                     }
@@ -548,7 +547,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 
                 case "clamp_upper":
                     float fromClampU = 0;
-                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampUpper), out fromClampU))
+                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamp_upper), ref fromClampU))
                     {
                         return null;
                     }
@@ -556,63 +555,63 @@ namespace GALRILOR.InfinityTuner.Wizard
                 
                 case "axis_points":
                     float[] axisP = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.AxisPoints), out axisP))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis_points), ref axisP))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingleArrayToJSArray(axisP);
                 case "axis0_points":
                     float[] axis0P = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis0Points), out axis0P))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis0_points), ref axis0P))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingleArrayToJSArray(axis0P);
                 case "axis1_points":
                     float[] axis1P = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis1Points), out axis1P))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis1_points), ref axis1P))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingleArrayToJSArray(axis1P);
                 case "axis_selector":
                     byte axisS = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.AxisSelector), out axisS))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis_selector), ref axisS))
                     {
                         return null;
                     }
                     return Convert.ToDouble(axisS);
                 case "axis0_selector":
                     byte axis0S = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis0Selector), out axis0S))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis0_selector), ref axis0S))
                     {
                         return null;
                     }
                     return Convert.ToDouble(axis0S);
                 case "axis1_selector":
                     byte axis1S = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis1Selector), out axis1S))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis1_selector), ref axis1S))
                     {
                         return null;
                     }
                     return Convert.ToDouble(axis1S);
                 case "cell_adjust_1D":
                     byte cellAdj1D = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Adjust1D), out cellAdj1D))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cell_adjust_1D), ref cellAdj1D))
                     {
                         return null;
                     }
                     return Convert.ToDouble(cellAdj1D);
                 case "cell_adjust_2D":
                     byte cellAdj2D = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Adjust2D), out cellAdj2D))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cell_adjust_2D), ref cellAdj2D))
                     {
                         return null;
                     }
                     return Convert.ToDouble(cellAdj2D);
                 case "value_1D":
                     float[] value1D = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Value1D), out value1D))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.value_1D), ref value1D))
                     {
                         return null;
                     }
@@ -620,133 +619,133 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "value_2D":
                    
                     float[][] value2D = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Value2D), out value2D))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.value_2D), ref value2D))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingle2DArrayToJSArray(value2D);
                 case "spark_base_timings":
                     float[] sbt = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkBaseTiming), out sbt))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_base_timings), ref sbt))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingleArrayToJSArray(sbt);
                 case "injector_base_timings":
                     float[] ibt = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InjectorBaseTiming), out ibt))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.injector_base_timings), ref ibt))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingleArrayToJSArray(ibt);
                 case "spark_knock_sense_indexes":
                     byte[] skin = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseIndices), out skin))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_indexes), ref skin))
                     {
                         return null;
                     }
                     return JSInterop.ConvertByteArrayToJSArray(skin);
                 case "spark_knock_sense_timings":
                     float[] skst = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseTimings), out skst))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_timings), ref skst))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingleArrayToJSArray(skst);
                 case "spark_knock_sense_widths":
                     float[] skwd = null;
-                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseWidths), out skwd))
+                    if (!ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_widths), ref skwd))
                     {
                         return null;
                     }
                     return JSInterop.ConvertSingleArrayToJSArray(skwd);
                 case "displacement":
                     float fromDis = 0;
-                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Displacement), out fromDis))
+                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.displacement), ref fromDis))
                     {
                         return null;
                     }
                     return Convert.ToDouble(fromDis);
                 case "num_coils":
                     byte numC = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumCoils), out numC))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_coils), ref numC))
                     {
                         return null;
                     }
                     return Convert.ToDouble(numC);
                 case "num_sparks":
                     byte numSp = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumSparks), out numSp))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_sparks), ref numSp))
                     {
                         return null;
                     }
                     return Convert.ToDouble(numSp);
                 case "num_injectors":
                     byte numI = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumInjectors), out numI))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_injectors), ref numI))
                     {
                         return null;
                     }
                     return Convert.ToDouble(numI);
                 case "coil_type":
                     byte ctype = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.CoilType), out ctype))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.coil_type), ref ctype))
                     {
                         return null;
                     }
                     return Convert.ToDouble(ctype);
                 case "num_cylinders":
                     byte NumFuelCyl = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumCylinders), out NumFuelCyl))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_cylinders), ref NumFuelCyl))
                     {
                         return null;
                     }
                     return Convert.ToDouble(NumFuelCyl);
                 case "cycles":
                     byte cycles = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Cycles), out cycles))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cycles), ref cycles))
                     {
                         return null;
                     }
                     return Convert.ToDouble(cycles);
                 case "timing_type":
                     byte tType = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkTiming), out tType))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.timing_type), ref tType))
                     {
                         return null;
                     }
                     return Convert.ToDouble(tType);
                 case "input_min":
                     float input_min = 0;
-                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InputMin), out input_min))
+                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.input_min), ref input_min))
                     {
                         return null;
                     }
                     return Convert.ToDouble(input_min);
                 case "input_max":
                     float input_max = 0;
-                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InputMax), out input_max))
+                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.input_max), ref input_max))
                     {
                         return null;
                     }
                     return Convert.ToDouble(input_max);
                case "clamping_override":
                     float clamping_override = 0;
-                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampingOverride), out clamping_override))
+                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamping_override), ref clamping_override))
                     {
                         return null;
                     }
                     return Convert.ToDouble(clamping_override);
                case "clamping_override_enable":
                     byte clamping_override_enable = 0;
-                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampingOverrideEnable), out clamping_override_enable))
+                    if (!ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamping_override_enable), ref clamping_override_enable))
                     {
                         return null;
                     }
                     return Convert.ToDouble(clamping_override_enable);
                case "hidden":
                     bool hidden = false;
-                    if (!ELGenericItem.IsHidden(channelName, out hidden))
+                    if (!ELGenericItem.IsHidden(channelName, ref hidden))
                     {
                         return null;
                     }
@@ -830,10 +829,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromValue = Convert.ToSingle(val);
                     setLog.Append(fromValue.ToString() + Environment.NewLine);
                     fromClampL = 0;
-                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampLower), out fromClampL);
+                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamp_lower), ref fromClampL);
                     if (fromClampL != fromValue)
                     {
-                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampLower), fromValue))
+                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamp_lower), fromValue))
                         {
                             return false;
                         }
@@ -844,10 +843,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromValue = Convert.ToSingle(val);
                     setLog.Append(fromValue.ToString() + Environment.NewLine);
                     fromClampU = 0;
-                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampUpper), out fromClampU);
+                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamp_upper), ref fromClampU);
                     if (fromClampU != fromValue)
                     {
-                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampUpper), fromValue))
+                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamp_upper), fromValue))
                         {
                             return false;
                         }
@@ -856,13 +855,13 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "axis_points":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " table data.", true);
                     fromAxisP = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.AxisPoints), out fromAxisP);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis_points), ref fromAxisP);
                     // The script array is converted twice. The first conversion gets setLog so the
                     // values are logged once. The second passes null so the write does not log
                     // them again.
                     if (!Utility.IsContentEqual(fromAxisP, JSInterop.ConvertJSArrayToSingleArray(val, setLog), 0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.AxisPoints), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis_points), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -871,10 +870,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "axis0_points":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " table data.", true);
                     fromAxis0P = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis0Points), out fromAxis0P);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis0_points), ref fromAxis0P);
                     if (!Utility.IsContentEqual(fromAxis0P, JSInterop.ConvertJSArrayToSingleArray(val, setLog), 0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis0Points), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis0_points), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -883,10 +882,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "axis1_points":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " table data.", true);
                     fromAxis1P = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis1Points), out fromAxis1P);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis1_points), ref fromAxis1P);
                     if (!Utility.IsContentEqual(fromAxis1P, JSInterop.ConvertJSArrayToSingleArray(val, setLog), 0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis1Points), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis1_points), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -899,10 +898,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromAxisS = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.AxisSelector), out fromAxisS);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis_selector), ref fromAxisS);
                     if (fromAxisS != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.AxisSelector), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis_selector), fromByte))
                         {
                             return false;
                         }
@@ -913,10 +912,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromAxis0S = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis0Selector), out fromAxis0S);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis0_selector), ref fromAxis0S);
                     if (fromAxis0S != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis0Selector), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis0_selector), fromByte))
                         {
                             return false;
                         }
@@ -927,10 +926,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromAxis1S = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis1Selector), out fromAxis1S);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis1_selector), ref fromAxis1S);
                     if (fromAxis1S != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Axis1Selector), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.axis1_selector), fromByte))
                         {
                             return false;
                         }
@@ -941,10 +940,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromAdj1D = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Adjust1D), out fromAdj1D);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cell_adjust_1D), ref fromAdj1D);
                     if (fromAdj1D != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Adjust1D), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cell_adjust_1D), fromByte))
                         {
                             return false;
                         }
@@ -955,10 +954,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromAdj2D = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Adjust2D), out fromAdj2D);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cell_adjust_2D), ref fromAdj2D);
                     if (fromAdj2D != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Adjust2D), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cell_adjust_2D), fromByte))
                         {
                             return false;
                         }
@@ -967,10 +966,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "value_1D":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " table data.", true);
                     fromValue1D = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Value1D), out fromValue1D);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.value_1D), ref fromValue1D);
                     if (!Utility.IsContentEqual(fromValue1D, JSInterop.ConvertJSArrayToSingleArray(val, setLog), 0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Value1D), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.value_1D), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -979,11 +978,11 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "value_2D":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " table data.", true);
                     float[][] myFrom2DArray = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Value2D), out myFrom2DArray);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.value_2D), ref myFrom2DArray);
                     // Table data uses the jagged row-major layout that new2DArray also produces.
                     if (!Utility.IsContentEqual(myFrom2DArray, JSInterop.ConvertJSArrayToSingle2DArray(val, setLog), 0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Value2D), JSInterop.ConvertJSArrayToSingle2DArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.value_2D), JSInterop.ConvertJSArrayToSingle2DArray(val, null)))
                         {
                             return false;
                         }
@@ -992,11 +991,11 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "spark_base_timings":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " data.", true);
                     fromSBT = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkBaseTiming), out fromSBT);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_base_timings), ref fromSBT);
 
                     if (!Utility.IsContentEqual(fromSBT, JSInterop.ConvertJSArrayToSingleArray(val, setLog), 0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkBaseTiming), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_base_timings), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -1005,10 +1004,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "injector_base_timings":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " data.", true);
                     fromIBT = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InjectorBaseTiming), out fromIBT);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.injector_base_timings), ref fromIBT);
                     if (!Utility.IsContentEqual(fromIBT, JSInterop.ConvertJSArrayToSingleArray(val, setLog), 0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InjectorBaseTiming), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.injector_base_timings), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -1017,12 +1016,12 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "spark_knock_sense_indexes":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " data.", true);
                     fromSKSI = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseIndices), out fromSKSI);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_indexes), ref fromSKSI);
                     // Knock sense indexes are bytes, so they are compared exactly, with no
                     // tolerance.
                     if (!Utility.IsContentEqual(fromSKSI, JSInterop.ConvertJSArrayToByteArray(val, setLog)))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseIndices), JSInterop.ConvertJSArrayToByteArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_indexes), JSInterop.ConvertJSArrayToByteArray(val, null)))
                         {
                             return false;
                         }
@@ -1031,10 +1030,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "spark_knock_sense_timings":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " data.", true);
                     fromSKST = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseTimings), out fromSKST);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_timings), ref fromSKST);
                     if (!Utility.IsContentEqual(fromSKST, JSInterop.ConvertJSArrayToSingleArray(val, setLog),0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseTimings), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_timings), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -1043,10 +1042,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case "spark_knock_sense_widths":
                     WizardManager.GetInstance().SetStatusFormText("Importing " + channelName + " data.", true);
                     fromSKSW = null;
-                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseWidths), out fromSKSW);
+                    ELGenericItem.GetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_widths), ref fromSKSW);
                     if (!Utility.IsContentEqual(fromSKSW, JSInterop.ConvertJSArrayToSingleArray(val, setLog),0.0001f))
                     {
-                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkKnockSenseWidths), JSInterop.ConvertJSArrayToSingleArray(val, null)))
+                        if (!ELGenericItem.SetArray(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.spark_knock_sense_widths), JSInterop.ConvertJSArrayToSingleArray(val, null)))
                         {
                             return false;
                         }
@@ -1057,10 +1056,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromValue = Convert.ToSingle(val);
                     setLog.Append(fromValue.ToString() + Environment.NewLine);
                     fromDis = 0;
-                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Displacement), out fromDis);
+                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.displacement), ref fromDis);
                     if (fromDis != fromValue)
                     {
-                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Displacement), fromValue))
+                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.displacement), fromValue))
                         {
                             return false;
                         }
@@ -1071,10 +1070,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromNumC = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumCoils), out fromNumC);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_coils), ref fromNumC);
                     if (fromNumC != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumCoils), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_coils), fromByte))
                         {
                             return false;
                         }
@@ -1085,10 +1084,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromNumS = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumSparks), out fromNumS);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_sparks), ref fromNumS);
                     if (fromNumS != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumSparks), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_sparks), fromByte))
                         {
                             return false;
                         }
@@ -1099,10 +1098,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromNumI = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumInjectors), out fromNumI);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_injectors), ref fromNumI);
                     if (fromNumI != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumInjectors), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_injectors), fromByte))
                         {
                             return false;
                         }
@@ -1113,10 +1112,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromCType = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.CoilType), out fromCType);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.coil_type), ref fromCType);
                     if (fromCType != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.CoilType), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.coil_type), fromByte))
                         {
                             return false;
                         }
@@ -1127,10 +1126,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromNumCyl = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumCylinders), out fromNumCyl);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_cylinders), ref fromNumCyl);
                     if (fromNumCyl != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.NumCylinders), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.num_cylinders), fromByte))
                         {
                             return false;
                         }
@@ -1141,10 +1140,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromCycles = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Cycles), out fromCycles);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cycles), ref fromCycles);
                     if (fromCycles != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.Cycles), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.cycles), fromByte))
                         {
                             return false;
                         }
@@ -1155,10 +1154,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromTType = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkTiming), out fromTType);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.timing_type), ref fromTType);
                     if (fromTType != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.SparkTiming), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.timing_type), fromByte))
                         {
                             return false;
                         }
@@ -1169,10 +1168,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromValue = Convert.ToSingle(val);
                     setLog.Append(fromValue.ToString() + Environment.NewLine);
                     fromInputMin = 0;
-                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InputMin), out fromInputMin);
+                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.input_min), ref fromInputMin);
                     if (fromInputMin != fromValue)
                     {
-                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InputMin), fromValue))
+                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.input_min), fromValue))
                         {
                             return false;
                         }
@@ -1183,10 +1182,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromValue = Convert.ToSingle(val);
                     setLog.Append(fromValue.ToString() + Environment.NewLine);
                     fromInputMax = 0;
-                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InputMax), out fromInputMax);
+                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.input_max), ref fromInputMax);
                     if (fromInputMax != fromValue)
                     {
-                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.InputMax), fromValue))
+                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.input_max), fromValue))
                         {
                             return false;
                         }
@@ -1197,10 +1196,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromValue = Convert.ToSingle(val);
                     setLog.Append(fromValue.ToString() + Environment.NewLine);
                     fromClampingOverride = 0;
-                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampingOverride), out fromClampingOverride);
+                    ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamping_override), ref fromClampingOverride);
                     if (fromClampingOverride != fromValue)
                     {
-                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampingOverride), fromValue))
+                        if (!ELGenericItem.SetSingleValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamping_override), fromValue))
                         {
                             return false;
                         }
@@ -1211,10 +1210,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     fromByte = Convert.ToByte(val);
                     setLog.Append(fromByte.ToString() + Environment.NewLine);
                     fromClampingOverrideEnable = 0;
-                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampingOverrideEnable), out fromClampingOverrideEnable);
+                    ELGenericItem.GetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamping_override_enable), ref fromClampingOverrideEnable);
                     if (fromClampingOverrideEnable != fromByte)
                     {
-                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.ClampingOverrideEnable), fromByte))
+                        if (!ELGenericItem.SetByteValue(new Tuple<String, ELStructFieldNames>(channelName, ELStructFieldNames.clamping_override_enable), fromByte))
                         {
                             return false;
                         }
@@ -1225,7 +1224,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                     // text is shown for this field.
                     setLog.Append(val.ToString() + Environment.NewLine);
                     fromHidden = false;
-                    ELGenericItem.IsHidden(channelName, out fromHidden);
+                    ELGenericItem.IsHidden(channelName, ref fromHidden);
                     if (fromHidden != (bool)val)
                     {
                         if (!ELGenericItem.SetHidden(channelName, (bool)val))

@@ -209,14 +209,14 @@ namespace GALRILOR.InfinityTuner.Wizard
                                 if (listValue.Contains("value_1D"))
                                 {
                                     Single[] oldValue1DArray = null;
-                                    if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(key, ELStructFieldNames.NewValue1DArray), ref oldValue1DArray))
+                                    if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(key, ELStructFieldNames.value_1D), ref oldValue1DArray))
                                     {
                                         // If the array or its NA value cannot be read, the item is
                                         // skipped and not counted as locked.
                                         continue;
                                     }
                                     Single value_NA = 0;
-                                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(key, ELStructFieldNames.Value_NA), ref value_NA))
+                                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(key, ELStructFieldNames.value_NA), ref value_NA))
                                     {
                                         continue;
                                     }
@@ -236,12 +236,12 @@ namespace GALRILOR.InfinityTuner.Wizard
                                 else if (listValue.Contains("value_2D"))
                                 {
                                     Single[][] oldValue2DArray = null;
-                                    if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(key, ELStructFieldNames.NewValue2DArray), ref oldValue2DArray))
+                                    if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(key, ELStructFieldNames.value_2D), ref oldValue2DArray))
                                     {
                                         continue;
                                     }
                                     Single value_NA = 0;
-                                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(key, ELStructFieldNames.Value2D_NA), ref value_NA))
+                                    if (!ELGenericItem.GetSingleValue(new Tuple<String, ELStructFieldNames>(key, ELStructFieldNames.value_NA), ref value_NA))
                                     {
                                         continue;
                                     }

@@ -455,13 +455,13 @@ namespace GALRILOR.InfinityTuner.Wizard
                 if (DBWAPPValues.KneeTPS2 >= 95.0)
                 {
                     _DBWAPP12Rel.Value = new float[] { 0.0f, 50.0f, 100.0f };
-                    ELGenericItem.SetArray(Tuple.Create("DBW_APP_12_Rel", ELStructFieldNames.Values), new float[] { 0.0f, 50.0f, 100.0f });
+                    ELGenericItem.SetArray(Tuple.Create("DBW_APP_12_Rel", ELStructFieldNames.value_1D), new float[] { 0.0f, 50.0f, 100.0f });
                 }
                 else
                 {
                     _DBWAPP12Rel.Value = new float[] { 0.0f, 100.0f, 100.0f };
 
-                    ELGenericItem.SetArray(Tuple.Create("DBW_APP_12_Rel", ELStructFieldNames.Values),
+                    ELGenericItem.SetArray(Tuple.Create("DBW_APP_12_Rel", ELStructFieldNames.value_1D),
                         new float[] { 0.0f, (float)DBWAPPValues.KneeTPS2, 100.0f });
                 }
 
@@ -480,18 +480,18 @@ namespace GALRILOR.InfinityTuner.Wizard
                     // midpoint halfway to 100. For example, BMinVal 20 gives {20, 60, 100}, while
                     // the EL array is still set to 0/50/100.
                     _DBW1TPSABRel.Value = new float[] { (float)DBWTPS1Values.BMinVal, (float)DBWTPS1Values.BMinVal + (100 - (float)DBWTPS1Values.BMinVal) / 2, 100.0f}; 
-                    ELGenericItem.SetArray(Tuple.Create("DBW1_TPS_AB_Rel", ELStructFieldNames.Values), new float[] { 0.0f, 50.0f, 100.0f });
+                    ELGenericItem.SetArray(Tuple.Create("DBW1_TPS_AB_Rel", ELStructFieldNames.value_1D), new float[] { 0.0f, 50.0f, 100.0f });
                 }
                 else if (DBWTPS1Values.KneeTPS2 >= 95.0)
                 {
                     _DBW1TPSABRel.Value = new float[] { 0.0f, 50.0f, 100.0f };
-                    ELGenericItem.SetArray(Tuple.Create("DBW1_TPS_AB_Rel", ELStructFieldNames.Values), new float[] { 0.0f, 50.0f, 100.0f });    
+                    ELGenericItem.SetArray(Tuple.Create("DBW1_TPS_AB_Rel", ELStructFieldNames.value_1D), new float[] { 0.0f, 50.0f, 100.0f });    
                 }
                 else
                 {
                     _DBW1TPSABRel.Value = new float[] { 0.0f, 100.0f, 100.0f };
 
-                    ELGenericItem.SetArray(Tuple.Create("DBW1_TPS_AB_Rel", ELStructFieldNames.Values),
+                    ELGenericItem.SetArray(Tuple.Create("DBW1_TPS_AB_Rel", ELStructFieldNames.value_1D),
                         new float[] { 0.0f, (float)DBWTPS1Values.KneeTPS2, 100.0f });
                 }
 
@@ -500,7 +500,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 // 7.5, 8, 100}.
                 if (_restingPositionPercent > 1.0)
                 {
-                    ELGenericItem.SetArray(Tuple.Create("DBW_Bias [%]", ELStructFieldNames.Values),
+                    ELGenericItem.SetArray(Tuple.Create("DBW_Bias [%]", ELStructFieldNames.value_1D),
                     new float[] { 0.0f, 
                                     (float)(DBWTPS1Values.RestingPositionPercent - 0.5),
                                     (float)(DBWTPS1Values.RestingPositionPercent),
@@ -521,13 +521,13 @@ namespace GALRILOR.InfinityTuner.Wizard
                     if (DBWTPS2Values.KneeTPS2 >= 95.0)
                     {
                         _DBW2TPSABRel.Value = new float[] { 0.0f, 50.0f, 100.0f };
-                        ELGenericItem.SetArray(Tuple.Create("DBW2_TPS_AB_Rel", ELStructFieldNames.Values), new float[] { 0.0f, 50.0f, 100.0f });
+                        ELGenericItem.SetArray(Tuple.Create("DBW2_TPS_AB_Rel", ELStructFieldNames.value_1D), new float[] { 0.0f, 50.0f, 100.0f });
                     }
                     else
                     {
                         _DBW2TPSABRel.Value = new float[] { 0.0f, 100.0f, 100.0f };
 
-                        ELGenericItem.SetArray(Tuple.Create("DBW2_TPS_AB_Rel", ELStructFieldNames.Values),
+                        ELGenericItem.SetArray(Tuple.Create("DBW2_TPS_AB_Rel", ELStructFieldNames.value_1D),
                             new float[] { 0.0f, (float)DBWTPS2Values.KneeTPS2, 100.0f });
                     }
                 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Text;
-using GALRILOR.CommonControls;
 using Newtonsoft.Json.Linq;
 using System.Collections;
 using GALRILOR.Database;

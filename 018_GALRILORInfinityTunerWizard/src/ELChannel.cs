@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using GALRILOR.InfinityTuner.Interface;
 using System.Diagnostics;
 
 namespace GALRILOR.InfinityTuner.Wizard
@@ -83,7 +82,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 {
                     var outputValue = 0.0f;
                     var outputValueIsInitial = false;
-                    if (ELGenericItem.GetBothOutputAndInitialValue(name, true, true, modelInfo.NoOpReplacementDict, out outputValue, out outputValueIsInitial))
+                    if (ELGenericItem.GetBothOutputAndInitialValue(name, true, true, modelInfo.NoOpReplacementDict, ref outputValue, ref outputValueIsInitial))
                     {
                         Debug.Assert(!outputValueIsInitial, "should output value output value since initialValueInstead = true", "NoOp {0} has initial value output value, not the output value", name);
                         rtnVal.AddNoOp(name, outputValue);

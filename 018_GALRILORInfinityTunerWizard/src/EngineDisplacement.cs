@@ -7,6 +7,12 @@ namespace GALRILOR.InfinityTuner.Wizard
         public const string NAME = "Engine Displacement";
         public const string NAME_OLD = "Engine Displacement (L)";
 
+        public EngineDisplacement(IOptionsContainer cal)
+            : base(cal, NAME, 0f, 20f, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.SingleParser, ValueStringConverters.SingleConverter, 0.01f)
+        {
+        }
+
         /// <summary>
         /// A zero factor returns the value untouched; otherwise it steps by whole resolutions, e.g.
         /// 2.0 with resolution 0.1 and factor 3 gives 2.3 (subject to float rounding).
@@ -33,7 +39,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref float readin)
         {
             if (!ELGenericItem.GetSingleValue(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.EL_STRUCT_FIELD_RESUBMISSION), ref readin))
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.displacement), ref readin))
             {
                 return false;
             }
@@ -44,7 +50,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool SaveToModelCore()
         {
             if (!ELGenericItem.SetSingleValue(
-                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.EL_STRUCT_FIELD_RESUBMISSION), Value))
+                Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.displacement), Value))
             {
                 return false;
             }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using GALRILOR.Database;
-using Utilities = GALRILOR.Common.Utility;
+using Utilities = GALRILOR.InfinityTuner.Wizard.Utility;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -37,6 +37,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         private float[] _degrees;
         private bool _canCustomizeFiringDegrees;
 
+        public FiringOrder(IOptionsContainer cal)
+            : base(cal, NAME, string.Empty, string.Empty, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.StringParser)
+        {
+            ValueStringSelections = CalcPossibleValue(1, false);
+        }
+
         /// <summary>
         /// Fails if the model has fewer entries than cylinders, or any nonzero entry past the
         /// cylinder count.
@@ -44,7 +51,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref string readin)
         {
             float[] firingOrder = null;
-            if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.FiringOrder), ref firingOrder))
+            if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.spark_base_timings), ref firingOrder))
                 return false;
             if (firingOrder == null)
                 return false;
@@ -156,7 +163,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetArray(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.FiringOrder), Degrees);
+            return ELGenericItem.SetArray(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.spark_base_timings), Degrees);
         }
 
         public override void RegisterDependencyEvents()
@@ -194,7 +201,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 };
             this.ParentCalibration.GetOptionAs<IgnitionType>(IgnitionType.NAME).PropertyChanged += (o, e) =>
             {
-                if (string.Equals(e.PropertyName, Calculations.PropertyName_Value))
+                if (string.Equals(e.PropertyName, PropertyName.Value))
                 {
                     this.ValueStringSelections = this.CalcPossibleValue();
                     if (this.IsValueValid(this.Value))

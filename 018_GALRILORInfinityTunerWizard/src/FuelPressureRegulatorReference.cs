@@ -11,6 +11,17 @@ namespace GALRILOR.InfinityTuner.Wizard
         public const string NAME_PRIMARY = "Primary Fuel Pressure Regulator Reference";
         public const string NAME_SECONDARY = "Secondary Fuel Pressure Regulator Reference";
 
+        public FuelPressureRegulatorReference(InjectorTypes injectorType, IOptionsContainer cal)
+            : base(cal, FormatName(injectorType), FuelPresureRegulatorReferences.AtmosphericReference, FuelPresureRegulatorReferences.ManifoldVacuumReference, new[] { SetupWizardTypes.Injector }, new[] { GetRequiredELName(injectorType) },
+                ValueStringConverters.FuelPresureRegulatorReferencesParser, ValueStringConverters.FuelPresureRegulatorReferencesConverter)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref FuelPresureRegulatorReferences readin)
+        {
+            return ReadEnumFromOutputValue(UsedELItemNames.First(), ref readin);
+        }
+
         protected override bool SaveToModelCore()
         {
             return ELGenericItem.SetBothTestOutputAndInitialValue(UsedELItemNames.First(), (int)Value);

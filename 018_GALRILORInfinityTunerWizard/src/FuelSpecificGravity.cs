@@ -11,6 +11,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         public const string NAME_PRIMARY = "Primary Injector Fuel Specific Gravity";
         public const string NAME_SECONDARY = "Secondary Injector Fuel Specific Gravity";
 
+        public FuelSpecificGravity(InjectorTypes injectorType, IOptionsContainer cal)
+            : base(cal, FormatName(injectorType), 0.5f, 1f, new[] { SetupWizardTypes.Injector }, new[] { ELItemNames.Fuel_System },
+                ValueStringConverters.SingleParser, ValueStringConverters.SingleConverter, 0.001f)
+        {
+            TargetInjectorType = injectorType;
+        }
+
         /// <summary>
         /// Steps the value by whole multiples of Resolution; a factor of 0 returns the input
         /// unchanged.

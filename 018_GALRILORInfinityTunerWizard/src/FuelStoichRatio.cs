@@ -12,6 +12,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         public const string NAME_PRIMARY = "Primary Injector Fuel Stoichiometric Ratio";
         public const string NAME_SECONDARY = "Secondary Injector Fuel Stoichiometric Ratio";
 
+        public FuelStoichRatio(InjectorTypes injectorType, IOptionsContainer cal)
+            : base(cal, FormatName(injectorType), 1f, 20f, new[] { SetupWizardTypes.Injector }, new[] { ELItemNames.Fuel_System },
+                ValueStringConverters.SingleParser, ValueStringConverters.SingleConverter, 0.01f)
+        {
+            TargetInjectorType = injectorType;
+        }
+
         /// <summary>
         /// Steps the value by whole multiples of Resolution. A factor of 0 returns the input
         /// untouched, with no floating-point arithmetic on it.

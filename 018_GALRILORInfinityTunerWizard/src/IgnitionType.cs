@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GALRILOR.Common;
 using GALRILOR.Database;
-using Utilities = GALRILOR.Common.Utility;
+using Utilities = GALRILOR.InfinityTuner.Wizard.Utility;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -14,15 +14,30 @@ namespace GALRILOR.InfinityTuner.Wizard
     {
         public const string NAME = "Ignition Type";
 
+        public IgnitionType(IOptionsContainer cal)
+            : base(cal, NAME, IgnitionTypes.Sequential, IgnitionTypes.Rotary, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.IgnitionTypesParser, ValueStringConverters.IgnitionTypesConverter)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref IgnitionTypes readin)
+        {
+            byte tmpResult = 0;
+            if (!ELGenericItem.GetByteValue(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.coil_type), ref tmpResult))
+                return false;
+            readin = (IgnitionTypes)Utilities.GetValue(tmpResult, ELAPIConstants.COIL_TYPE_SETUP_MASK, ELAPIConstants.COIL_TYPE_SETUP_SHIFT);
+            return true;
+        }
+
         protected override bool SaveToModelCore()
         {
             byte tmpResult = 0;
-            if(!ELGenericItem.GetByteValue(new Tuple<string,ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.COP_jump_control_fuel),ref tmpResult))
+            if(!ELGenericItem.GetByteValue(new Tuple<string,ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.coil_type),ref tmpResult))
                 return false;
             // Only the bit field given by 3 and 0 is replaced. The rest of the shared
             // COP_jump_control_fuel byte is read first and kept.
             Utilities.SetValue(ref tmpResult, 3, 0, (byte)this.Value);
-            return ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.COP_jump_control_fuel), tmpResult);
+            return ELGenericItem.SetByteValue(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.coil_type), tmpResult);
         }
 
         public override void RegisterDependencyEvents()
@@ -66,34 +81,34 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case 1:
                 case 3:
                     return new List<String> {
-                        this.ValueToStringConverter(IgnitionTypes.MultipleDischarge),
-                        this.ValueToStringConverter(IgnitionTypes.SingleDischarge),
+                        this.ValueToStringConverter(IgnitionTypes.Sequential),
+                        this.ValueToStringConverter(IgnitionTypes.Distributed),
                     };
                 case 5:
                     return new List<string> { 
-                        this.ValueToStringConverter(IgnitionTypes.MultipleDischarge),
-                        this.ValueToStringConverter(IgnitionTypes.SingleDischarge),
+                        this.ValueToStringConverter(IgnitionTypes.Sequential),
+                        this.ValueToStringConverter(IgnitionTypes.Distributed),
                     };
                 case 10: // 5 coils * 2
                     return new List<string> { 
-                        this.ValueToStringConverter(IgnitionTypes.MultipleDischarge), 
+                        this.ValueToStringConverter(IgnitionTypes.Sequential), 
                         this.ValueToStringConverter(IgnitionTypes.WastedSpark),
                     };
                 case 6:
                     return new List<string> { 
-                        this.ValueToStringConverter(IgnitionTypes.MultipleDischarge),
+                        this.ValueToStringConverter(IgnitionTypes.Sequential),
                         this.ValueToStringConverter(IgnitionTypes.WastedSpark),
-                        this.ValueToStringConverter(IgnitionTypes.SingleDischarge),
-                        this.ValueToStringConverter(IgnitionTypes.ComponentTest),
+                        this.ValueToStringConverter(IgnitionTypes.Distributed),
+                        this.ValueToStringConverter(IgnitionTypes.Rotary),
                     };
                 case 2:
                 case 4:
                 case 8:
                 case 12:
                     return new List<string> { 
-                        this.ValueToStringConverter(IgnitionTypes.MultipleDischarge),
+                        this.ValueToStringConverter(IgnitionTypes.Sequential),
                         this.ValueToStringConverter(IgnitionTypes.WastedSpark),
-                        this.ValueToStringConverter(IgnitionTypes.SingleDischarge),
+                        this.ValueToStringConverter(IgnitionTypes.Distributed),
                     };
                 default:
                     throw new NotImplementedException(cylinderCount.ToString());

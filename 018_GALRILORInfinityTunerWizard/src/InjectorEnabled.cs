@@ -94,7 +94,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             var table = TableUtility.Create1DTable(TableWidth, 0f);
 
             // A failed read leaves readin as true and reports failure to the caller.
-            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.FuelTrim102), ref table))
+            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.value_1D), ref table))
                 return false;
 
             // We want to identify this as Disabled if all of the values are zero
@@ -125,7 +125,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 table = TableUtility.Create1DTable(TableWidth, 0f);
             }
 
-            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.FuelTrim102), table);
+            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.value_1D), table);
         }
 
         private static string GetRequiredELName(byte injectorNumber)

@@ -2,7 +2,7 @@ using GALRILOR.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Utilities = GALRILOR.Common.Utility;
+using Utilities = GALRILOR.InfinityTuner.Wizard.Utility;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -21,6 +21,13 @@ namespace GALRILOR.InfinityTuner.Wizard
         private static readonly float[] MAZDA_ROTARY_1_2_PHASING = new float[] { 0, 180, 0, 180, 0, 180 };
         private static readonly float[] MAZDA_ROTARY_1_2_3_PHASING = new float[] { 0, 120, 240, 0, 120, 240 };
 
+        public InjectorFiringOrder(IOptionsContainer cal)
+            : base(cal, NAME, string.Empty, string.Empty, new[] { SetupWizardTypes.Injector }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.StringParser)
+        {
+            ValueStringSelections = FiringOrder.CalcPossibleValue(1, false);
+        }
+
         /// <summary>
         /// Reports "custom" before trying any listed order whenever an injector below the cylinder
         /// count is not a primary, or one at or above it has a nonzero phase.
@@ -28,7 +35,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref string readin)
         {
             float[] injectorPhasing = null;
-            if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.InjectorPhasing), ref injectorPhasing))
+            if (!ELGenericItem.GetArray(new Tuple<string, ELStructFieldNames>(UsedELItemNames.First(), ELStructFieldNames.injector_base_timings), ref injectorPhasing))
                 return false;
             if (injectorPhasing == null)
                 return false;
@@ -144,7 +151,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                         var cylCount = this.ParentCalibration.GetOptionAs<CylinderCount>(CylinderCount.NAME).Value;
                         ValueStringSelections = FiringOrder.CalcPossibleValue(cylCount, false);
                     }
-                    else if (string.Equals(e.PropertyName, Calculations.PropertyName_Value) && this.ParentCalibration.GetOptionAs<IgnitionType>(IgnitionType.NAME).Value != IgnitionTypes.WastedSpark)
+                    else if (string.Equals(e.PropertyName, PropertyName.Value) && this.ParentCalibration.GetOptionAs<IgnitionType>(IgnitionType.NAME).Value != IgnitionTypes.WastedSpark)
                     {
                         this.Value = this.ParentCalibration.GetOptionAs<FiringOrder>(FiringOrder.NAME).Value;
                     }
@@ -162,7 +169,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 var optionIP = ip;
                 optionIP.PropertyChanged += (o, e) =>
                 {
-                    if (string.Equals(e.PropertyName, Calculations.PropertyName_Value))
+                    if (string.Equals(e.PropertyName, PropertyName.Value))
                         MatchAndUpdateValue();
                 };
             }

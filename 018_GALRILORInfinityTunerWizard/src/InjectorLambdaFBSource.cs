@@ -9,6 +9,18 @@ namespace GALRILOR.InfinityTuner.Wizard
     /// </summary>
     public class InjectorLambdaFBSource : CalibrationOptionBase<LambdaSensors>
     {
+        public InjectorLambdaFBSource(byte injectorNumber, IOptionsContainer cal)
+            : base(cal, FormatName(injectorNumber), LambdaSensors.Lambda1, LambdaSensors.Lambda2, new[] { SetupWizardTypes.Injector }, new[] { GetRequiredELName(injectorNumber) },
+                ValueStringConverters.EnumParser<LambdaSensors>, null)
+        {
+            InjectorNumber = injectorNumber;
+        }
+
+        protected override bool ReadFromModelCore(ref LambdaSensors readin)
+        {
+            return ReadEnumFromOutputValue(UsedELItemNames.First(), ref readin);
+        }
+
         protected override bool SaveToModelCore()
         {
             // The same integer is written both as the test output and as the initial value.

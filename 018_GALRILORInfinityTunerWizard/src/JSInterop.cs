@@ -90,9 +90,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 floatArray[i] = new float[array[i].length];
                 for (int j = 0; j < floatArray[i].Length; j++)
                 {
-                    // Values are assigned by implicit conversion rather than Convert.ToSingle, so
-                    // element types that convert in ConvertJSArrayToSingleArray may fail here.
-                    floatArray[i][j] = array[i][j];
+                    floatArray[i][j] = System.Convert.ToSingle(array[i][j]);
                 }
             }
             if (logBuilder != null)

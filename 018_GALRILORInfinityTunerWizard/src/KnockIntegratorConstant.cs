@@ -9,6 +9,17 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// </summary>
         public const string NAME = "Integrator (smoothing) Time";
 
+        public KnockIntegratorConstant(IOptionsContainer cal)
+            : base(cal, NAME, KnockIntegratorConstantDisplayValues._40_us, KnockIntegratorConstantDisplayValues._600_us, new[] { SetupWizardTypes.KnockSetup }, new[] { ELItemNames.Knock_IntegratorConstant },
+                ValueStringConverters.KnockIntegratorConstantDisplayValuesParser, ValueStringConverters.KnockIntegratorConstantDisplayValuesConverter)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref KnockIntegratorConstantDisplayValues readin)
+        {
+            return ReadEnumFromOutputValue(UsedELItemNames.First(), ref readin);
+        }
+
         protected override bool SaveToModelCore()
         {
             // The same integer is written both as the test output and as the initial value.

@@ -8,17 +8,33 @@ namespace GALRILOR.InfinityTuner.Wizard
     /// </summary>
     public class KnockSensorAssignment : CalibrationOptionBase<KnockSensors>
     {
+        public KnockSensorAssignment(byte cylinderNumber, IOptionsContainer cal)
+            : base(cal, FormatName(cylinderNumber), KnockSensors.KnockSensor1, KnockSensors.KnockSensor2, new[] { SetupWizardTypes.KnockSetup }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.KnockSensorsParser, ValueStringConverters.KnockSensorsConverter)
+        {
+            CylinderNumber = cylinderNumber;
+        }
+
+        protected override bool ReadFromModelCore(ref KnockSensors readin)
+        {
+            byte[] array = null;
+            if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_indexes), ref array))
+                return false;
+            readin = (KnockSensors)array[CylinderNumber];
+            return true;
+        }
+
         protected override bool SaveToModelCore()
         {
             byte[] array = null;
             // The whole array is read, one entry is changed, and the array is written back, so the
             // other cylinders' assignments are kept.
-            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Byte2020), ref array))
+            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_indexes), ref array))
                 return false;
 
             // CylinderNumber is 0-based and must be less than the array length.
             array[CylinderNumber] = (byte)(int)this.Value;
-            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Byte2020), array);
+            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_indexes), array);
         }
 
         // Cylinder number is 0-based

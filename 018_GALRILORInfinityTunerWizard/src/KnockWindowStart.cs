@@ -9,6 +9,13 @@ namespace GALRILOR.InfinityTuner.Wizard
     /// </summary>
     public class KnockWindowStart : CalibrationOptionBase<int>
     {
+        public KnockWindowStart(byte cylinderNumber, IOptionsContainer cal)
+            : base(cal, FormatName(cylinderNumber), 0, 720, new[] { SetupWizardTypes.KnockSetup }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.Int32Parser, null, 1f)
+        {
+            CylinderNumber = cylinderNumber;
+        }
+
         public override int CalcValueIncreasedByResolution(int value, int factor)
         {
             if (factor == 0)
@@ -20,7 +27,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref int readin)
         {
             float[] array = null;
-            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Float2020), ref array))
+            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_timings), ref array))
                 return false;
 
             var windowStart = array[CylinderNumber];
@@ -43,7 +50,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool SaveToModelCore()
         {
             float[] array = null;
-            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Float2020), ref array))
+            if (false == ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_timings), ref array))
                 return false;
 
             // The value that we see in the UI is really the sum of the window width and start.
@@ -54,7 +61,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             // 10. This relies on the width option's Value already being current.
             array[CylinderNumber] = (this.Value - windowWidth.Value);
 
-            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Float2020), array);
+            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_timings), array);
         }
 
         // Cylinder number is 0-based

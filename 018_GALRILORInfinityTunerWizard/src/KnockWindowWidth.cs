@@ -9,6 +9,13 @@ namespace GALRILOR.InfinityTuner.Wizard
     /// </summary>
     public class KnockWindowWidth : CalibrationOptionBase<int>
     {
+        public KnockWindowWidth(byte cylinderNumber, IOptionsContainer cal)
+            : base(cal, FormatName(cylinderNumber), 0, 720, new[] { SetupWizardTypes.KnockSetup }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.Int32Parser, null, 1f)
+        {
+            CylinderNumber = cylinderNumber;
+        }
+
         public override int CalcValueIncreasedByResolution(int value, int factor)
         {
             if (factor == 0) return value;
@@ -18,7 +25,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool ReadFromModelCore(ref int readin)
         {
             float[] array = null;
-            if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Float2020_2), ref array))
+            if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_widths), ref array))
                 return false;
 
             var windowWidth = array[CylinderNumber];
@@ -34,12 +41,12 @@ namespace GALRILOR.InfinityTuner.Wizard
         protected override bool SaveToModelCore()
         {
             float[] array = null;
-            if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Float2020_2), ref array))
+            if (!ELGenericItem.GetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_widths), ref array))
                 return false;
 
             array[CylinderNumber] = this.Value;
 
-            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Float2020_2), array);
+            return ELGenericItem.SetArray(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.spark_knock_sense_widths), array);
         }
 
         /// <summary>

@@ -4,6 +4,17 @@ using System.Linq;
 namespace GALRILOR.InfinityTuner.Wizard {
 
     /// <summary>
+    ///     The table whose load axis a LoadAxisSelector selects (Main and VE are the names the wizard's forms use).
+    /// </summary>
+    public enum LoadAxisSelectorTarget
+    {
+        VETable,
+        BaseAndFlexIgnMap,
+        VE = VETable,
+        Main = BaseAndFlexIgnMap,
+    }
+
+    /// <summary>
     ///     Selection option, for the VE table load axis (value from LoadAxisSelectorDict dictionary, first value)
     /// </summary>
     public class LoadAxisSelector : CalibrationOptionBase<string>
@@ -20,6 +31,20 @@ namespace GALRILOR.InfinityTuner.Wizard {
         ///     The target of the selector helper.
         /// </summary>
         public LoadAxisSelectorTarget Target { get; private set; }
+
+        /// <summary>
+        ///     The used items are the VE table, then the base and the flex ignition maps.
+        /// </summary>
+        public LoadAxisSelector(LoadAxisSelectorTarget target, IOptionsContainer cal)
+            : base(cal, FormatName(target), ELItemNames.LoadAxisSelectorDict.SecondValues.First(),
+                  ELItemNames.LoadAxisSelectorDict.SecondValues.Last(), new[] { SetupWizardTypes.Basic },
+                  new[] { ELItemNames.VETable, ELItemNames.BaseIgnMap_degBTDC, ELItemNames.FlexIgnMap_degBTDC },
+                  ValueStringConverters.StringParser)
+        {
+            Target = target;
+            DataType = OptionDataType.StringAsEnum;
+            ValueStringSelections = ELItemNames.LoadAxisSelectorDict.SecondValues.ToList();
+        }
         
         /// <summary>
         ///     Gets the name of the option by target.
@@ -54,7 +79,7 @@ namespace GALRILOR.InfinityTuner.Wizard {
                         // The starting value is overwritten whenever the read succeeds; on failure
                         // the method returns before the value is used.
                         byte value = 1;
-                        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.DisplayText), ref value))
+                        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.axis1_selector), ref value))
                         {
                             return false;
                         }
@@ -71,12 +96,12 @@ namespace GALRILOR.InfinityTuner.Wizard {
                         // SaveToModelCore always writes with the same byte.
                         byte part1 = 1;
                         byte part2 = 1;
-                        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.ElementAt(1), ELStructFieldNames.DisplayText), ref part1))
+                        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.ElementAt(1), ELStructFieldNames.axis1_selector), ref part1))
                         {
                             return false;
                         }
 
-                        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.ElementAt(2), ELStructFieldNames.DisplayText), ref part2))
+                        if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.ElementAt(2), ELStructFieldNames.axis1_selector), ref part2))
                         {
                             return false;
                         }
@@ -124,15 +149,15 @@ namespace GALRILOR.InfinityTuner.Wizard {
                         // GetBySecond is only safe here because CheckValueInRange limits Value to
                         // known labels.
                         byte value = ELItemNames.LoadAxisSelectorDict.GetBySecond(Value);
-                        return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.DisplayText), value);
+                        return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.ElementAt(0), ELStructFieldNames.axis1_selector), value);
                     }
                 case LoadAxisSelectorTarget.BaseAndFlexIgnMap:
                     {
                         byte value = ELItemNames.LoadAxisSelectorDict.GetBySecond(Value);
 
                         // set value on both part 1 and 2 of the axis switching
-                        return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.ElementAt(1), ELStructFieldNames.DisplayText), value) &&
-                               ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.ElementAt(2), ELStructFieldNames.DisplayText), value);
+                        return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.ElementAt(1), ELStructFieldNames.axis1_selector), value) &&
+                               ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.ElementAt(2), ELStructFieldNames.axis1_selector), value);
                     }
                 default:
                     throw new NotImplementedException(Target.ToString());

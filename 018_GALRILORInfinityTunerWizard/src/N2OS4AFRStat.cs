@@ -9,6 +9,17 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// </summary>
         public const string NAME = "Stage 4 Lambda Feedback";
 
+        public N2OS4AFRStat(IOptionsContainer cal)
+            : base(cal, NAME, N2OLambdaFeedbackValues.NormalLambdaFeedback, N2OLambdaFeedbackValues.OverrideTargetLambda, new[] { SetupWizardTypes.N2O }, new[] { ELItemNames.N20S4AFRStat },
+                ValueStringConverters.N2OLambdaFeedbackValuesParser, ValueStringConverters.N2OLambdaFeedbackValuesConverter)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref N2OLambdaFeedbackValues readin)
+        {
+            return ReadEnumFromOutputValue(UsedELItemNames.First(), ref readin);
+        }
+
         protected override bool SaveToModelCore()
         {
             // The same integer is written both as the test output and as the initial value.

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using GALRILOR.Metric;
-using Range = GALRILOR.Database.Range;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {
@@ -13,9 +12,24 @@ namespace GALRILOR.InfinityTuner.Wizard
     {
         public const string NAME = "Air Temp Calibration [C]";
 
+        public AirTempCal(IOptionsContainer cal)
+            : base(cal, NAME, ThermistorOutputTypes.Resistance_Ohms, ThermistorOutputTypes.Nissan_MAF_Air_degC, new[] { SetupWizardTypes.AirTemp }, new[] { ELItemNames.AirTempCal },
+                ValueStringConverters.EnumParser<ThermistorOutputTypes>, null)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref ThermistorOutputTypes readin)
+        {
+            byte value = 0;
+            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames._output_type), ref value))
+                return false;
+            readin = (ThermistorOutputTypes)value;
+            return true;
+        }
+
         protected override bool SaveToModelCore()
         {
-            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.AirTempCal),
+            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames._output_type),
                                               (byte) Value);
         }
     }
@@ -124,6 +138,12 @@ namespace GALRILOR.InfinityTuner.Wizard
     {
         public const string NAME = "Number of Cylinders";
         #region Calibration Option Members implementation
+        public CylinderCount(IOptionsContainer cal)
+            : base(cal, NAME, (byte)1, (byte)12, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.ByteParser, null, 1f)
+        {
+        }
+
         public override byte CalcValueIncreasedByResolution(byte value, int factor)
         {
             // A factor of 0 returns the value unchanged.
@@ -156,7 +176,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         {
             // Active value:
             if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(),
-                                                        ELStructFieldNames.CylinderCount),
+                                                        ELStructFieldNames.num_cylinders),
                                            ref readin))
             {
                 return false;
@@ -165,7 +185,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             //Cyl value
             byte readin2 = 0;
             if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(),
-                                                        ELStructFieldNames.CylinderCountConfig),
+                                                        ELStructFieldNames.num_cylinders),
                                            ref readin2))
             {
                 return false;
@@ -177,11 +197,11 @@ namespace GALRILOR.InfinityTuner.Wizard
             // && stops after a failed first write, so the config count is not written then. The
             // active count can be written even though the config write fails.
             return (ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(),
-                                              ELStructFieldNames.CylinderCount),
+                                              ELStructFieldNames.num_cylinders),
                                               Value)
                     &&
                     ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(),
-                                                            ELStructFieldNames.CylinderCountConfig),
+                                                            ELStructFieldNames.num_cylinders),
                                                Value));
         }
 
@@ -218,10 +238,25 @@ namespace GALRILOR.InfinityTuner.Wizard
     public class EngineCycleType : CalibrationOptionBase<EngineCycleTypes>
     {
         public const string NAME = "Engine Cycle Type";
+        public EngineCycleType(IOptionsContainer cal)
+            : base(cal, NAME, EngineCycleTypes.TwoStroke, EngineCycleTypes.FourStroke, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
+                ValueStringConverters.EngineCycleTypesParser, ValueStringConverters.EngineCycleTypesConverter)
+        {
+        }
+
+        protected override bool ReadFromModelCore(ref EngineCycleTypes readin)
+        {
+            byte value = 0;
+            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.cycles), ref value))
+                return false;
+            readin = (EngineCycleTypes)value;
+            return true;
+        }
+
         protected override bool SaveToModelCore()
         {
             // The enum is written as a byte to the EngineCycleType field of the first EL item.
-            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.EngineCycleType),
+            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.cycles),
                                               (Byte)Value);
         }
     }

@@ -67,73 +67,73 @@ namespace GALRILOR.InfinityTuner.Wizard
                 // Each sync response is keyed by a SyncStates value. The Not Synced case uses
                 // SYNC_ERROR_WAIT_SYNC.
                 case "Cam/Crank Sync Response when Not Synced":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_WAIT_SYNC, cal);
+                    return new CamCrankSyncResponse(SyncStates.NotSynced, cal);
                 case "Cam/Crank Sync Response when Synced":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_GOOD, cal);
+                    return new CamCrankSyncResponse(SyncStates.Synced, cal);
                 case "Cam/Crank Sync Response when Sync Error Crank Tooth Missed":
                     return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_CRANK_TOOTH_MISSED, cal);
                 case "Cam/Crank Sync Response when Sync Error Crank Tooth Present":
                     return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_CRANK_TOOTH_PRESENT, cal);
                 case "Cam/Crank Sync Response when Sync Error Primary Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_PRIMARY_CAM_SIG, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_PRIMARY_CAM_SIGNATURE, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE, cal);
                 // The numbered secondary signatures sit one step past the base value. Secondary 0
                 // is base + 1, so Secondary 15 is base + 16.
                 case "Cam/Crank Sync Response when Sync Error Secondary 0 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 1, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 1, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 1 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 2, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 2, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 2 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 3, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 3, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 3 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 4, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 4, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 4 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 5, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 5, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 5 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 6, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 6, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 6 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 7, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 7, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 7 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 8, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 8, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 8 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 9, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 9, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 9 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 10, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 10, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 10 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 11, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 11, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 11 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 12, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 12, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 12 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 13, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 13, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 13 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 14, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 14, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 14 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 15, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 15, cal);
                 case "Cam/Crank Sync Response when Sync Error Secondary 15 Cam Signature":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIG + 16, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_SECONDARY_CAM_SIGNATURE + 16, cal);
                 // Generic errors start at offset 0, unlike the secondary ones. Generic 9 is
                 // SYNC_ERROR_GENERIC + 9.
                 case "Cam/Crank Sync Response when Sync Error Generic 0":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 0, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 0, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 1":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 1, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 1, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 2":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 2, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 2, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 3":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 3, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 3, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 4":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 4, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 4, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 5":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 5, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 5, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 6":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 6, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 6, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 7":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 7, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 7, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 8":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 8, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 8, cal);
                 case "Cam/Crank Sync Response when Sync Error Generic 9":
-                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC + 9, cal);
+                    return new CamCrankSyncResponse(SyncStates.SYNC_ERROR_GENERIC0 + 9, cal);
                 case "Airflow Calculation Method":
                     return new AirflowCalculationMethod(cal);
                 case "Engine Displacement":
@@ -283,6 +283,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                     return new N2OS4AFRStat(cal);
                 case "Key Off Commit":
                     return new KeyOffCommit(cal);
+                case LoadAxisSelector.NAME_VETABLE:
+                    return new LoadAxisSelector(LoadAxisSelectorTarget.VETable, cal);
+                case LoadAxisSelector.NAME_BaseAndFlexIgnMap:
+                    return new LoadAxisSelector(LoadAxisSelectorTarget.BaseAndFlexIgnMap, cal);
                 default:
                     // If the name does not get a valid name, return "null" for it.
                     return null;

@@ -169,13 +169,13 @@ namespace GALRILOR.InfinityTuner.Wizard
 			switch (usage)
 			{
 				case UsageOf1DTable.TableValue:
-					return ELStructFieldNames.tabValue;
+					return ELStructFieldNames.value_1D;
 				case UsageOf1DTable.TableBreakpoints:
-					return ELStructFieldNames.tabBreakpoints;
+					return ELStructFieldNames.axis_points;
 				case UsageOf1DTable.TableBreakpointsX:
-					return ELStructFieldNames.tabBreakpointsX;
+					return ELStructFieldNames.axis0_points;
 				case UsageOf1DTable.TableBreakpointsY:
-					return ELStructFieldNames.tabBreakpointsY;
+					return ELStructFieldNames.axis1_points;
 				default:
 					// A Usage value with no field here throws at read or save time.
 					throw new NotImplementedException(usage.ToString());

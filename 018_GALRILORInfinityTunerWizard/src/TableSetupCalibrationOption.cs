@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GALRILOR.Database;
-using GALRILOR.InfinityTuner.Wizard.Core;
 
 namespace GALRILOR.InfinityTuner.Wizard
 {

@@ -28,7 +28,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 		protected override bool ReadFromModelCore(ref float readin)
 		{
 			bool outReadinSuccess = false;
-			if (!ELGenericItem.GetBothOutputAndInitialValue(UsedELItemNames.First(), AllowDifferentInitOut, UseInitialValue, out readin, out outReadinSuccess))
+			if (!ELGenericItem.GetBothOutputAndInitialValue(UsedELItemNames.First(), AllowDifferentInitOut, UseInitialValue, ref readin, ref outReadinSuccess))
 			{
 				return false;
 			}

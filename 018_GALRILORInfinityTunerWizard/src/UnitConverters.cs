@@ -33,7 +33,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			}
 
 			double convertedValue = 0;
-			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, out convertedValue))
+			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, ref convertedValue))
 			{
 				// When the conversion fails, the original value is returned rather than an error,
 				// so callers cannot tell a failed conversion from an identity one.
@@ -60,7 +60,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			}
 
 			double convertedValue = 0;
-			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, out convertedValue))
+			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, ref convertedValue))
 			{
 				return value;
 			}
@@ -85,7 +85,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			}
 
 			double convertedValue = 0;
-			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, out convertedValue))
+			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, ref convertedValue))
 			{
 				// On conversion failure, the input is still narrowed to a byte so the return type
 				// holds.
@@ -110,7 +110,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			}
 
 			double convertedValue = 0;
-			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, out convertedValue))
+			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, ref convertedValue))
 			{
 				return value;
 			}
@@ -133,7 +133,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			}
 
 			double convertedValue = 0;
-			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, out convertedValue))
+			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, ref convertedValue))
 			{
 				return value;
 			}
@@ -157,7 +157,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			}
 
 			double convertedValue = 0;
-			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, out convertedValue))
+			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, ref convertedValue))
 			{
 				return NumericConverter.ToInt32(value);
 			}
@@ -180,7 +180,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			}
 			
 			double convertedValue = 0;
-			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, out convertedValue))
+			if (!MetricSystem.Convert(value, fromUnitID, toUnitID, ref convertedValue))
 			{
 				return value;
 			}
@@ -232,12 +232,12 @@ namespace GALRILOR.InfinityTuner.Wizard
 			
 			double convertedLower = 0;
 			double convertedUpper = 0;
-			if (!MetricSystem.Convert(value.Lower, fromUnitID, toUnitID, out convertedLower))
+			if (!MetricSystem.Convert(value.Lower, fromUnitID, toUnitID, ref convertedLower))
 			{
 				return value;
 			}
 			
-			if (!MetricSystem.Convert(value.Upper, fromUnitID, toUnitID, out convertedUpper))
+			if (!MetricSystem.Convert(value.Upper, fromUnitID, toUnitID, ref convertedUpper))
 			{
 				return value;
 			}

@@ -25,7 +25,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// using the wizard's system locale. objectToken must not be null; GetText throws in that
         /// case.
         /// </summary>
-        public static string ParseText(JToken objectToken, string key)
+        public static string ParseText(this JToken objectToken, string key)
         {
             return GetText(objectToken, key, WizardManager.GetInstance().SystemLocale);
         }

@@ -1,4 +1,4 @@
-using Dem.Graphics;
+using VELVIVEX.GALRILOR.Plugin.Source.GD.Server;
 
 namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.GD
 {

@@ -148,7 +148,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         public EventDescriptor CreateEvent(String eventDescription)
         {
             EventDescriptor toReturn = null;
-            int i = eventDescription.IndexOf(Path.DirectorySeparatorChar);
+            int i = eventDescription.IndexOf('\\');
             if (i != -1)
             {
                 String RegRootKey = eventDescription.Substring(0, i);
@@ -179,8 +179,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             return ret;
         }
         /// <summary>
-        /// A duplicate location (compared case-insensitively on root and subkey) is ignored. The
-        /// return value is false in every path that returns, including a successful add.
+        /// A duplicate location (compared case-insensitively on root and subkey) is ignored and
+        /// gives false; a successful add gives true.
         /// </summary>
         public Boolean StartFiringEvent(EventDescriptor eventDescriptor)
         {
@@ -200,6 +200,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
                 else if (SuportedEvents_.Count < MAXIMUM_WAIT_OBJECTS)
                 {
                     AddSupportedEvent(regEvent);
+                    ret = true;
                 }
                 else
                 {
@@ -461,9 +462,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             nint[] hSignals = null;
             try
             {
-                // Any root other than "HKLM" or "HKCU" (the match is case-sensitive) falls back to
-                // HKEY_LOCAL_MACHINE. A root such as "HKEY_CURRENT_USER" therefore watches the
-                // local machine hive.
+                // The descriptor keeps the root upper-case; any root other than HKLM or HKCU (short
+                // or long name) falls back to HKEY_LOCAL_MACHINE.
                 long regRoot = HKEY_LOCAL_MACHINE;
                 nint pointerKey = IntPtr.Zero;
                 nint regEvent = IntPtr.Zero;
@@ -473,6 +473,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
                         regRoot = HKEY_LOCAL_MACHINE;
                         break;
                     case "HKCU":
+                    case "HKEY_CURRENT_USER":
                         regRoot = HKEY_CURRENT_USER;
                         break;
                 }

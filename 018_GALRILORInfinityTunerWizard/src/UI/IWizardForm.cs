@@ -30,13 +30,13 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
     public enum WizardFormTypes
     {
-        MainForm,
-        DatabaseEditor,
+        MainWizardForm,
+        DatabaseEditorForm,
         DebugForm,
         DBWSetupForm,
         LogbookForm,
         SessionNotesForm,
-        OutputDiagnosticsMainForm,
+        DiagnosticsForm,
         PinOutForm,
         UnitsPreferenceForm,
     }    

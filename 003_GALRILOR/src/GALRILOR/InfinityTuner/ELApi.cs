@@ -7,7 +7,7 @@ namespace GALRILOR.InfinityTuner
     /// <summary>
     /// A class to wrap API invoking.
     /// </summary>
-    public static class ELApi
+    public static partial class ELApi
     {
         /// <summary>
         /// Parameterless callback signature with no return value.
@@ -31,7 +31,7 @@ namespace GALRILOR.InfinityTuner
         [return: MarshalAs(UnmanagedType.U1)]
         public delegate bool HostErrorMessageProxyDelegate(string errorMessage, int severity);
         [return: MarshalAs(UnmanagedType.U1)]
-        public delegate bool HostChangeUnitProxyDelegate(string itemName, int currentSelection);
+        public delegate bool HostChangeUnitProxyDelegate(string quantity, string unit);
 #pragma warning restore 1591
 
 #pragma warning disable 1591

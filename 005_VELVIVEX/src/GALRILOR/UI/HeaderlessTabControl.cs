@@ -11,6 +11,14 @@ namespace GALRILOR.UI
         public HeaderlessTabControl()
         {
             this.TabStop = false;
+
+            // Mono never sends TCM_ADJUSTRECT, so there the tab strip is shrunk to nothing instead.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                this.Appearance = TabAppearance.FlatButtons;
+                this.ItemSize = new System.Drawing.Size(0, 1);
+                this.SizeMode = TabSizeMode.Fixed;
+            }
         }
 
         #region methods

@@ -14,6 +14,8 @@ namespace GALRILOR.UI
         {
             No = 0,
             Yes = 1,
+            FALSE = No,
+            First = No,
         }
 
         /// <summary>
@@ -59,6 +61,11 @@ namespace GALRILOR.UI
             {
                 get { return _value; }
             }
+        }
+
+        public static void ClearDataSource(this ComboBox cb)
+        {
+            cb.DataSource = null;
         }
 
         public static void SetupDataSource<T>(this ComboBox cb, IEnumerable<T> bindingValues, 

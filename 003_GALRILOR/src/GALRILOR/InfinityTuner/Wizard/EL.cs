@@ -113,7 +113,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// <param name="target"></param>
         /// <param name="resolution"></param>
         /// <returns></returns>
-        public static int SingleValueCompare(float source, float target, float resolution)
+        public static int SingleValueCompare(this float source, float target, float resolution)
         {
             // Uses the same half-resolution tolerance as SingleValueEqual, so the two agree on
             // what counts as equal.
@@ -206,7 +206,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// <param name="target"></param>
         /// <param name="resolution"></param>
         /// <returns></returns>
-        public static int ContentCompare(float[][] source, float[][] target, float resolution)
+        public static int ContentCompare(this float[][] source, float[][] target, float resolution)
         {
             // The longer array ranks higher before any contents are compared, so { 0, 0 } is
             // greater than { 9 }.
@@ -235,7 +235,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         /// <param name="target"></param>
         /// <param name="resolution"></param>
         /// <returns></returns>
-        public static int ContentCompare(float[] source, float[] target, float resolution)
+        public static int ContentCompare(this float[] source, float[] target, float resolution)
         {
             if (source == null || target == null)
                 throw new ArgumentNullException();

@@ -153,7 +153,8 @@ namespace GALRILOR.InfinityTuner.Wizard
 		event_latch = 43 ,
 		event_type = 44 ,
 		cell_min_1D = 45 ,
-		cell_min_2D = 46
+		cell_min_2D = 46 ,
+		value_NA = 47
 	}
 
 	public enum EdgeTriggerTypes : byte
