@@ -17,14 +17,14 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         static BindingHelper()
         {
             // NonPublic restricts the lookup to the non-public CreateControl overload, which takes
-            // one bool. If it is not found, the field stays null and CreateControl below throws.
+            // one bool. Mono's Control has no such overload, so the field stays null there.
             _createControlMethod = typeof(Control).GetMethod("CreateControl", BindingFlags.NonPublic | BindingFlags.Instance);
-            var parameters = _createControlMethod.GetParameters();
         }
         public static void CreateControl(Control control)
         {
             // Passing true makes creation ignore the control's Visible state, so a hidden control
-            // still gets its handle.
+            // still gets its handle. Without the overload, reading Handle creates it just as well.
+            if (_createControlMethod == null) { var handle = control.Handle; return; }
             _createControlMethod.Invoke(control, new object[] { true });
         }
 
@@ -227,7 +227,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
         public static void AddBindingForDisplayUnitID(LinkLabel control, ICalibrationOptionBase option)
         {
-            var bind = new Binding("Text", option, "DisplayUnitID", false, DataSourceUpdateMode.OnPropertyChanged);
+            var bind = new Binding("Text", option, "DisplayUnitID", false, DataSourceUpdateMode.Never);
             bind.Format += delegate(object o, ConvertEventArgs e)
             {
                 if(e.DesiredType == typeof(string))

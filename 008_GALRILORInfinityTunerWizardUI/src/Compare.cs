@@ -231,7 +231,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     MessageBox.Show(this, resultString, "Error");
                     return;
                 }
-                ModelDescriptionAndID modelID = ModelDescriptionAndID.CreateFromModel(ref resultString);
+                ModelDescriptionAndID modelID = ModelDescriptionAndID.CreateFromModel(out resultString);
                 if (modelID == null)
                 {
                     MessageBox.Show(this, resultString, "Cannot read model id from model");
@@ -269,7 +269,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     MessageBox.Show(this, resultString, "Error");
                     return;
                 }
-                ModelDescriptionAndID modelID = ModelDescriptionAndID.CreateFromModel(ref resultString);
+                ModelDescriptionAndID modelID = ModelDescriptionAndID.CreateFromModel(out resultString);
                 if (modelID == null)
                 {
                     MessageBox.Show(this, resultString, "Cannot read model id from model");
@@ -535,8 +535,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                         break;
                     case "1DTables":
                         // The compare table's values are written into the current item's
-                        // InitialValue field.
-                        operationCompleted = ELGenericItem.SetArray(new Tuple<string, ELStructFieldNames>(selectedCurrent["name"] + "", ELStructFieldNames.InitialValue), selectedCompare["value_1D"].Select(i => Convert.ToSingle(i.ToString())).ToArray());
+                        // value_1D field.
+                        operationCompleted = ELGenericItem.SetArray(new Tuple<string, ELStructFieldNames>(selectedCurrent["name"] + "", ELStructFieldNames.value_1D), selectedCompare["value_1D"].Select(i => Convert.ToSingle(i.ToString())).ToArray());
                         if (!operationCompleted)
                             return;
                         this.galrilorOLV_MissingCurrent.RemoveObject(this.galrilorOLV_MissingCurrent.SelectedObject);

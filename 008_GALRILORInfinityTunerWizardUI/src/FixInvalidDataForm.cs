@@ -28,6 +28,12 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 .AddLabel("The following values could not be saved to the ECU. Please correct them and save again.");
             foreach (var o in _options)
             {
+                // a range editor takes its two captions from a "Low | High" name
+                if (o.DataType == OptionDataType.Range && !o.Name.Contains("|"))
+                {
+                    rows.Add(UIRowsHelper.CreateLabelForOptionName(o.Name), UIRowsHelper.CreateLabelForOptionName(o.ValueString));
+                    continue;
+                }
                 rows.AddOption(o.Name, Font.FontFamily);
             }
             wizardPanel1.PrepareForLoading();

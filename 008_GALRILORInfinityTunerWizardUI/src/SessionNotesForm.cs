@@ -197,8 +197,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
         private void LoadFromConnectedModel()
         {
-            // Cleared up front so that a failed read, or an InvalidDataException from parsing,
-            // both end in the corrupt-notes path below.
+            // Cleared up front so that a failed read, or an InvalidDataException from parsing (an
+            // IOException under Mono), both end in the corrupt-notes path below.
             _notesFromUI = null;
             try
             {
@@ -209,6 +209,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 }
             }
             catch (InvalidDataException)
+            {
+            }
+            catch (IOException)
             {
             }
             // On this path the change handlers are never registered and _isContentLoaded stays

@@ -661,7 +661,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             this.dataGridView1.AllowUserToOrderColumns = false;
             this.dataGridView1.AllowUserToResizeRows = false;
             this.dataGridView1.AllowUserToResizeColumns = false;
-            this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+            // Mono's grid sizes each column as it binds, before the rows hold its cells, and
+            // throws; there the columns keep the width set when the table is bound.
+            this.dataGridView1.AutoSizeColumnsMode = Type.GetType("Mono.Runtime") == null ? DataGridViewAutoSizeColumnsMode.AllCells : DataGridViewAutoSizeColumnsMode.None;
             this.dataGridView1.DefaultCellStyle.SelectionBackColor = System.Drawing.Color.Gray;
             // Displayed decimals follow the option's Resolution; 0.05 gives "f2".
             int cellFormatDecimals = this.CalculateDecimalPlaces(_single1DTableValue.Resolution); 

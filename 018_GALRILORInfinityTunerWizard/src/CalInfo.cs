@@ -17,7 +17,8 @@ namespace GALRILOR.InfinityTuner.Wizard
     [ProtoContract]
     public class CalInfo : IEquatable<CalInfo>
     {
-        [ProtoMember(1)]
+        // Overwritten on read: protobuf-net would append the stored bytes to the 10 initial ones.
+        [ProtoMember(1, OverwriteList = true)]
         public byte[] Password = new byte[10];
 
         [ProtoMember(2)]

@@ -120,8 +120,9 @@ namespace GALRILOR.InfinityTuner.Wizard
         public string notes { get; set; }
 
         /// <summary>
-        /// Expects a JSON object whose property values are arrays of old channel names, e.g.
-        /// {"NewA":["Old1","Old2"]} maps NewA to two old names. The map is cleared first, so each
+        /// Expects a JSON object whose keys are old channel names and whose values are arrays of
+        /// new channel names, e.g. {"Old1":["NewA","NewB"]}, as the emulator and the after-hook's
+        /// relocking read it. The map is cleared first, so each
         /// assignment replaces the previous map instead of merging into it.
         /// </summary>
         public string channelMap { set 

@@ -48,7 +48,8 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         public ICalibrationOptionBase<T> GetOption<T>(string name)
         {
-            return (ICalibrationOptionBase<T>) _optionsDict[name];
+            // Null for an unknown name, as Calibration.GetOption<T> gives.
+            return (ICalibrationOptionBase<T>) GetOption(name);
         }
 
         public T GetOptionAs<T>(string name) where T: ICalibrationOptionBase

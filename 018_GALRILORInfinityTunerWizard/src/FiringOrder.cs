@@ -38,7 +38,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         private bool _canCustomizeFiringDegrees;
 
         public FiringOrder(IOptionsContainer cal)
-            : base(cal, NAME, string.Empty, string.Empty, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
+            : base(cal, NAME, CalcPossibleValue(1, false).First(), CalcPossibleValue(1, false).Last(), new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
                 ValueStringConverters.StringParser)
         {
             ValueStringSelections = CalcPossibleValue(1, false);

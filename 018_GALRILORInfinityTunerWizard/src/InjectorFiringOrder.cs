@@ -22,7 +22,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         private static readonly float[] MAZDA_ROTARY_1_2_3_PHASING = new float[] { 0, 120, 240, 0, 120, 240 };
 
         public InjectorFiringOrder(IOptionsContainer cal)
-            : base(cal, NAME, string.Empty, string.Empty, new[] { SetupWizardTypes.Injector }, new[] { ELItemNames.Engine_Description },
+            : base(cal, NAME, FiringOrder.CalcPossibleValue(1, false).First(), FiringOrder.CalcPossibleValue(1, false).Last(), new[] { SetupWizardTypes.Injector }, new[] { ELItemNames.Engine_Description },
                 ValueStringConverters.StringParser)
         {
             ValueStringSelections = FiringOrder.CalcPossibleValue(1, false);

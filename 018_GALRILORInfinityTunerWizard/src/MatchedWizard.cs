@@ -99,8 +99,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         /// <summary>
         /// Takes the first preset script of this type that matches. A partial match is prefixed
-        /// with "* " and no match gives an empty name. The description is looked up by that shown
-        /// name, prefix included.
+        /// with "* " and no match gives an empty name and description.
         /// </summary>
         public void ReMatch(IEnumerable<InfinityTunerWizardScript> itWizardScripts = null)
         {
@@ -114,7 +113,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 .FirstOrDefault(ws => WizardScript.MatchCalibration(ws.Scripts, ParentCalibration, out isExactMatch));
             Name = wizardScript == null ? string.Empty :
                 (isExactMatch ? wizardScript.Name : "* " + wizardScript.Name);
-            Description = GALRILORDatabases.GetWizardScriptDescription(Name, CorrespondingWizardTypeInDB);
+            Description = wizardScript == null ? string.Empty : wizardScript.Description;
         }
 
         /// <summary>

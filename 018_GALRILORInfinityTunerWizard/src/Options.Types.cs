@@ -142,6 +142,8 @@ namespace GALRILOR.InfinityTuner.Wizard
             : base(cal, NAME, (byte)1, (byte)12, new[] { SetupWizardTypes.Basic }, new[] { ELItemNames.Engine_Description },
                 ValueStringConverters.ByteParser, null, 1f)
         {
+            // chosen from ValueStringSelections, so pages show it as a list
+            DataType = OptionDataType.ByteAsEnum;
         }
 
         public override byte CalcValueIncreasedByResolution(byte value, int factor)

@@ -9,10 +9,10 @@ namespace GALRILOR.Tests
 {
     public class EventHostTests
     {
-        static readonly StringWriter Log_ = new StringWriter();
+        internal static readonly StringWriter Log_ = new StringWriter();
 
         // One host for the process, as the sources' managers are static; each test uses its own events.
-        static readonly Commands Host_ = Commands.Start(new NameValueCollection {
+        internal static readonly Commands Host_ = Commands.Start(new NameValueCollection {
             { "Sources", "VELVIVEX.GALRILOR.Plugin.Source.EEU.Server, VELVIVEX.GALRILOR.Plugin.Source.EEU.Server.PI_EEUPlugin;"
                 + "VELVIVEX.GALRILOR.Plugin.Source.GD.Server, VELVIVEX.GALRILOR.Plugin.Source.GD.Server.PI_GDPlugin;"
                 + "VELVIVEX.GALRILOR.Plugin.Source.Kit.Server, VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.Audio.AudioSourcePlugin;"
@@ -20,7 +20,7 @@ namespace GALRILOR.Tests
             { "Port", "0" } }, TextWriter.Synchronized(Log_));
 
         // Runs the commands (each must answer ok) and returns what the sink logged meanwhile.
-        static string Run(params string[] lines)
+        internal static string Run(params string[] lines)
         {
             int start = Log_.ToString().Length;
             foreach (string line in lines)

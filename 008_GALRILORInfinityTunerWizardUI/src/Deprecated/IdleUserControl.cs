@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using GALRILOR.Common;
 using GALRILOR.Database;
 using GALRILOR.Metric;
-using GALRILOR.Metric.Distance;
 using GALRILOR.InfinityTuner.Wizard;
-using GALRILOR.InfinityTuner.Wizard.Core;
-using GALRILOR.InfinityTuner.Wizard.Core.Process;
 
 namespace GALRILOR.InfinityTuner.Wizard.UI.Deprecated
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
-using GALRILOR.InfinityTuner.Wizard.Core;
 using GALRILOR.UI;
 
 namespace GALRILOR.InfinityTuner.Wizard.UI.Deprecated
@@ -98,15 +97,15 @@ namespace GALRILOR.InfinityTuner.Wizard.UI.Deprecated
 
             // Acts only when the lock state changes: stopped (or no reading) enables the fields
             // and hides the warning, running does the reverse. Each change to stopped reloads the
-            // options tagged with this wizard's name, so edits start from current values.
+            // page's two options, so edits start from current values.
             if (splitContainer1.Panel2.Enabled != splitContainerCollapsed)
             {
                 splitContainer1.Panel2.Enabled = splitContainerCollapsed;
                 if (splitContainerCollapsed)
                 {
-                    WizardManager.GetInstance().Calibration.ReadValueFromELModel(delegate(ICalibrationOptionBase o)
+                    WizardManager.GetInstance().Calibration.ReadValueFromELModel(WizardManager.GetInstance().ShowError, delegate(ICalibrationOptionBase o)
                     {
-                        return o.WizardTypes.Contains(WIZARD_NAME);
+                        return o.Name == "Ignition Type" || o.Name == "Cranking Spark Advance";
                     });
                 }
             }

@@ -1,9 +1,7 @@
 using GALRILOR.InfinityTuner.Wizard;
-using GALRILOR.InfinityTuner.Wizard.Core;
 using System;
 using System.Windows.Forms;
 using GALRILOR.UI;
-using GALRILOR.Tuner.Core;
 
 namespace GALRILOR.InfinityTuner.Wizard.UI.Deprecated
 {
@@ -181,7 +179,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI.Deprecated
 
             // The list holds every ShiftCutMethods value, with text from the converter.
             // SelectedValue then tracks the option's Value.
-            ExtensionMethods.SetupDataSource<ShiftCutMethods>(this.comboBox_Method, EnumHelper.GetEnumArray<ShiftCutMethods>(), ValueStringConverters.ShiftCutMethodsConverter);
+            GALRILOR.UI.ExtensionMethods.SetupDataSource<ShiftCutMethods>(this.comboBox_Method, EnumHelper.GetEnumArray<ShiftCutMethods>(), ValueStringConverters.ShiftCutMethodsConverter);
 
             // This one has no ContainsOption check, so the combo is always bound and never hidden.
             this.comboBox_Method.DataBindings.Add("SelectedValue",

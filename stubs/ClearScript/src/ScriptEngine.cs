@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 
 namespace Microsoft.ClearScript
 {
@@ -19,16 +20,35 @@ namespace Microsoft.ClearScript
     {
         private readonly Engine _engine;
 
+        // Scripts reach a host object through this wrapper: Jint hands script arrays to host methods
+        // as object[], V8 as ScriptObject (length, indexer), which the callers rely on.
+        private const string HostWrapper = @"var {0} = (function (h) {{
+  var w = {{}};
+  {1}.forEach(function (m) {{ w[m] = function () {{ return h[m].apply(h, Array.prototype.map.call(arguments, function (a) {{ return __toHost(a); }})); }}; }});
+  {2}.forEach(function (p) {{ Object.defineProperty(w, p, {{ get: function () {{ return h[p]; }}, set: function (v) {{ h[p] = v; }} }}); }});
+  return w;
+}})(__host);";
+
         protected ScriptEngine()
         {
-            _engine = new Engine(options => options
-                .SetTypeConverter(e => new ScriptObjectConverter(e))
-                .AddObjectConverter(new ScriptObjectConverter(null)));
+            _engine = new Engine(options => options.AddObjectConverter(new ScriptObjectConverter()));
+            _engine.SetValue("__toHost", new Func<JsValue, JsValue>(value => value is JsArray ?
+                ObjectWrapper.Create(_engine, ScriptObjectConverter.ToHost(value.ToObject()), typeof(ScriptObject)) : value));
         }
 
         public void AddHostObject(string itemName, object target)
         {
-            _engine.SetValue(itemName, target);
+            Type type = target.GetType();
+            var methods = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .Where(m => !m.IsSpecialName && m.DeclaringType != typeof(object)).Select(m => m.Name).Distinct();
+            var properties = type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Select(p => p.Name);
+            _engine.SetValue("__host", target);
+            _engine.Execute(string.Format(HostWrapper, itemName, ToScriptArray(methods), ToScriptArray(properties)));
+        }
+
+        private static string ToScriptArray(IEnumerable<string> names)
+        {
+            return "[" + string.Join(", ", names.Select(n => "'" + n + "'")) + "]";
         }
 
         public void Execute(string code)
@@ -90,19 +110,11 @@ namespace Microsoft.ClearScript
     /// <summary>
     /// Turns script arrays reaching the host into <see cref="ScriptObject"/>s and back.
     /// </summary>
-    internal class ScriptObjectConverter : DefaultTypeConverter, IObjectConverter
+    internal class ScriptObjectConverter : IObjectConverter
     {
-        public ScriptObjectConverter(Engine engine) : base(engine) { }
-
         internal static object ToHost(object value)
         {
             return value is object[] array ? new ScriptObject(array) : value;
-        }
-
-        public override object Convert(object value, Type type, IFormatProvider formatProvider)
-        {
-            if (type == typeof(object)) return ToHost(value);
-            return base.Convert(value, type, formatProvider);
         }
 
         public bool TryConvert(Engine engine, object value, out JsValue result)

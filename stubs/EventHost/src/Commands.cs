@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -38,6 +39,7 @@ namespace EventHost
             "gd <Gamma|Powerplay|Overdriver|OTM|VideoMode>   a graphics-driver notification",
             "audio <device id>               an audio device change",
             "reg <root>\\<key>                a change under a registry key",
+            "dialog                          open the Event Manager dialog",
             "quit" });
 
         readonly EventManager Manager_;
@@ -68,6 +70,16 @@ namespace EventHost
             }
             int port = settings["Port"] == null ? Communications.DEFAULT_PORT : int.Parse(settings["Port"]);
             log.WriteLine("Event manager published at " + Communications.PublishObject(PUBLISH_KEY, manager, port));
+            // The dashboard's part: the UI plug-ins of the sources and the sink, for the dialog
+            // (machine-wide, so where that registry is not writable the dialog lists none).
+            try
+            {
+                Dashboard.RegisterPlugins(Array.ConvertAll(manager.GetSources(), s => s.Name), Array.ConvertAll(manager.GetSinks(), s => s.Name));
+            }
+            catch (Exception ex)
+            {
+                log.WriteLine("UI plug-ins not registered (" + ex.Message + ")");
+            }
 
             Commands commands = new Commands(manager);
             foreach (string line in Items(settings["Startup"]))
@@ -125,6 +137,10 @@ namespace EventHost
                         return "ok";
                     case "reg":
                         return RegistryChanged(args);
+                    case "dialog":
+                        // The dashboard is a program of its own, a client of this server.
+                        Process.Start(new ProcessStartInfo(typeof(Commands).Assembly.Location, "dialog") { UseShellExecute = false });
+                        return "ok";
                     default:
                         return HELP;
                 }

@@ -92,6 +92,21 @@ namespace BrightIdeasSoftware
         {
             get { return Items.Count > 0 ? GetItemRect(0).Height : Font.Height + 5; }
         }
+
+        /// <summary>While set, only the objects that ModelFilter accepts are shown.</summary>
+        public bool UseFiltering
+        {
+            get { return _useFiltering; }
+            set { _useFiltering = value; BuildList(SelectedObjects.Cast<object>().ToList()); }
+        }
+        private bool _useFiltering;
+
+        public IModelFilter ModelFilter
+        {
+            get { return _modelFilter; }
+            set { _modelFilter = value; BuildList(SelectedObjects.Cast<object>().ToList()); }
+        }
+        private IModelFilter _modelFilter;
         #endregion
 
         #region Events
@@ -174,6 +189,12 @@ namespace BrightIdeasSoftware
             FillItem(item, item.Index);
         }
 
+        /// <summary>The number of rows shown (after filtering).</summary>
+        public int GetItemCount()
+        {
+            return Items.Count;
+        }
+
         public int IndexOf(object modelObject)
         {
             OLVListItem item = ModelToItem(modelObject);
@@ -224,7 +245,8 @@ namespace BrightIdeasSoftware
                 Items.Clear();
                 Groups.Clear();
                 OLVGroups.Clear();
-                var items = _objects.Select(o => new OLVListItem(o)).ToList();
+                var shown = (UseFiltering && ModelFilter != null) ? _objects.Where(ModelFilter.Filter) : _objects;
+                var items = shown.Select(o => new OLVListItem(o)).ToList();
                 // Grouped rows are added group by group, so Items is in display order.
                 if (ShowGroups)
                     items = MakeGroups(items);

@@ -1,9 +1,10 @@
 // Stand-in for the support types of the third-party ObjectListView library (BrightIdeasSoftware,
-// not served by any registry): list items, groups, styles and event arguments.
+// not served by any registry): list items, groups, styles, event arguments and the text filter.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace BrightIdeasSoftware
@@ -121,5 +122,29 @@ namespace BrightIdeasSoftware
 
         public CellStyle Normal { get; set; }
         public CellStyle Visited { get; set; }
+    }
+
+    public interface IModelFilter
+    {
+        bool Filter(object modelObject);
+    }
+
+    /// <summary>Keeps the objects of which a shown cell contains the text, ignoring case.</summary>
+    public class TextMatchFilter : IModelFilter
+    {
+        private readonly ObjectListView _olv;
+        private readonly string _text;
+
+        public TextMatchFilter(ObjectListView olv, string text)
+        {
+            _olv = olv;
+            _text = text;
+        }
+
+        public bool Filter(object modelObject)
+        {
+            return _olv.Columns.OfType<OLVColumn>().Any(c =>
+                (c.GetStringValue(modelObject) ?? string.Empty).IndexOf(_text, StringComparison.CurrentCultureIgnoreCase) >= 0);
+        }
     }
 }

@@ -1,8 +1,7 @@
-// Stand-in for the tuning application (the host) that loads the wizard: for now it loads a model
-// file into the in-memory engine control unit and shows the model's identity through 003.
-using GALRILOR.InfinityTuner.Wizard;
+// Stand-in for the tuning application (the host) that loads the wizard plug-in: it starts the
+// plug-in as the host does, then runs the host's menu commands (HostCommands) given as arguments
+// and typed one a line.
 using System;
-using System.IO;
 
 namespace TunerHost
 {
@@ -10,16 +9,19 @@ namespace TunerHost
     {
         public static int Main(string[] args)
         {
-            string path = args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Models", "sample.json");
-            ModelEcu ecu = ModelEcu.Load(path);
-            ecu.Attach();
-            Tuple<string, string, string, string> id = null;
-            if (!ELModelID.GetAllStrings(ELItemNames.ModelID, ref id))
+            HostCommands.Start();
+            HostCommands.Out.WriteLine(HostCommands.Usage);
+            foreach (string command in args)
             {
-                Console.Error.WriteLine("No model id: " + GALRILOR.InfinityTuner.ELApi.LastError);
-                return 1;
+                if (!HostCommands.Execute(command))
+                {
+                    return 0;
+                }
             }
-            Console.WriteLine("Model '{0}', id {1}", id.Item1, id.Item2);
+            string line;
+            while ((line = Console.ReadLine()) != null && HostCommands.Execute(line))
+            {
+            }
             return 0;
         }
     }

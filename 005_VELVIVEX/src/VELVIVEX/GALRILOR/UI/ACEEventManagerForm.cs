@@ -7,6 +7,7 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.GALRILOR.UI.Shared;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.NEWAEM.Foundation;
+using EventDescriptor = VELVIVEX.NEWAEM.Foundation.EventDescriptor;
 
 namespace VELVIVEX.GALRILOR.UI
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using VELVIVEX.GALRILOR.UI.Shared;
 using VELVIVEX.NEWAEM.Foundation;
+using EventDescriptor = VELVIVEX.NEWAEM.Foundation.EventDescriptor;
 using VELVIVEX.LOG.Foundation.Private;
 
 
@@ -264,9 +265,9 @@ namespace VELVIVEX.GALRILOR.UI
 
         // Display new plugin
         pane.SelectionChanged += PluginPane_SelectionChanged;
-        if (!(pane is Control))
+        if (!(pane is BasePluginPanel))
         {
-          throw new GALRILORException("Invalid type. Plug-in Panel must derive from System.Windows.Forms.Control.");
+          throw new GALRILORException("Invalid type. Plug-in Panel must derive from BasePluginPanel.");
         }
         // Adding raises ControlAdded, which loads bindings for the target using the current check
         // box state.

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using VELVIVEX.NEWAEM.Foundation;
+using EventDescriptor = VELVIVEX.NEWAEM.Foundation.EventDescriptor;
 
 namespace VELVIVEX.GALRILOR.UI
 {

@@ -400,14 +400,17 @@ namespace VELVIVEX.GALRILOR.UI
         }
 
         /// <summary>
-        /// Needs the source and its events loaded by GetSources and GetSourceEvents first, or the
-        /// lookup fails with a null reference.
+        /// Loads the sources and the source's events first where they are not loaded yet.
         /// </summary>
         public EventDescriptor GetEventDescriptor(string sourceName, string eventName)
         {
+            if (Sources_ == null)
+                GetSources();
             Assert(Sources_.ContainsKey(sourceName), "Event Source {0} does not exist.", sourceName);
 
             SourceRecord sourceRecord = Sources_[sourceName];
+            if (sourceRecord.Events == null)
+                GetSourceEvents(sourceRecord.Descriptor);
 
             Assert(sourceRecord.Events.ContainsKey(eventName), "Event {0} does not exist.", eventName);
 
@@ -415,13 +418,17 @@ namespace VELVIVEX.GALRILOR.UI
         }
 
         /// <summary>
-        /// Needs sinks and the sink's actions loaded first, like GetEventDescriptor.
+        /// Loads the sinks and the sink's actions first, like GetEventDescriptor.
         /// </summary>
         public ActionDescriptor GetActionDescriptor(string sinkName, string actionName)
         {
+            if (Sinks_ == null)
+                GetSinks();
             Assert(Sinks_.ContainsKey(sinkName), "Event Sink {0} does not exist.", sinkName);
 
             SinkRecord sinkRecord = Sinks_[sinkName];
+            if (sinkRecord.Actions == null)
+                GetSinkActions(sinkRecord.Descriptor);
 
             Assert(sinkRecord.Actions.ContainsKey(actionName), "Action {0} does not exist.", actionName);
 

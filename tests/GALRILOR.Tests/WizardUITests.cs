@@ -1,0 +1,482 @@
+using GALRILOR.InfinityTuner;
+using GALRILOR.InfinityTuner.Wizard;
+using GALRILOR.InfinityTuner.Wizard.UI;
+using Microsoft.Win32;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TunerHost;
+using Xunit;
+
+[assembly: TestCollectionOrderer("GALRILOR.Tests.WizardUIFirst", "GALRILOR.Tests")]
+
+namespace GALRILOR.Tests
+{
+    /// <summary>
+    /// Run apart from every other test: ELApi and the wizard's forms are static, and under Mono a
+    /// modal dialog takes a window of another test's UI thread as its owner.
+    /// </summary>
+    [CollectionDefinition("WizardUI", DisableParallelization = true)]
+    public class WizardUICollection
+    {
+    }
+
+    /// <summary>
+    /// The wizard's collection first: the host's start switches Mono's cross-thread check on while its
+    /// UI thread builds its windows, and another UI thread's loop (the EEU monitor's, once EventHostTests
+    /// started it) would take X events of those windows and fail.
+    /// </summary>
+    public class WizardUIFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(IEnumerable<Xunit.Abstractions.ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(c => c.DisplayName == "WizardUI" ? 0 : 1);
+        }
+    }
+
+    /// <summary>
+    /// The wizard's screens as WizardLauncher.ShowWizardForm opens them, on the sample models in the
+    /// in-memory engine control unit. The launcher and its forms live on the host's UI thread for
+    /// the whole run, as in the host (its forms are static).
+    /// </summary>
+    [Collection("WizardUI")]
+    public class WizardUITests : IDisposable
+    {
+        private const string FullModel = "wizard-sample.json";
+        private const string DiagnosticsModel = "wizard-diagnostics.json";
+
+        private static readonly Lazy<WizardLauncher> _launcher = new Lazy<WizardLauncher>(StartHost);
+
+        private ModelEcu _ecu;
+
+        /// <summary>The launcher in the host's side pane, on the wizard's UI thread.</summary>
+        private static WizardLauncher Launcher { get { return _launcher.Value; } }
+
+        public WizardUITests()
+        {
+            // Mono's modal loop reaches the windows of every UI thread of the process, also those
+            // of other tests (see EventManagerDialogTests), and each UI thread's loop handles X events
+            // of the others' windows; set after the host, which sets it on, and left off
+            Assert.NotNull(Launcher);
+            Control.CheckForIllegalCrossThreadCalls = false;
+        }
+
+        public void Dispose()
+        {
+            // the model is disconnected and every form the test opened hidden again, as the host
+            // and the forms' Close buttons do
+            Launcher.ModelDisconnected();
+            WizardManager.GetInstance().Calibration = null;
+            WizardManager.GetInstance().DiagnosticsCal = null;
+            Ui(() =>
+            {
+                foreach (var f in Application.OpenForms.OfType<IWizardForm>().Where(f => ((Form)f).Visible).ToList())
+                {
+                    f.HideForm();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Loads the plug-in as the host does (once per process: its forms are static and stay
+        /// on its UI thread), with the US units system chosen and no unit choice left by an earlier run.
+        /// </summary>
+        private static WizardLauncher StartHost()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\GALRILOR\InfinityTuner\Units", false);
+            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\GALRILOR\InfinityTuner\Units"))
+            {
+                key.SetValue("UnitsSystem", "US");
+            }
+            HostCommands.Start();
+            return (WizardLauncher)WizardContainer.Current.Controls[0];
+        }
+
+        private static void Ui(Action action)
+        {
+            Ui(() => { action(); return 0; });
+        }
+
+        /// <summary>
+        /// Runs on the UI thread; an exception there is thrown again here, and the UI thread's
+        /// loop goes on.
+        /// </summary>
+        private static T Ui<T>(Func<T> func)
+        {
+            T result = default(T);
+            Exception error = null;
+            Launcher.Invoke((Action)(() =>
+            {
+                try { result = func(); }
+                catch (Exception e) { error = e; }
+            }));
+            if (error != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Loads the model into the stand-in and connects it, as the host does off its UI thread,
+        /// then waits until the launcher has loaded the model's calibration.
+        /// </summary>
+        private ModelEcu Connect(string model)
+        {
+            var launcher = Launcher;
+            launcher.ModelDisconnected();
+            _ecu = ModelEcu.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Models", model));
+            _ecu.Attach();
+            // an ECU holds valid (here empty) session notes in Model_ID
+            Assert.True(ELModelID.StoreDataInString2("Model_ID", CalInfo.WriteToByteArray(new CalInfo())));
+            launcher.ModelConnected();
+            var wm = WizardManager.GetInstance();
+            for (int i = 0; i < 600 && wm.Calibration == null && wm.DiagnosticsCal == null; i++)
+            {
+                Thread.Sleep(50);
+            }
+            Assert.True(wm.Calibration != null || wm.DiagnosticsCal != null);
+            return _ecu;
+        }
+
+        private static T Show<T>(WizardFormTypes type) where T : Form
+        {
+            Launcher.ShowWizardForm(type);
+            return Ui(() => Application.OpenForms.OfType<T>().Single(f => f.Visible));
+        }
+
+        private static IEnumerable<Control> All(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (var d in All(c))
+                {
+                    yield return d;
+                }
+            }
+        }
+
+        private static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// Acts on the next modal dialog of type T once it runs its own loop on the UI thread (a
+        /// timer there sees it on two ticks; a result set before the loop starts is reset).
+        /// </summary>
+        private static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            Ui(() =>
+            {
+                T seen = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (o, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null || dialog != seen) { seen = dialog; return; }
+                    timer.Dispose();
+                    act(dialog);
+                };
+                timer.Start();
+            });
+        }
+
+        /// <summary>
+        /// Answers every dialog that opens while the action runs; returns their types and titles.
+        /// </summary>
+        private static List<string> Answering(DialogResult answer, Action action)
+        {
+            var seen = new List<string>();
+            var open = new List<Form>();
+            var timer = Ui(() =>
+            {
+                var t = new System.Windows.Forms.Timer { Interval = 50 };
+                t.Tick += (o, e) =>
+                {
+                    var dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
+                    // answered on the second tick that sees it, as in OnDialog
+                    foreach (var dialog in dialogs.Where(open.Contains))
+                    {
+                        seen.Add(dialog.GetType().Name + ":" + dialog.Text);
+                        dialog.DialogResult = answer;
+                    }
+                    open = dialogs;
+                };
+                t.Start();
+                return t;
+            });
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Ui(() => timer.Dispose());
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void MainWizardShowsOnePagePerPageAndWritesChangedValues()
+        {
+            var ecu = Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+
+            var pages = Ui(() => All(form).OfType<GALRILOR.UI.HeaderlessTabControl>().Single().TabPages.Cast<TabPage>().Select(p => p.Text).ToList());
+            Assert.Equal(cal.ModelInfo.WizardPageDisplayOrder, pages);
+
+            // an editor on a generic page writes the item it shows
+            var generic = cal.ModelInfo.WizardPageDisplayOrder.First(p => !cal.ModelInfo.UsePredefinedUI(p));
+            var editor = Ui(() =>
+            {
+                form.ShowWizard(generic);
+                foreach (var group in All(form).OfType<ExpanderLabel>())
+                {
+                    group.Expanded = true;
+                }
+                return All(form).OfType<OptionNumUpDown>().First(c => c.Visible && c.Option.Name == "Rev Limit");
+            });
+            var newValue = Ui(() =>
+            {
+                editor.Value = editor.Value < editor.Maximum ? editor.Value + editor.Increment : editor.Value - editor.Increment;
+                editor.Validate();
+                return (float)editor.Value;
+            });
+            // read back from the ECU, the editor shows the written value again
+            Assert.Equal(newValue, Ui(() => { editor.Option.ReadFromModel(); return (float)editor.Value; }), 3);
+
+            // Close commits the changes to the ECU and hides the form
+            // the values the ECU refused are offered for fixing first (the dialogs are cancelled)
+            int commits = ecu.Commits;
+            var seen = Answering(DialogResult.Cancel, () => Ui(() => Find<Button>(form, "button_Close").PerformClick()));
+            Assert.Contains("FixInvalidDataForm:Invalid Data Found", seen);
+            Assert.True(ecu.Commits > commits);
+            Assert.False(Ui(() => form.Visible));
+        }
+
+        [Fact]
+        public void MainWizardRefusesWithoutConnectedModel()
+        {
+            Connect(FullModel);
+            Launcher.ModelDisconnected();
+            var messages = new List<string>();
+            var hostProxy = ELApi.HostErrorMessageProxy;
+            ELApi.HostErrorMessageProxy = (message, severity) => { messages.Add(message); return true; };
+            try
+            {
+                Launcher.ShowWizardForm(WizardFormTypes.MainWizardForm);
+            }
+            finally
+            {
+                ELApi.HostErrorMessageProxy = hostProxy;
+            }
+            Assert.Contains(messages, m => m.Contains("ECU is connected"));
+            Assert.False(Ui(() => Application.OpenForms.OfType<MainWizardForm>().Any(f => f.Visible)));
+        }
+
+        [Fact]
+        public void TriggerOutputDrivesTheOutputsEventItems()
+        {
+            Connect(DiagnosticsModel);
+            var diag = WizardManager.GetInstance().DiagnosticsCal;
+            var form = Show<OutputDiagnosticsMainForm>(WizardFormTypes.DiagnosticsForm);
+            var coil = diag.AllOutputs.First(o => o.EventType == "Coil");
+
+            Ui(() =>
+            {
+                Find<BrightIdeasSoftware.ObjectListView>(form, "objectListViewBasic").SelectedObject = coil;
+                Find<Button>(form, "buttonTriggerOutput").PerformClick();
+            });
+
+            byte type = 0, index = 0;
+            Assert.True(ELGenericItem.GetByteValue(Tuple.Create(diag.OutputDiagnosticsEventName, ELStructFieldNames.event_type), ref type));
+            Assert.True(ELGenericItem.GetByteValue(Tuple.Create(diag.OutputDiagnosticsEventName, ELStructFieldNames.event_index), ref index));
+            Assert.Equal(2, type); // spark
+            Assert.Equal(coil.EAL_Index, index);
+        }
+
+        [Fact]
+        public void PinOutListsThePinsAndCopiesThemToTheClipboard()
+        {
+            Connect(FullModel);
+            var pinOut = WizardManager.GetInstance().Calibration.ModelInfo.PinOut;
+            var form = Show<PinOutForm>(WizardFormTypes.PinOutForm);
+            var list = Ui(() => Find<BrightIdeasSoftware.ObjectListView>(form, "galrilorObjectListView1"));
+            Assert.True(Ui(() => list.Items.Count) >= pinOut.Count);
+
+            Answering(DialogResult.OK, () => Ui(() => Find<Button>(form, "buttonCopy").PerformClick()));
+            var lines = Ui(() => Clipboard.GetText()).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+            Assert.Equal("Pin\tInput-Output\tFunction", lines[0]);
+            Assert.Equal(Ui(() => list.Items.Count), lines.Length - 1);
+            Assert.StartsWith((string)pinOut.First()["pin"] + "\t", lines[1]);
+        }
+
+        [Fact]
+        public void LogbookShowsTheHistoryAndChecksTheAdminPassword()
+        {
+            Connect(FullModel);
+            Assert.True(ConnectedModel.ChangePassword("secret1"));
+            var form = Show<LogbookMainForm>(WizardFormTypes.LogbookForm);
+            var items = form.Logbook.Items.Where(i => i.Option.Name != "Engine Runtime").Select(i => i.Option.Name).ToList();
+            Assert.NotEmpty(items);
+            Assert.Equal(items.OrderBy(n => n), Ui(() => Find<ListView>(form, "objectListView1").Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n).ToList()));
+
+            // a wrong password keeps the login open and the admin functions hidden
+            var admin = Ui(() => Find<GroupBox>(form, "groupBox_Admin"));
+            bool refused = false;
+            OnDialog<LogbookLoginForm>(login =>
+            {
+                Find<TextBox>(login, "textBoxPassword").Text = "wrong!!";
+                Find<Button>(login, "buttonOK").PerformClick();
+                refused = login.Visible && Find<Label>(login, "labelError").Visible && !admin.Visible;
+                Find<TextBox>(login, "textBoxPassword").Text = "secret1";
+                Find<Button>(login, "buttonOK").PerformClick();
+            });
+            Ui(() => Find<Button>(form, "button_Admin").PerformClick());
+            Assert.True(refused);
+            Assert.True(Ui(() => admin.Visible));
+
+            // Change Password stores the new one in the ECU
+            OnDialog<LogbookChangePassword>(dialog =>
+            {
+                Find<TextBox>(dialog, "textBoxNewPassword").Text = "secret2";
+                Find<TextBox>(dialog, "textBoxRepeatPassword").Text = "secret2";
+                Find<Button>(dialog, "buttonOK").PerformClick();
+            });
+            Ui(() => Find<Button>(form, "buttonChangePW").PerformClick());
+            Assert.True(ConnectedModel.TestPassword("secret2"));
+            Assert.False(ConnectedModel.TestPassword("secret1"));
+        }
+
+        [Fact]
+        public void SessionNotesAreSavedAndShownAgain()
+        {
+            Connect(FullModel);
+            var form = Show<SessionNotesForm>(WizardFormTypes.SessionNotesForm);
+            Ui(() =>
+            {
+                Find<TextBox>(form, "textBoxNotes").Text = "new plugs fitted";
+                Find<TextBox>(form, "textBoxTrack").Text = "Laguna";
+                Find<Button>(form, "buttonSave").PerformClick();
+                form.HideForm();
+            });
+
+            form = Show<SessionNotesForm>(WizardFormTypes.SessionNotesForm);
+            Assert.Equal("new plugs fitted", Ui(() => Find<TextBox>(form, "textBoxNotes").Text));
+            Assert.Equal("Laguna", Ui(() => Find<TextBox>(form, "textBoxTrack").Text));
+        }
+
+        [Fact]
+        public void UnitsSystemAndUnitLinkChangeTheShownUnits()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            Func<Dictionary<string, string>> symbols = () => cal.AllOptions.ToDictionary(o => o.Name, o => o.UnitsSysmbol);
+
+            var form = Show<UnitsPreferenceForm>(WizardFormTypes.UnitsPreferenceForm);
+            Ui(() => { Find<RadioButton>(form, "radioButton_US").Checked = true; Find<Button>(form, "button_OK").PerformClick(); });
+            var us = symbols();
+            form = Show<UnitsPreferenceForm>(WizardFormTypes.UnitsPreferenceForm);
+            Ui(() => { Find<RadioButton>(form, "radioButton_SI").Checked = true; Find<Button>(form, "button_OK").PerformClick(); });
+            var si = symbols();
+            Assert.Contains(us.Keys, n => us[n] != si[n]);
+
+            // a unit link on a page offers the quantity's units; the choice is shown at once
+            var main = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            var link = Ui(() =>
+            {
+                foreach (var page in cal.ModelInfo.WizardPageDisplayOrder)
+                {
+                    main.ShowWizard(page);
+                    var found = All(main).OfType<OptionLinkLabel>().FirstOrDefault(l => l.Option != null && !l.Option.UnitLocked && us[l.Option.Name] != si[l.Option.Name]);
+                    if (found != null) { return found; }
+                }
+                return null;
+            });
+            Assert.NotNull(link);
+            string before = Ui(() => link.Text);
+            string offered = "(no dialog)";
+            OnDialog<GALRILOR.Metric.UnitSelectionForm>(dialog =>
+            {
+                var units = All(dialog).OfType<ListBox>().Single();
+                offered = string.Join(";", units.Items.Cast<object>()) + " at " + units.SelectedIndex;
+                units.SelectedIndex = Enumerable.Range(0, units.Items.Count).First(i => !units.Items[i].ToString().Contains(before));
+                dialog.DialogResult = DialogResult.OK;
+            });
+            Ui(() => typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) }));
+            string after = Ui(() => link.Text);
+            Assert.True(after != before, after + " after choosing from " + offered);
+        }
+
+        [Fact]
+        public void ToolFormsOpenWithTheirData()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+
+            // a freshly loaded sample waits for no ECU restart, so the form opens without a question
+            DBWSetupForm dbw = null;
+            Assert.Empty(Answering(DialogResult.OK, () => dbw = Show<DBWSetupForm>(WizardFormTypes.DBWSetupForm)));
+            Assert.True(Ui(() => All(dbw).OfType<IOptionControl>().Any(c => c.Option != null && c.Option.Name == DBWBTOEnable.NAME)));
+
+            var debug = Show<DebugForm>(WizardFormTypes.DebugForm);
+            Assert.Equal(cal.AllOptions.Count(), Ui(() => Find<ListView>(debug, "listView_Options").Items.Count));
+            Assert.Contains(cal.ModelInfo.ModelID, Ui(() => Find<Label>(debug, "label_Model").Text));
+
+            var editor = Show<DatabaseEditorForm>(WizardFormTypes.DatabaseEditorForm);
+            Assert.Equal(GALRILOR.Database.GALRILORDatabases.InfinityTunerWizardScripts.Count(), Ui(() => Find<ListView>(editor, "listView_Scripts").Items.Count));
+        }
+
+        [Fact]
+        public void ExpanderLabelFoldsTheRowsBoundToIt()
+        {
+            Ui(() =>
+            {
+                var expander = UIRowsHelper.CreateExpanderLabel("Advanced", Control.DefaultFont.FontFamily);
+                var row = new Label();
+                using (var form = new Form())
+                {
+                    form.Controls.Add(expander);
+                    form.Controls.Add(row);
+                    form.Show();
+                    row.DataBindings.Add("Visible", expander, "VisibleAndExpanded");
+                    Assert.Equal("Show Advanced", expander.Text);
+                    Assert.False(row.Visible);
+                    expander.Expanded = true;
+                    Assert.Equal("Hide Advanced", expander.Text);
+                    Assert.True(row.Visible);
+                    // a hidden group hides its rows even when expanded
+                    expander.Visible = false;
+                    Assert.False(row.Visible);
+                }
+            });
+        }
+
+        [Fact]
+        public void FixInvalidDataListsOnlyTheOptionsThatNeedSaving()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var invalid = cal.AllOptions.Where(o => o.NeedSaveToModel && !o.HideFromInvalidList).Select(o => o.Name).ToList();
+            Assert.NotEmpty(invalid);
+            var captions = Ui(() =>
+            {
+                using (var form = new FixInvalidDataForm(cal))
+                {
+                    return All(form).OfType<Label>().Select(l => l.Text).ToList();
+                }
+            });
+            // a range shows its lower caption ("Low | High")
+            Assert.All(invalid, name => Assert.Contains(name.Split('|')[0].Trim(), captions));
+            Assert.DoesNotContain(cal.AllOptions.First(o => !o.NeedSaveToModel).Name, captions);
+        }
+    }
+}
