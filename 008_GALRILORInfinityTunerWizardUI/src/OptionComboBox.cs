@@ -40,6 +40,24 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             Option = null;
         }
 
+        bool _bindingContextChanging;
+
+        // Under Mono a bound combo box added to its row selects the list's first item as it gets
+        // its binding context, and the binding would write that item into the option. The
+        // selection is kept from the binding then and read again from the option.
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            _bindingContextChanging = true;
+            try { base.OnBindingContextChanged(e); }
+            finally { _bindingContextChanging = false; }
+            foreach (Binding binding in DataBindings) { binding.ReadValue(); }
+        }
+
+        protected override void OnSelectedValueChanged(EventArgs e)
+        {
+            if (!_bindingContextChanging) { base.OnSelectedValueChanged(e); }
+        }
+
         void HandleOptionPropertyChanged(object o, PropertyChangedEventArgs e)
         {
             if (string.Equals(e.PropertyName, "ValueStringSelections"))

@@ -231,6 +231,8 @@ namespace GALRILOR.Tests
 
             var pages = Ui(() => All(form).OfType<GALRILOR.UI.HeaderlessTabControl>().Single().TabPages.Cast<TabPage>().Select(p => p.Text).ToList());
             Assert.Equal(cal.ModelInfo.WizardPageDisplayOrder, pages);
+            // the Engine page shows the seeded cylinder count, its combo box writes no value of its own
+            Assert.Equal("8", Ui(() => { form.ShowWizard("Engine"); return All(form).OfType<OptionComboBox>().First(c => c.Option != null && c.Option.Name == "Number of Cylinders").Text; }));
 
             // an editor on a generic page writes the item it shows
             var generic = cal.ModelInfo.WizardPageDisplayOrder.First(p => !cal.ModelInfo.UsePredefinedUI(p));
