@@ -288,7 +288,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.EEU.Server
             get { return Descriptor_; }
         }
 
-        public bool Enabled { set { } }
+        public bool Enabled { set { SourceStateChanger_(value); } }
     }
 
 

@@ -106,7 +106,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
             }
         }
 
-        public bool Enabled { set { } }
+        public bool Enabled { set { SourceStateChanger_(value); } }
         #endregion
 
         class MyGDAction : GDAction

@@ -72,6 +72,14 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void AudioEventRecreatedAfterAStopFiresOnce()
+        {
+            Run("create audio", "bind audio", "stop audio", "create audio", "bind audio");
+
+            Assert.Equal("Log.Write \"\" AudioDeviceID=dev6\n", Run("audio dev6").Replace("\r", ""));
+        }
+
+        [Fact]
         public void REGCreateEventParsesTheKeyPathAndRefusesABadOne()
         {
             Run(@"create reg HKCU\Software\GalrilorTest", @"bind reg software\galrilortest");
@@ -114,6 +122,24 @@ namespace GALRILOR.Tests
             Assert.False(((GALRILORDataChangeWatcher)CallContext.GetData(key)).IsSynchronized);
             CallContext.FreeNamedDataSlot(key);
             Assert.Equal("", Run("eeu 13 1"));
+        }
+
+        [Fact]
+        public void StaleBindOfAnEventStoppedMeanwhileIsReportedAsStale()
+        {
+            Run("create eeu EEU:16");
+            string key = GALRILORDataChangeWatcher.DATA_CHANGE_WATCHER_KEY;
+            var client = (IEventManager)Communications.ConnectToObject(Commands.PUBLISH_KEY);
+            CallContext.SetData(key, new GALRILORDataChangeWatcher(SynchronizationPolicy.LAX));
+            client.GetSources();
+            object watcher = CallContext.GetData(key);
+            CallContext.FreeNamedDataSlot(key);
+            Run("stop eeu EEU:16");
+            CallContext.SetData(key, watcher);
+
+            client.Bind(new BindingDescriptor("Log", "Write", "EEU source", "EEU:16", true));
+            Assert.False(((GALRILORDataChangeWatcher)CallContext.GetData(key)).IsSynchronized);
+            CallContext.FreeNamedDataSlot(key);
         }
     }
 }

@@ -82,7 +82,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.Audio
 
                 // The descriptor is stored before registering, and all three steps run under the
                 // lock so the list and the notification registration change together. Each
-                // accepted request registers again and adds the handler again.
+                // accepted request registers and adds the handler; StopFiringEvent takes both back.
                 SuportedEvents_.Add(AudioDescriptor);
                 //register(for audio device events) to receive notifications
                 deviceEnumerator.RegisterNotifyClient();
@@ -121,6 +121,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.Audio
                         // unregistered per call.
                         SuportedEvents_.Remove(item);
                         deviceEnumerator.UnRegisterNotifyclient();
+                        deviceEnumerator.OnDeviceEventsNotification -= deviceEnumerator_OnDeviceEventsNotification;
                         break;
                     }
                 }

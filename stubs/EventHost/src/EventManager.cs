@@ -170,11 +170,11 @@ namespace EventHost
         /// </summary>
         public void StartFiringEvent(EventDescriptor eventDescriptor, VisibilityLevel visibility)
         {
-            ISource source = GetSource(eventDescriptor.SourceName);
             lock (SyncObj_)
             {
                 if (!CheckCaller(true) || Events_.ContainsKey(eventDescriptor.ToString()))
                     return;
+                ISource source = GetSource(eventDescriptor.SourceName);
                 try
                 {
                     source.StartFiringEvent(eventDescriptor);
@@ -193,11 +193,11 @@ namespace EventHost
         /// </summary>
         public void StopFiringEvent(EventDescriptor eventDescriptor)
         {
-            ISource source = GetSource(eventDescriptor.SourceName);
             lock (SyncObj_)
             {
                 if (!CheckCaller(true) || !Events_.Remove(eventDescriptor.ToString()))
                     return;
+                ISource source = GetSource(eventDescriptor.SourceName);
                 try
                 {
                     source.StopFiringEvent(eventDescriptor);
@@ -215,13 +215,13 @@ namespace EventHost
         {
             lock (SyncObj_)
             {
+                if (!CheckCaller(true) || Bindings_.Contains(bindingDescriptor))
+                    return;
                 if (!new List<EventDescriptor>(Events_.Values).Exists(e => e.SourceName == bindingDescriptor.SourceName && e.Name == bindingDescriptor.EventName))
                     throw new GALRILORException("Unknown event " + bindingDescriptor.SourceName + "." + bindingDescriptor.EventName);
                 if (!Sinks_.ContainsKey(bindingDescriptor.SinkName)
                     || !Sinks_[bindingDescriptor.SinkName].GetActions().Exists(a => a.Name == bindingDescriptor.ActionName))
                     throw new GALRILORException("Unknown action " + bindingDescriptor.SinkName + "." + bindingDescriptor.ActionName);
-                if (!CheckCaller(true) || Bindings_.Contains(bindingDescriptor))
-                    return;
                 Bindings_.Add(bindingDescriptor);
                 DataChanged();
             }
