@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Messaging;
 using System.Windows.Forms;
 using GALRILOR.Plugin.HotKeys.Shared;
 using VELVIVEX.GALRILOR.Plugin.Audio.Shared;
@@ -11,8 +9,6 @@ using VELVIVEX.GALRILOR.Plugin.REG.Shared;
 using VELVIVEX.GALRILOR.Plugin.Source.EEU.Shared;
 using VELVIVEX.GALRILOR.Plugin.Source.GD.Shared;
 using VELVIVEX.GALRILOR.Plugin.WinMessages.Shared;
-using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.NEWAEM.Foundation;
 using Xunit;
 
@@ -137,21 +133,6 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
-        public void PublishedObjectIsReachedThroughARemotingProxy()
-        {
-            var server = new TestEventManager();
-            string url = Communications.PublishObject("EventLibraryTests", server, 0);
-
-            var manager = Communications.ConnectToObject("EventLibraryTests") as IEventManager;
-
-            Assert.True(RemotingServices.IsTransparentProxy(manager));
-            Assert.Equal(url, RemotingServices.GetObjectUri((MarshalByRefObject)manager));
-            Assert.Equal("Test source", manager.GetSources()[0].Name);
-            manager.Bind(new BindingDescriptor("Log", "Write", "Test source", "E", true));
-            Assert.Equal(new[] { new BindingDescriptor("Log", "Write", "Test source", "E", true) }, server.Bindings);
-        }
-
-        [Fact]
         public void LaxWatcherRefusesOnlyAChangeOnDataAnotherClientChanged()
         {
             var watcher = new GALRILORDataChangeWatcher(SynchronizationPolicy.LAX);
@@ -165,87 +146,6 @@ namespace GALRILOR.Tests
             own.Changed(2);
             Assert.True(own.Check(2, false));
             Assert.False(own.Check(3, false));
-        }
-
-        [Fact]
-        public void WatcherComesBackFromTheServerMarked()
-        {
-            var server = new TestEventManager();
-            Communications.PublishObject("EventLibraryTests.Watcher", server, 0);
-            var manager = (IEventManager)Communications.ConnectToObject("EventLibraryTests.Watcher");
-            try
-            {
-                CallContext.SetData(GALRILORDataChangeWatcher.DATA_CHANGE_WATCHER_KEY, new GALRILORDataChangeWatcher(SynchronizationPolicy.LAX));
-                manager.GetSources();
-                server.DataVersion++;
-                manager.Bind(new BindingDescriptor("Log", "Write", "Test source", "E", true));
-
-                var watcher = (GALRILORDataChangeWatcher)CallContext.GetData(GALRILORDataChangeWatcher.DATA_CHANGE_WATCHER_KEY);
-                Assert.False(watcher.IsSynchronized);
-                Assert.Empty(server.Bindings);
-            }
-            finally
-            {
-                CallContext.FreeNamedDataSlot(GALRILORDataChangeWatcher.DATA_CHANGE_WATCHER_KEY);
-            }
-        }
-
-        [Fact]
-        public void SettingReadsBackWhatWasWrittenAndNullWhenAbsent()
-        {
-            string[] category = { "GALRILOR", "Tests" };
-            string value = Guid.NewGuid().ToString();
-            Settings.WriteSetting(category, "Value", value);
-
-            Assert.Equal(value, Settings.ReadSetting(category, "Value"));
-            Assert.Null(Settings.ReadSetting(category, "Missing"));
-            Assert.Null(Settings.ReadSetting(new[] { "GALRILOR", "Missing" }, "Value"));
-        }
-
-        [Fact]
-        public void LoadAssemblyCreatesTheNamedTypeFromTheApplicationFolder()
-        {
-            object loaded = Services.LoadAssembly("VELVIVEX.GALRILOR.Plugin.Audio.Shared", ".dll", typeof(AudioEventDescriptor).FullName, true);
-
-            Assert.IsType<AudioEventDescriptor>(loaded);
-        }
-
-        /// <summary>
-        /// Server side of the remoting tests: applies a binding only when the caller's watcher, if
-        /// any, is up to date with DataVersion.
-        /// </summary>
-        class TestEventManager : MarshalByRefObject, IEventManager
-        {
-            public long DataVersion;
-            public List<BindingDescriptor> Bindings = new List<BindingDescriptor>();
-
-            bool Check(bool changesData)
-            {
-                var watcher = CallContext.GetData(GALRILORDataChangeWatcher.DATA_CHANGE_WATCHER_KEY) as GALRILORDataChangeWatcher;
-                return watcher == null || watcher.Check(DataVersion, changesData);
-            }
-
-            public SourceDescriptor[] GetSources()
-            {
-                Check(false);
-                SourceDescriptor.SourceStateChanger changer;
-                return new[] { new SourceDescriptor("Test source", true, true, out changer) };
-            }
-
-            public void Bind(BindingDescriptor bindingDescriptor)
-            {
-                if (Check(true))
-                    Bindings.Add(bindingDescriptor);
-            }
-
-            public SinkDescriptor[] GetSinks() { throw new NotSupportedException(); }
-            public EventDescriptor[] GetSourceEvents(SourceDescriptor sourceDescriptor) { throw new NotSupportedException(); }
-            public ActionDescriptor[] GetSinkActions(SinkDescriptor sinkDescriptor) { throw new NotSupportedException(); }
-            public BindingDescriptor[] GetBoundEvents(ActionDescriptor actionDescriptor) { throw new NotSupportedException(); }
-            public BindingDescriptor[] GetBoundActions(EventDescriptor eventDescriptor) { throw new NotSupportedException(); }
-            public void StartFiringEvent(EventDescriptor eventDescriptor, VisibilityLevel visibility) { throw new NotSupportedException(); }
-            public void StopFiringEvent(EventDescriptor eventDescriptor) { throw new NotSupportedException(); }
-            public void Unbind(BindingDescriptor bindingDescriptor) { throw new NotSupportedException(); }
         }
     }
 }

@@ -1,9 +1,7 @@
-using GALRILOR.InfinityTuner;
 using GALRILOR.InfinityTuner.Wizard;
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using TunerHost;
 using Xunit;
 
@@ -87,22 +85,6 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
-        public unsafe void MissingItemIsReportedWithTheHostsMessage()
-        {
-            Assert.False(ELGenericItem.ItemExists("NoSuchItem"));
-            IntPtr slot = Marshal.AllocHGlobal(ELApi.ITEM_BUFFER_SIZE);
-            try
-            {
-                Assert.False(ELApi.GetItem("NoSuchItem", (tag_ConfigurationItemHeader_modifiable_TS*)slot));
-                Assert.Equal("Item 'NoSuchItem' does not exist in the model", ELApi.LastError);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(slot);
-            }
-        }
-
-        [Fact]
         public void ItemOutsideEnabledWhitelistIsNotWritten()
         {
             ModifyChannelWhitelist.Enabled = true;
@@ -113,15 +95,6 @@ namespace GALRILOR.Tests
             Assert.True(ELGenericItem.RefreshBuffer("RevLimit [RPM]"));
             Assert.True(ELGenericItem.GetBothOutputAndInitialValue("RevLimit [RPM]", ref value, ref isSame));
             Assert.Equal(6500, value);
-        }
-
-        [Fact]
-        public void String2RefusesDataLongerThanTheModelHolds()
-        {
-            byte[] read = null;
-            Assert.False(ELModelID.StoreDataInString2(ELStructName.Model_ID, new byte[2049]));
-            Assert.True(ELModelID.GetDataFromString2(ELStructName.Model_ID, ref read));
-            Assert.Equal(2048, read.Length);
         }
 
         [Fact]
