@@ -88,8 +88,7 @@ namespace GALRILOR.Metric
 		{
 			if (!System.IO.File.Exists(fileName))
 			{
-				if (showUnitsWarning)
-					MessageBox.Show(string.Format("File doesn't exist: {0}", fileName));
+				MessageBox.Show(string.Format("File doesn't exist: {0}", fileName));
 				return false;
 			}
 
@@ -101,8 +100,7 @@ namespace GALRILOR.Metric
 			}
 			if (_idToUnitDict == null)
 			{
-				if (showUnitsWarning)
-					MessageBox.Show("Cannot deserialize file");
+				MessageBox.Show("Cannot deserialize file");
 				return false;
 			}
 			

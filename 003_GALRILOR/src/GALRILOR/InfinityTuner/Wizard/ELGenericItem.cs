@@ -16,8 +16,8 @@ namespace GALRILOR.InfinityTuner.Wizard {
         private const int BufferSize = 16384;
 
         /// <summary>
-        /// This holds zero until AllocateBuffer points it at real memory. Until then no name is in
-        /// _channelNamesToBufferIndex, so no accessor reaches it.
+        /// This holds zero until something outside this class points it at real memory. Any access
+        /// before that dereferences address zero plus an offset.
         /// </summary>
         public static unsafe byte* _pBuffer;
         /// <summary>
@@ -25,7 +25,7 @@ namespace GALRILOR.InfinityTuner.Wizard {
         /// membership first and returns false for unknown names, so a name missing here reads as a
         /// failure rather than as an exception.
         /// </summary>
-        public static Dictionary<string, int> _channelNamesToBufferIndex = new Dictionary<string, int>();
+        public static Dictionary<string, int> _channelNamesToBufferIndex;
         
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool GetBothOutputAndInitialValue(string itemName, [MarshalAs(UnmanagedType.U1)] bool allowDifferentInitOut, [MarshalAs(UnmanagedType.U1)] bool useInitialValue, Dictionary<string, List<Tuple<string, int>>> noopReplacementDict, ref float value, ref bool isSame) {
@@ -936,7 +936,7 @@ namespace GALRILOR.InfinityTuner.Wizard {
         }
 
         static unsafe ELGenericItem() {
-            // The buffer starts out as null; AllocateBuffer sets it.
+            // The buffer starts out as null, and it must be set before any accessor runs.
             _pBuffer = (byte*) 0;
         }
     }

@@ -265,9 +265,9 @@ namespace VELVIVEX.GALRILOR.UI
 
         // Display new plugin
         pane.SelectionChanged += PluginPane_SelectionChanged;
-        if (!(pane is BasePluginPanel))
+        if (!(pane is Control))
         {
-          throw new GALRILORException("Invalid type. Plug-in Panel must derive from BasePluginPanel.");
+          throw new GALRILORException("Invalid type. Plug-in Panel must derive from System.Windows.Forms.Control.");
         }
         // Adding raises ControlAdded, which loads bindings for the target using the current check
         // box state.

@@ -51,18 +51,18 @@ namespace VELVIVEX.GALRILOR.UI
       {
         // The old pane is removed before the new one is added. Removal raises ControlRemoved,
         // which calls NotDisplayed on it.
-        if (!(CurrentPluginPane_ is BasePluginPanel))
+        if (!(CurrentPluginPane_ is Control))
         {
-          throw new GALRILORException("Invalid type. Plug-in Panel must derive from BasePluginPanel.");
+          throw new GALRILORException("Invalid type. Plug-in Panel must derive from System.Windows.Forms.Control.");
         }
         this.PluginPanel.Controls.Remove(CurrentPluginPane_ as Control);
       }
 
       // Replace plugin panel with given one.
       CurrentPluginPane_ = pluginPane;
-      if (!(CurrentPluginPane_ is BasePluginPanel))
+      if (!(CurrentPluginPane_ is Control))
       {
-        throw new GALRILORException("Invalid type. Plug-in Panel must derive from BasePluginPanel.");
+        throw new GALRILORException("Invalid type. Plug-in Panel must derive from System.Windows.Forms.Control.");
       }
       // Adding raises ControlAdded, which hands this tool strip to the panel's ShowItems so the
       // panel can supply its own buttons.
