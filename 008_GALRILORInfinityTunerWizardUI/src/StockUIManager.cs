@@ -32,6 +32,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             _stockWizardUserControlDict.Add("Rev Limit 2 Step", new RevLimit2StepUserControl());
             _stockWizardUserControlDict.Add("User GPIOs and PWM", new UserGPIOsAndPWMUserControl());
             _stockWizardUserControlDict.Add("Nitrous Control", new N2OUserControl());
+            _stockWizardUserControlDict.Add("Boost Control", new BoostControlUserControl());
             _stockWizardUserControlDict.Add("Tuning Preferences", new TuningPreferencesUserControl());
         }
 

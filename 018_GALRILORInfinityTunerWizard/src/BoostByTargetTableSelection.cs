@@ -10,14 +10,23 @@ namespace GALRILOR.InfinityTuner.Wizard {
     {
         public const string NAME = "Boost By Target Table";
 
+        public BoostByTargetTableSelection(IOptionsContainer cal)
+            : base(cal, NAME, ELItemNames.BoostByTargetTableAxisSelectorDict.SecondValues.First(),
+                  ELItemNames.BoostByTargetTableAxisSelectorDict.SecondValues.Last(), new[] { SetupWizardTypes.BoostControl },
+                  new[] { ELItemNames.BoostTarget }, ValueStringConverters.StringParser)
+        {
+            DataType = OptionDataType.StringAsEnum;
+            ValueStringSelections = ELItemNames.BoostByTargetTableAxisSelectorDict.SecondValues.ToList();
+        }
+
         /// <summary>
-        /// This reads the Value field, whereas LoadAxisSelector reads DisplayText.
+        /// This reads the 1D table's axis selector, whereas LoadAxisSelector reads a 2D table's Y axis selector.
         /// </summary>
         protected override bool ReadFromModelCore(ref string readin)
         {
             byte value = 0;
             // Only the first used item is read; it holds the axis byte.
-            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Value), ref value))
+            if (!ELGenericItem.GetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.axis_selector), ref value))
             {
                 return false;
             }
@@ -48,7 +57,7 @@ namespace GALRILOR.InfinityTuner.Wizard {
             // The byte is looked up from the label, so Value must already be one of the
             // dictionary's labels.
             byte value = ELItemNames.BoostByTargetTableAxisSelectorDict.GetBySecond(Value);
-            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.Value), value);
+            return ELGenericItem.SetByteValue(Tuple.Create(UsedELItemNames.First(), ELStructFieldNames.axis_selector), value);
         }
     }
 }

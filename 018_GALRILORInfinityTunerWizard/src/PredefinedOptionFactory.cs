@@ -233,6 +233,8 @@ namespace GALRILOR.InfinityTuner.Wizard
                     return new CoilEnabled(11, cal);
                 case "Boost Mode":
                     return new BoostMode(cal);
+                case BoostByTargetTableSelection.NAME:
+                    return new BoostByTargetTableSelection(cal);
                 case "2 Step Input Method":
                     return new TwoStepInputMethod(cal);
                 case "2 Step Cut Method":

@@ -113,6 +113,19 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void BoostByTargetTableSelectsTheTargetTablesAxis()
+        {
+            var cal = ReadCalibration();
+            var axis = cal.GetOption<string>("Boost By Target Table");
+            Assert.Equal("VehicleSpeed [MPH]", axis.Value);
+            axis.Value = "Gear Position";
+            byte selector = 0;
+            Assert.True(ELGenericItem.RefreshBuffer("BoostTarget [kPa]"));
+            Assert.True(ELGenericItem.GetByteValue(Tuple.Create("BoostTarget [kPa]", ELStructFieldNames.axis_selector), ref selector));
+            Assert.Equal(2, selector);
+        }
+
+        [Fact]
         public void DiagnosticsCalibrationListsTheOutputs()
         {
             Attach("wizard-diagnostics.json");
@@ -153,9 +166,10 @@ namespace GALRILOR.Tests
             var logbook = new Logbook();
             Assert.True(logbook.InitializeWithCalibration(cal));
             Assert.Equal(new[] { 123.5, 7200 }, logbook.Items.Select(i => i.Value));
+            Assert.Equal(new[] { "123.5 h", "7200 rpm" }, logbook.Items.Select(i => i.ValueInDisplayUnit + " " + i.Option.UnitsSysmbol));
             Assert.Contains("\"Engine Hours\"", logbook.ExportAsJSON());
             var csv = logbook.ExportAsCSV("E1", "10", true).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-            Assert.Equal("Time, Engine ID, Engine Runtime, Engine Hours, Max Engine Speed", csv[0]);
+            Assert.Equal("Time, Engine ID, Engine Runtime, Engine Hours [h], Max Engine Speed [rpm]", csv[0]);
             Assert.EndsWith(", E1, 10, 123.50, 7200.00", csv[1]);
             Assert.True(logbook.ResetRecords());
             logbook.ReadValueFromModel();

@@ -358,6 +358,30 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void APresetOfTheModelsScopeIsBrowsedAppliedAndNamed()
+        {
+            Connect(FullModel);
+            var wizard = WizardManager.GetInstance().Calibration.GetMatchedWizard(GALRILOR.Database.InfinityTunerWizardTypes.CoolantTemperature);
+            Assert.Equal("Generic Coolant Sensor", wizard.Name);
+            var offered = new List<string>();
+            OnDialog<GALRILOR.Database.WizardScriptSelectionForm>(dialog =>
+            {
+                var list = All(dialog).OfType<ListBox>().Single();
+                offered.AddRange(list.Items.Cast<GALRILOR.Database.InfinityTunerWizardScript>().Select(w => w.Name));
+                list.SelectedIndex = offered.IndexOf("GM Coolant Sensor");
+                dialog.DialogResult = DialogResult.OK;
+            });
+            Ui(() => wizard.GetUserSelected(null));
+            // the preset whose scope excludes the model is not offered
+            Assert.DoesNotContain("Marine Coolant Sensor", offered);
+            Assert.Equal("GM Coolant Sensor", wizard.Name);
+            byte type = 0;
+            Assert.True(ELGenericItem.RefreshBuffer("CoolantTempCal [C]"));
+            Assert.True(ELGenericItem.GetByteValue(Tuple.Create("CoolantTempCal [C]", ELStructFieldNames._output_type), ref type));
+            Assert.Equal((byte)ThermistorOutputTypes.GM12146312_Clt_degC, type);
+        }
+
+        [Fact]
         public void SessionNotesAreSavedAndShownAgain()
         {
             Connect(FullModel);

@@ -182,6 +182,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         //timebase
         public const string BoostTimebase_Enable = "BoostTimebase_Enable";
+        public const string BoostTarget = "BoostTarget [kPa]";
 
         // Coarse Idle
         public const string IdleInvert = "IdleInvert";
