@@ -197,9 +197,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 		 */
 		private void RefreshRecords()
 		{
-			// Load Engine Runtime; a logbook without it shows zero
-			var runtime = Logbook.Items.FirstOrDefault(o => string.Equals(o.Option.Name, "Engine Runtime"));
-			TimeSpan t = TimeSpan.FromMilliseconds(runtime == null ? 0 : runtime.Value);
+			// Load Engine Runtime
+			TimeSpan t = TimeSpan.FromMilliseconds((Logbook.Items.FirstOrDefault(o => string.Equals(o.Option.Name, "Engine Runtime"))).Value);
 			// Example: a runtime of 3,723,000 ms shows as 01h:02m:03s.
 			labelTime.Text = string.Format("{0:D2}h:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
 

@@ -99,7 +99,8 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         /// <summary>
         /// Takes the first preset script of this type that matches. A partial match is prefixed
-        /// with "* " and no match gives an empty name and description.
+        /// with "* " and no match gives an empty name. The description is looked up by that shown
+        /// name, prefix included.
         /// </summary>
         public void ReMatch(IEnumerable<InfinityTunerWizardScript> itWizardScripts = null)
         {
@@ -113,7 +114,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 .FirstOrDefault(ws => WizardScript.MatchCalibration(ws.Scripts, ParentCalibration, out isExactMatch));
             Name = wizardScript == null ? string.Empty :
                 (isExactMatch ? wizardScript.Name : "* " + wizardScript.Name);
-            Description = wizardScript == null ? string.Empty : wizardScript.Description;
+            Description = GALRILORDatabases.GetWizardScriptDescription(Name, CorrespondingWizardTypeInDB);
         }
 
         /// <summary>

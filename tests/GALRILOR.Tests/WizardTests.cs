@@ -165,15 +165,15 @@ namespace GALRILOR.Tests
             var cal = ReadCalibration();
             var logbook = new Logbook();
             Assert.True(logbook.InitializeWithCalibration(cal));
-            Assert.Equal(new[] { 123.5, 7200 }, logbook.Items.Select(i => i.Value));
-            Assert.Equal(new[] { "123.5 h", "7200 rpm" }, logbook.Items.Select(i => i.ValueInDisplayUnit + " " + i.Option.UnitsSysmbol));
+            Assert.Equal(new[] { 123.5, 3723000, 7200 }, logbook.Items.Select(i => i.Value));
+            Assert.Equal(new[] { "123.5 h", "3723000 ms", "7200 rpm" }, logbook.Items.Select(i => i.ValueInDisplayUnit + " " + i.Option.UnitsSysmbol));
             Assert.Contains("\"Engine Hours\"", logbook.ExportAsJSON());
             var csv = logbook.ExportAsCSV("E1", "10", true).Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
-            Assert.Equal("Time, Engine ID, Engine Runtime, Engine Hours [h], Max Engine Speed [rpm]", csv[0]);
-            Assert.EndsWith(", E1, 10, 123.50, 7200.00", csv[1]);
+            Assert.Equal("Time, Engine ID, Engine Runtime, Engine Hours [h], Engine Runtime [ms], Max Engine Speed [rpm]", csv[0]);
+            Assert.EndsWith(", E1, 10, 123.50, 3723000.00, 7200.00", csv[1]);
             Assert.True(logbook.ResetRecords());
             logbook.ReadValueFromModel();
-            Assert.Equal(new[] { 0.0, 0.0 }, logbook.Items.Select(i => i.Value));
+            Assert.Equal(new[] { 0.0, 0.0, 0.0 }, logbook.Items.Select(i => i.Value));
         }
 
         [Fact]
