@@ -124,7 +124,7 @@ namespace GALRILOR.Tests
             Assert.Equal("EAL_Trigger", cal.OutputDiagnosticsEventName);
             Assert.Equal(new[] { "Coil 1", "Coil 2", "Coil 3", "Coil 4", "Injector 1", "Injector 2", "Injector 3", "Injector 4", "Lowside 0", "Lowside 1" },
                 cal.AllOutputs.Select(o => o.FunctionName).OrderBy(n => n));
-            Assert.Equal("C2", cal.AllOutputs.Single(o => o.FunctionName == "Lowside 1").PinName);
+            Assert.Equal("C2-2", cal.AllOutputs.Single(o => o.FunctionName == "Lowside 1").PinName);
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using TunerHost;
@@ -255,10 +256,10 @@ namespace GALRILOR.Tests
             Assert.Equal(newValue, Ui(() => { editor.Option.ReadFromModel(); return (float)editor.Value; }), 3);
 
             // Close commits the changes to the ECU and hides the form
-            // the values the ECU refused are offered for fixing first (the dialogs are cancelled)
+            // the fresh sample holds no invalid data, so nothing is offered for fixing first
             int commits = ecu.Commits;
             var seen = Answering(DialogResult.Cancel, () => Ui(() => Find<Button>(form, "button_Close").PerformClick()));
-            Assert.Contains("FixInvalidDataForm:Invalid Data Found", seen);
+            Assert.Empty(seen);
             Assert.True(ecu.Commits > commits);
             Assert.False(Ui(() => form.Visible));
         }
@@ -302,6 +303,60 @@ namespace GALRILOR.Tests
             Assert.True(ELGenericItem.GetByteValue(Tuple.Create(diag.OutputDiagnosticsEventName, ELStructFieldNames.event_index), ref index));
             Assert.Equal(2, type); // spark
             Assert.Equal(coil.EAL_Index, index);
+        }
+
+        [Fact]
+        public void TriggerLowsidePulsesItsTriggerAndHighlightsItsPin()
+        {
+            Connect(DiagnosticsModel);
+            var diag = WizardManager.GetInstance().DiagnosticsCal;
+            var form = Show<OutputDiagnosticsMainForm>(WizardFormTypes.DiagnosticsForm);
+            var list = Ui(() => Find<BrightIdeasSoftware.ObjectListView>(form, "objectListViewBasic"));
+            var lowside = diag.AllOutputs.Single(o => o.FunctionName == "Lowside 0");
+
+            Ui(() => list.SelectedObject = lowside);
+            Assert.Equal("Selected Pin : C2 - 1", Ui(() => Find<Label>(form, "labelC").Text));
+
+            // the test outputs of the lowside items as the model receives them
+            var writes = new List<string>();
+            var target = ELApi.GetELBaseTarget;
+            ELApi.GetELBaseTarget = (ref tag_ELItemInstanceId source, ref GetELItemUnion data) =>
+            {
+                string item = Marshal.PtrToStringAnsi(source.itemName);
+                if (source.request == ELRequest.SetItem && item.StartsWith("LS"))
+                {
+                    writes.Add(item + "=" + BitConverter.ToSingle(BitConverter.GetBytes(Marshal.ReadInt32(data.pItem, 8)), 0));
+                }
+                return target(ref source, ref data);
+            };
+            try
+            {
+                Ui(() => Find<Button>(form, "buttonTriggerOutput").PerformClick());
+            }
+            finally
+            {
+                ELApi.GetELBaseTarget = target;
+            }
+            // every lowside off, the chosen one on, then the trigger pulses
+            Assert.Equal(new[] { "LS0_Enable=0", "LS1_Enable=0", "LS0_Enable=1", "LS_Trigger=1", "LS_Trigger=0" }, writes);
+        }
+
+        [Fact]
+        public void DBWSetupWritesTheCalculatedSensorRanges()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            DBWSetupForm dbw = null;
+            Answering(DialogResult.OK, () => dbw = Show<DBWSetupForm>(WizardFormTypes.DBWSetupForm));
+            Assert.True(cal.DBWFeature.Available, cal.DBWFeature.WhyIsNotAvailable);
+
+            // the form's voltages (0.5 V closed, 4.5 V open) give that range padded by 5% and clamps of -5..105%
+            Ui(() => Find<Button>(dbw, "button_Write").PerformClick());
+            Assert.Equal("The drive by wire calibration was written.", Ui(() => Find<Label>(dbw, "label_Status").Text));
+            var range = cal.GetOption<Range>(DBW1TPSAMinMax.NAME);
+            var clamp = cal.GetOption<Range>(DBW1TPSAClamp.NAME);
+            Assert.True(range.ReadFromModel() && clamp.ReadFromModel());
+            Assert.Equal(new[] { 0.3f, 4.7f, -5f, 105f }, new[] { range.Value.Lower, range.Value.Upper, clamp.Value.Lower, clamp.Value.Upper });
         }
 
         [Fact]
@@ -467,6 +522,9 @@ namespace GALRILOR.Tests
         {
             Connect(FullModel);
             var cal = WizardManager.GetInstance().Calibration;
+            // an empty input range read from the ECU needs saving
+            Assert.True(ELGenericItem.SetSingleValue(Tuple.Create("DBW_APP1 [%]", ELStructFieldNames.input_min, ELStructFieldNames.input_max), 0f, 0f));
+            cal.GetOption(DBWAPP1MinMax.NAME).ReadFromModel();
             var invalid = cal.AllOptions.Where(o => o.NeedSaveToModel && !o.HideFromInvalidList).Select(o => o.Name).ToList();
             Assert.NotEmpty(invalid);
             var captions = Ui(() =>
