@@ -48,8 +48,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         public ICalibrationOptionBase<T> GetOption<T>(string name)
         {
-            // Null for an unknown name, as Calibration.GetOption<T> gives.
-            return (ICalibrationOptionBase<T>) GetOption(name);
+            return (ICalibrationOptionBase<T>) _optionsDict[name];
         }
 
         public T GetOptionAs<T>(string name) where T: ICalibrationOptionBase
