@@ -178,7 +178,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
             Binding bindAirflowMethodFormatted = new Binding("Visible",
                 WizardManager.GetInstance().Calibration.GetOptionAs<AirflowCalculationMethod>("Airflow Calculation Method"),
-                "Value", false, DataSourceUpdateMode.Never);
+                "Value", false, DataSourceUpdateMode.OnPropertyChanged);
             bindAirflowMethodFormatted.Format += (o, e) =>
             {
                 // This assumes the bound Value is an AirflowCalculationMethods. Any other type

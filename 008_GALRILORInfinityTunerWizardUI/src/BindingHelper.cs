@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using GALRILOR.UI;
@@ -30,6 +31,36 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
 
         /// <summary>
+        /// The update mode of a binding whose Format turns the option's value into another type (a
+        /// unit's text, a Visible or Enabled flag). Mono's Binding writes a control's property back
+        /// whenever the control raises its ...Changed event, even while it pushes the option's value
+        /// (.NET does not), and with formatting off it throws where it cannot parse the property
+        /// back, or writes a wrong value (1 or 0 for a number): such a binding must never write.
+        /// </summary>
+        public const DataSourceUpdateMode DisplayOnly = DataSourceUpdateMode.Never;
+
+        /// <summary>
+        /// Under Mono a binding follows only a "...Changed" event of its source, not the source's
+        /// INotifyPropertyChanged, so it reads the source again on each PropertyChanged until its
+        /// control drops it; the value read is not written back meanwhile (see DisplayOnly).
+        /// </summary>
+        public static Binding Follow(Binding binding)
+        {
+            var source = (INotifyPropertyChanged)binding.DataSource;
+            PropertyChangedEventHandler handler = null;
+            handler = (o, e) =>
+            {
+                if (binding.Control != null && binding.Control.DataBindings[binding.PropertyName] != binding) { source.PropertyChanged -= handler; return; }
+                var mode = binding.DataSourceUpdateMode;
+                binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                binding.ReadValue();
+                binding.DataSourceUpdateMode = mode;
+            };
+            source.PropertyChanged += handler;
+            return binding;
+        }
+
+        /// <summary>
         /// Bindings are only removed, never disposed; controls keep their last displayed values.
         /// </summary>
         public static void RemoveDataBindings(params Control[] controls)
@@ -56,7 +87,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 throw new ArgumentNullException("argument cannot be null.");
             }
 
-            control.DataBindings.Add(propertyName, option, optionPropertyName, false, DataSourceUpdateMode.OnPropertyChanged);
+            Follow(control.DataBindings.Add(propertyName, option, optionPropertyName, false, DataSourceUpdateMode.OnPropertyChanged));
         }
         
 
@@ -103,7 +134,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = NumericConverter.ToSingle((decimal)e.Value);
                 }
             };
-            control.DataBindings.Add(bind);
+            control.DataBindings.Add(Follow(bind));
         }
         
         public static void AddOneWayBindingRangeLowerDecimal( this NumericUpDown control, string propertyName, ICalibrationOptionBase option, string optionPropertyName)
@@ -213,7 +244,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         public static void AddBindingBoolean(CheckBox control, ICalibrationOptionBase option)
         {
             // Binds directly, so the option's Value must be a bool.
-            control.DataBindings.Add("Checked", option, "Value", false, DataSourceUpdateMode.OnPropertyChanged);
+            Follow(control.DataBindings.Add("Checked", option, "Value", false, DataSourceUpdateMode.OnPropertyChanged));
         }
 
         
@@ -227,7 +258,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
         public static void AddBindingForDisplayUnitID(LinkLabel control, ICalibrationOptionBase option)
         {
-            var bind = new Binding("Text", option, "DisplayUnitID", false, DataSourceUpdateMode.Never);
+            var bind = new Binding("Text", option, "DisplayUnitID", false, DataSourceUpdateMode.OnPropertyChanged);
             bind.Format += delegate(object o, ConvertEventArgs e)
             {
                 if(e.DesiredType == typeof(string))

@@ -147,7 +147,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         {
             Binding binding = new Binding("Visible", 
                 WizardManager.GetInstance().Calibration.GetOption("Boost Mode")	, "Value", 
-                false, DataSourceUpdateMode.Never);				
+                false, DataSourceUpdateMode.OnPropertyChanged);				
             binding.Format += (object o, ConvertEventArgs e) =>
             {
                 if (e.DesiredType == typeof(bool))
@@ -163,7 +163,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         {
             Binding binding = new Binding("Visible", 
                 WizardManager.GetInstance().Calibration.GetOption("Boost Mode")	, "Value", 
-                false, DataSourceUpdateMode.Never);				
+                false, DataSourceUpdateMode.OnPropertyChanged);				
             binding.Format += (object o, ConvertEventArgs e) =>
             {
                 if (e.DesiredType == typeof(bool))

@@ -449,6 +449,14 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                 // to their VisibleAndExpanded settle on the expander's state
                                 // rather than on the direct assignment.
                                 List<Control> list = new List<Control>();
+                                // A row also bound to an enclosing group's expander follows it only
+                                // while shown here.
+                                Action<Control> setVisible = c =>
+                                {
+                                    Binding binding = c.DataBindings["Visible"];
+                                    if (binding != null) { binding.ControlUpdateMode = flag ? ControlUpdateMode.Never : ControlUpdateMode.OnPropertyChanged; }
+                                    if (binding != null && !flag) { binding.ReadValue(); } else { c.Visible = !flag; }
+                                };
                                 foreach (Control item in controlsUnderCondition)
                                 {
                                     if (item is ExpanderLabel)
@@ -457,12 +465,12 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                     }
                                     else
                                     {
-                                        item.Visible = !flag;
+                                        setVisible(item);
                                     }
                                 }
                                 foreach (Control control in list)
                                 {
-                                    control.Visible = !flag;
+                                    setVisible(control);
                                 }
                             };
 
@@ -480,6 +488,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
                             // let's update already
                             updateVisibility();
+                            // An enclosing group binds the rows' Visible after this, so the
+                            // condition applies itself again then.
+                            foreach (Control c in controlsUnderCondition) { c.DataBindings.CollectionChanged += delegate { updateVisibility(); }; }
                         }
                     }
                     break;

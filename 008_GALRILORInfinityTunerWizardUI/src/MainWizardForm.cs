@@ -214,8 +214,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     UpdateCurrentCalibrationInfo(cal);
                     // Both bindings are added on every load. UnloadCalibration must clear them
                     // first, because a second binding to the same "Visible" property throws.
-                    this.button_InvalidData.DataBindings.Add("Visible", cal, "NeedSaveToModel", false, DataSourceUpdateMode.OnPropertyChanged);
-                    this.button_RestartECU.DataBindings.Add("Visible", cal, "SaveToModelWithRestartPending", false, DataSourceUpdateMode.OnPropertyChanged);
+                    BindingHelper.Follow(this.button_InvalidData.DataBindings.Add("Visible", cal, "NeedSaveToModel", false, DataSourceUpdateMode.OnPropertyChanged));
+                    BindingHelper.Follow(this.button_RestartECU.DataBindings.Add("Visible", cal, "SaveToModelWithRestartPending", false, DataSourceUpdateMode.OnPropertyChanged));
                     this.toolStripStatusLabel_Functionality.Text = string.Empty;
                     this.toolStripStatusLabel_Functionality.BackColor = Control.DefaultBackColor;
                     this.toolStripStatusLabel_Functionality.ToolTipText = string.Empty;

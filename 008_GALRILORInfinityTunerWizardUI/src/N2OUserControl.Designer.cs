@@ -145,7 +145,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OS1AFRStat>("Stage 1 Lambda Feedback"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -185,7 +185,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OEnable>("N2O Enable"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -223,7 +223,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OS2AFRStat>("Stage 2 Lambda Feedback"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -263,7 +263,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OEnable>("N2O Enable"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -301,7 +301,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OS3AFRStat>("Stage 3 Lambda Feedback"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -341,7 +341,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OEnable>("N2O Enable"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -379,7 +379,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OS4AFRStat>("Stage 4 Lambda Feedback"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -419,7 +419,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OEnable>("N2O Enable"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -477,7 +477,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OEnable>("N2O Enable"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -495,7 +495,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOptionAs<N2OEnable>("N2O Enable"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 b.Format += (object o, ConvertEventArgs e) =>
                 {
@@ -513,7 +513,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     cal.GetOption("Progressive Ramp"),
                     "Value",
                     false,
-                    DataSourceUpdateMode.Never);
+                    BindingHelper.DisplayOnly);
 
                 vis.Format += (object o, ConvertEventArgs e) =>
                 {

@@ -24,7 +24,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             // The item list is filled before SelectedValue is bound, so the bound value can match
             // an item.
             this.SetupDataSource<string>(option.ValueStringSelections, null, true);
-            DataBindings.Add(new Binding("SelectedValue", option, "ValueString", false, DataSourceUpdateMode.OnPropertyChanged));
+            DataBindings.Add(BindingHelper.Follow(new Binding("SelectedValue", option, "ValueString", false, DataSourceUpdateMode.OnPropertyChanged)));
             // Needed to rebuild the list when the selections change. Unbind removes this handler.
             option.PropertyChanged += HandleOptionPropertyChanged;
         }

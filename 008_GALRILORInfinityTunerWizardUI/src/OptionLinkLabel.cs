@@ -23,7 +23,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             if(option == null) return;
             Option = option;
 
-            var bindText = new Binding("Text", option, "DisplayUnitID", false, DataSourceUpdateMode.Never);
+            var bindText = new Binding("Text", option, "DisplayUnitID", false, BindingHelper.DisplayOnly);
             // The bound value is the unit id, and Format replaces it with the option's symbol
             // text.
             bindText.Format += (o, e) =>
@@ -33,11 +33,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                            e.Value = Option.UnitsSysmbolAndComments;
                                        }
                                    };
-            DataBindings.Add(bindText);
+            DataBindings.Add(BindingHelper.Follow(bindText));
             LinkClicked += HandleLinkClicked;
-            // Mono's binding does not always follow the option's PropertyChanged, so a unit change
-            // makes the label read the unit again itself.
-            option.PropertyChanged += HandleOptionPropertyChanged;
 
             if(Option.UnitLocked )
             {
@@ -51,21 +48,12 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         {
             if(Option == null) return;
 
-            Option.PropertyChanged -= HandleOptionPropertyChanged;
             Option = null;
             DataBindings.Clear();
             LinkClicked -= HandleLinkClicked;
         }
         #endregion
         #region Handlers:
-        private void HandleOptionPropertyChanged(object o, System.ComponentModel.PropertyChangedEventArgs e)
-        {
-            if (string.Equals(e.PropertyName, "DisplayUnitID") && DataBindings.Count > 0)
-            {
-                DataBindings[0].ReadValue();
-            }
-        }
-
         private void HandleLinkClicked(object o, EventArgs e)
         {
             var option = Option;

@@ -113,7 +113,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                             e.Value = new Range(Convert.ToSingle(e.Value), optionT.ValueInDisplayUnit.Upper);
                                         }
                                     };
-                                    DataBindings.Add(binding);
+                                    DataBindings.Add(BindingHelper.Follow(binding));
                                     break;
                                 }
 
@@ -137,7 +137,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                             e.Value = new Range(optionT.ValueInDisplayUnit.Lower, Convert.ToSingle(e.Value));
                                         }
                                     };
-                                    DataBindings.Add(binding);
+                                    DataBindings.Add(BindingHelper.Follow(binding));
                                     break;
                                 }
 

@@ -105,7 +105,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 ValueStringConverters.TwoStepInputMethodsConverter(TwoStepInputMethods.ActiveWhen12V);
             twoStepInputMethodsRadioGroup1.Radio2Text =
                 ValueStringConverters.TwoStepInputMethodsConverter(TwoStepInputMethods.DisableWhen12V);
-            Binding b = new Binding("Radio3Text", cal.GetOption("2 Step Maximum Vehicle Speed"), "Value", false, DataSourceUpdateMode.Never);
+            Binding b = new Binding("Radio3Text", cal.GetOption("2 Step Maximum Vehicle Speed"), "Value", false, DataSourceUpdateMode.OnPropertyChanged);
             // The format handler runs whenever the speed option pushes a value to the control. It
             // only rewrites string targets, and reads the display-unit value and symbol instead of
             // the raw Value.
@@ -118,7 +118,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     }
                 };
 
-            twoStepInputMethodsRadioGroup1.DataBindings.Add(b);
+            twoStepInputMethodsRadioGroup1.DataBindings.Add(BindingHelper.Follow(b));
             // The calls are nested, so the innermost call adds the first row. Rows appear as:
             // header, maximum vehicle speed, input-method label with the radio group, then cut
             // method.

@@ -170,10 +170,10 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             };
             // The wizard is looked up again for each binding and handler. Text and tooltip update
             // on every property change.
-            comboScript.DataBindings.Add("Text", WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB), "Name", 
-                false, DataSourceUpdateMode.OnPropertyChanged);
-            comboScript.DataBindings.Add("TextToolTip", WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB), "NameAndDescription",
-                false, DataSourceUpdateMode.OnPropertyChanged);
+            BindingHelper.Follow(comboScript.DataBindings.Add("Text", WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB), "Name", 
+                false, DataSourceUpdateMode.OnPropertyChanged));
+            BindingHelper.Follow(comboScript.DataBindings.Add("TextToolTip", WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB), "NameAndDescription",
+                false, DataSourceUpdateMode.OnPropertyChanged));
             comboScript.BrowseButtonClicked += () =>
             {
                 WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB).GetUserSelected(null);
@@ -268,12 +268,12 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 MinimumSize = new Size(UIRowsHelper.BROWSELABEL_WIDTH, 23) //Forcing the MinimumSize because can't find how to stop the tablelayout class
                 // from shrinking the control to fit the container - not convinced even by the TableLayout.AutoSize flag
             };
-            checkscriptSingle.DataBindings.Add("Text",
+            BindingHelper.Follow(checkscriptSingle.DataBindings.Add("Text",
                 WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB), "Name", false,
-                DataSourceUpdateMode.OnPropertyChanged);
-            checkscriptSingle.DataBindings.Add("TextToolTip",
+                DataSourceUpdateMode.OnPropertyChanged));
+            BindingHelper.Follow(checkscriptSingle.DataBindings.Add("TextToolTip",
                 WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB), "NameAndDescription", false,
-                DataSourceUpdateMode.OnPropertyChanged);
+                DataSourceUpdateMode.OnPropertyChanged));
             checkscriptSingle.BrowseButtonClicked += () =>
             {
                 WizardManager.GetInstance().Calibration.GetMatchedWizard(wizardTypeInDB).GetUserSelected(null);

@@ -66,6 +66,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         public void EndAddRow()
         {
             _layoutPanel.ResumeLayout();
+            // Mono checks the bindings of a control bound before it was added (a row's label) only
+            // when its parent's binding context changes; the table took its context already.
+            _layoutPanel.BindingContext = null;
         }
 
         public void AddRow(Control control1, Control control2 = null, Control control3 = null)

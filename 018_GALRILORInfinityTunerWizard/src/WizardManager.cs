@@ -196,6 +196,11 @@ namespace GALRILOR.InfinityTuner.Wizard
             }
         }
 
+        public UnitSystems UnitSystem
+        {
+            get { return UserSettings.UnitSystem; }
+        }
+
         /// <summary>
         /// For SI or US, every quantity is reset to that system's default unit, with one
         /// UnitsChanged raised at the end instead of one per unit. Any other value is only saved.

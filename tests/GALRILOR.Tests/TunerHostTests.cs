@@ -3,6 +3,7 @@ using GALRILOR.InfinityTuner.Wizard;
 using GALRILOR.InfinityTuner.Wizard.UI;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -167,6 +168,60 @@ namespace GALRILOR.Tests
             var revLimit = WaitForCalibration().GetOption<int>("Rev Limit");
             Assert.Contains("(reported to the wizard)", Run("set RevLimit [RPM] 7000"));
             Assert.Equal(7000, revLimit.Value);
+        }
+
+        [Fact]
+        public void AnOpenPageShowsTheValueTheHostChanged()
+        {
+            Run("connect wizard-sample.json");
+            WaitForCalibration();
+            Run("form MainWizardForm");
+            var field = OnUIThread(() =>
+            {
+                var form = Application.OpenForms.OfType<MainWizardForm>().Single();
+                form.ShowWizard("Coolant Temperature");
+                Func<Control, IEnumerable<Control>> all = null;
+                all = c => c.Controls.Cast<Control>().SelectMany(d => new[] { d }.Concat(all(d)));
+                return all(form).OfType<OptionNumUpDown>().Single(n => n.Option.Name == "Rev Limit");
+            });
+            Run("set RevLimit [RPM] 7200");
+            Assert.Equal(7200m, OnUIThread(() => field.Value));
+        }
+
+        [Fact]
+        public void QuitAfterAWizardFormEndsTheHostWithZero()
+        {
+            var start = new ProcessStartInfo("mono", "TunerHost.exe")
+            {
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false
+            };
+            // a form left to the finalizer failed the end in about half the runs
+            for (int run = 0; run < 2; run++)
+            using (var host = Process.Start(start))
+            {
+                bool loaded = false;
+                host.OutputDataReceived += (o, e) => loaded |= e.Data != null && e.Data.Contains("(reported to the wizard)");
+                host.BeginOutputReadLine();
+                host.StandardInput.WriteLine("connect wizard-sample.json");
+                // the host hears of its channels once the calibration has loaded
+                for (int i = 0; i < 100 && !loaded; i++)
+                {
+                    host.StandardInput.WriteLine("set RevLimit [RPM] 6500");
+                    Thread.Sleep(200);
+                }
+                host.StandardInput.WriteLine("form MainWizardForm");
+                host.StandardInput.WriteLine("quit");
+                bool ended = host.WaitForExit(30000);
+                if (!ended)
+                {
+                    host.Kill();
+                }
+                Assert.True(ended);
+                Assert.Equal(0, host.ExitCode);
+            }
         }
 
         [Fact]

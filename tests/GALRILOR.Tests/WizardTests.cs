@@ -147,6 +147,18 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void FewerCylindersSaveTheirShorterFiringOrder()
+        {
+            var cal = ReadCalibration();
+            cal.GetOption<byte>("Number of Cylinders").Value = 6;
+            var firingOrder = cal.GetOption("Firing Order");
+            Assert.Equal("1-5-3-6-2-4", firingOrder.ValueString);
+            Assert.True(cal.TrySaveAndRestartECU());
+            Assert.True(firingOrder.ReadFromModel());
+            Assert.Equal("1-5-3-6-2-4", firingOrder.ValueString);
+        }
+
+        [Fact]
         public void LogbookReadsExportsAndResets()
         {
             var cal = ReadCalibration();

@@ -5,10 +5,12 @@ using GALRILOR.InfinityTuner;
 using GALRILOR.InfinityTuner.Wizard;
 using GALRILOR.InfinityTuner.Wizard.UI;
 using System;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Windows.Forms;
 
 namespace TunerHost
 {
@@ -103,6 +105,16 @@ namespace TunerHost
 
                     case "pane":
                         ELMediator.ShowSidePane();
+                        // The host docks the pane at its side, where it gets the whole height.
+                        WizardContainer pane = WizardContainer.Current;
+                        if (pane != null)
+                        {
+                            pane.Invoke(new Action(() =>
+                            {
+                                Rectangle area = Screen.GetWorkingArea(pane);
+                                pane.SetBounds(area.X, area.Y, 0, area.Height, BoundsSpecified.Location | BoundsSpecified.Height);
+                            }));
+                        }
                         break;
 
                     case "form":
@@ -124,6 +136,13 @@ namespace TunerHost
                         break;
 
                     case "quit":
+                        // As a host that unloads the plug-in, close the wizard's windows on their
+                        // own thread, which leaves none for the finalizer to dispose at exit.
+                        WizardContainer container = WizardContainer.Current;
+                        if (container != null)
+                        {
+                            container.Invoke(new Action(Application.Exit));
+                        }
                         return false;
 
                     default:

@@ -18,8 +18,8 @@ namespace TunerHost
                     return 0;
                 }
             }
-            string line;
-            while ((line = Console.ReadLine()) != null && HostCommands.Execute(line))
+            // The end of the input quits as the quit command does.
+            while (HostCommands.Execute(Console.ReadLine() ?? "quit"))
             {
             }
             return 0;

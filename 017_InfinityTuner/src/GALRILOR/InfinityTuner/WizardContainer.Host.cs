@@ -27,10 +27,12 @@ namespace GALRILOR.InfinityTuner
 
         /// <summary>
         /// Creates the pane's window record, savable in the host's layout until the wizard says
-        /// otherwise, and publishes this container to the host.
+        /// otherwise, and its window on this (the wizard's UI) thread, and publishes this
+        /// container to the host.
         /// </summary>
         public void Init()
         {
+            ManuallyCreateHandle();
             if (_elWindow == null)
             {
                 // Lives as long as the process, like the host's window it stands for.

@@ -296,7 +296,8 @@ namespace GALRILOR.InfinityTuner.Wizard {
         }
 
         /// <summary>
-        /// The value must have as many cells as the model's array.
+        /// The value must have as many cells as the model's array; a firing order has one per
+        /// cylinder, fewer when the model's array has room for more, and zeros follow it.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         public static unsafe bool SetArray(Tuple<string, ELStructFieldNames> fullName, float[] value) {
@@ -313,11 +314,12 @@ namespace GALRILOR.InfinityTuner.Wizard {
             }
             float min, max;
             tag_GenericArray_DTS* pArray = GetFloatArray(numPtr, fullName.Item2, out min, out max);
-            if (value.Length != GetCount(pArray)) {
+            bool firingOrder = fullName.Item2 == ELStructFieldNames.spark_base_timings;
+            if (firingOrder ? value.Length > GetCount(pArray) : value.Length != GetCount(pArray)) {
                 return false;
             }
-            for (int i = 0; i < value.Length; i++) {
-                SetCell(pArray, i, min, max, value[i]);
+            for (int i = 0; i < GetCount(pArray); i++) {
+                SetCell(pArray, i, min, max, i < value.Length ? value[i] : 0);
             }
             return ELApi.SetItem(item, (tag_ConfigurationItemHeader_modifiable_TS*)numPtr);
         }
