@@ -25,7 +25,7 @@ namespace GALRILOR.Database
 
             var buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Right };
             var buttonCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
-            var panelButtons = new Panel { Dock = DockStyle.Bottom, Height = 28, Padding = new Padding(4) };
+            var panelButtons = new Panel { Dock = DockStyle.Bottom, Height = 34, Padding = new Padding(4) };
             panelButtons.Controls.Add(buttonOK);
             panelButtons.Controls.Add(buttonCancel);
             _labelDescription.Dock = DockStyle.Bottom;
