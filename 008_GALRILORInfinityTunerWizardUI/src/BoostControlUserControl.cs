@@ -147,13 +147,13 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         {
             Binding binding = new Binding("Visible", 
                 WizardManager.GetInstance().Calibration.GetOption("Boost Mode")	, "Value", 
-                false, DataSourceUpdateMode.OnPropertyChanged);				
+                false, BindingHelper.DisplayOnly);				
             binding.Format += (object o, ConvertEventArgs e) =>
             {
                 if (e.DesiredType == typeof(bool))
                     e.Value = ((BoostModes)e.Value == BoostModes.BoostByTargetTable);
             };
-            return binding;
+            return BindingHelper.Follow(binding);
         }
 
         /// <summary>
@@ -163,13 +163,13 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         {
             Binding binding = new Binding("Visible", 
                 WizardManager.GetInstance().Calibration.GetOption("Boost Mode")	, "Value", 
-                false, DataSourceUpdateMode.OnPropertyChanged);				
+                false, BindingHelper.DisplayOnly);				
             binding.Format += (object o, ConvertEventArgs e) =>
             {
                 if (e.DesiredType == typeof(bool))
                     e.Value = ((BoostModes)e.Value == BoostModes.BoostByTime);
             };
-            return binding;
+            return BindingHelper.Follow(binding);
         }
 
         public void UnloadCalibration() 

@@ -224,6 +224,20 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void BoostPageRowsFollowTheModeAndTheModeKeepsWhenThePageHides()
+        {
+            Connect(FullModel);
+            var mode = WizardManager.GetInstance().Calibration.GetOption<BoostModes>("Boost Mode");
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Func<string, bool> shown = name => All(form).Any(c => c.Visible && c is IOptionControl o && o.Option != null && o.Option.Name.StartsWith(name));
+            Ui(() => { form.ShowWizard("Boost Control"); mode.Value = BoostModes.BoostByTime; return 0; });
+            Assert.False(Ui(() => shown("Boost By Target Table")));
+            Assert.True(Ui(() => shown("Boost Timer Hold Below TPS")));
+            Ui(() => { form.ShowWizard("Engine"); form.ShowWizard("Boost Control"); return 0; });
+            Assert.Equal(BoostModes.BoostByTime, mode.Value);
+        }
+
+        [Fact]
         public void MainWizardShowsOnePagePerPageAndWritesChangedValues()
         {
             var ecu = Connect(FullModel);
