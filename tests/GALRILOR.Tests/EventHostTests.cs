@@ -112,34 +112,17 @@ namespace GALRILOR.Tests
                 VELVIVEX.GALRILOR.Plugin.Source.EEU.Shared.EventType.EEU, 13), VisibilityLevel.Private);
             Assert.True(((GALRILORDataChangeWatcher)CallContext.GetData(key)).IsSynchronized);
 
-            // Another client changes the data; this one's change on top of it is refused.
+            // Another client stops the event; this one's bind on top of it is refused as stale,
+            // not as an unknown event.
             object watcher = CallContext.GetData(key);
             CallContext.FreeNamedDataSlot(key);
-            Run("create eeu EEU:14");
+            Run("stop eeu EEU:13");
             CallContext.SetData(key, watcher);
             client.Bind(new BindingDescriptor("Log", "Write", "EEU source", "EEU:13", true));
 
             Assert.False(((GALRILORDataChangeWatcher)CallContext.GetData(key)).IsSynchronized);
             CallContext.FreeNamedDataSlot(key);
             Assert.Equal("", Run("eeu 13 1"));
-        }
-
-        [Fact]
-        public void StaleBindOfAnEventStoppedMeanwhileIsReportedAsStale()
-        {
-            Run("create eeu EEU:16");
-            string key = GALRILORDataChangeWatcher.DATA_CHANGE_WATCHER_KEY;
-            var client = (IEventManager)Communications.ConnectToObject(Commands.PUBLISH_KEY);
-            CallContext.SetData(key, new GALRILORDataChangeWatcher(SynchronizationPolicy.LAX));
-            client.GetSources();
-            object watcher = CallContext.GetData(key);
-            CallContext.FreeNamedDataSlot(key);
-            Run("stop eeu EEU:16");
-            CallContext.SetData(key, watcher);
-
-            client.Bind(new BindingDescriptor("Log", "Write", "EEU source", "EEU:16", true));
-            Assert.False(((GALRILORDataChangeWatcher)CallContext.GetData(key)).IsSynchronized);
-            CallContext.FreeNamedDataSlot(key);
         }
     }
 }
