@@ -24,8 +24,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         public static void CreateControl(Control control)
         {
             // Passing true makes creation ignore the control's Visible state, so a hidden control
-            // still gets its handle. Without the overload, reading Handle creates it just as well.
-            if (_createControlMethod == null) { var handle = control.Handle; return; }
+            // still gets its handle. Mono, without the overload, binds controls that have no handle,
+            // and a handle made there before the control has a parent never shows on screen.
+            if (_createControlMethod == null) { return; }
             _createControlMethod.Invoke(control, new object[] { true });
         }
 

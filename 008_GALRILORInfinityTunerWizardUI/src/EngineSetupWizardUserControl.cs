@@ -152,7 +152,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = cal.GetOptionAs<IgnitionType>( "Ignition Type" ).Value;
                 };
 
-                return visibleBinding;
+                return BindingHelper.Follow( visibleBinding );
             };
 
             label_IFO.DataBindings.Add( MakeIFOVisibleBinding( ) );
@@ -209,7 +209,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                                                                           {
                                                                               e.Value = cal.GetOption<AirflowCalculationMethods>( "Airflow Calculation Method" ).Value;
                                                                           };
-                                                   return afBinding;
+                                                   return BindingHelper.Follow( afBinding );
                                                };
 
             // Row slots can be null, for example the third slot of the injector firing order row.

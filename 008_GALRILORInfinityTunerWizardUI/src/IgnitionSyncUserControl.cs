@@ -79,17 +79,17 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
             // The buttons' Enabled state follows the option's CanIncrease/CanDecrease flags, so a
             // step the option rejects cannot be clicked.
-            button_AdvTimingLarge.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
-              "CanIncreaseLarge", false, DataSourceUpdateMode.OnPropertyChanged);
+            BindingHelper.Follow(button_AdvTimingLarge.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
+              "CanIncreaseLarge", false, DataSourceUpdateMode.OnPropertyChanged));
 
-            button_AdvTimingSmall.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
-              "CanIncreaseSmall", false, DataSourceUpdateMode.OnPropertyChanged);
+            BindingHelper.Follow(button_AdvTimingSmall.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
+              "CanIncreaseSmall", false, DataSourceUpdateMode.OnPropertyChanged));
 
-            button_RetTimingLarge.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
-              "CanDecreaseLarge", false, DataSourceUpdateMode.OnPropertyChanged);
+            BindingHelper.Follow(button_RetTimingLarge.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
+              "CanDecreaseLarge", false, DataSourceUpdateMode.OnPropertyChanged));
 
-            button_RetTimingSmall.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
-              "CanDecreaseSmall", false, DataSourceUpdateMode.OnPropertyChanged);
+            BindingHelper.Follow(button_RetTimingSmall.DataBindings.Add("Enabled", cal.GetOptionAs<TrigOffset>("Trig Offset [degBTDC]"),
+              "CanDecreaseSmall", false, DataSourceUpdateMode.OnPropertyChanged));
 
             // Pickup Filter Delay
             trackBar_DelayLevel.DataBindings.Add("Value", cal.GetOption("Pickup Sensor Delay [us/10]"),

@@ -167,11 +167,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             foreach (var t in rows.Where((t, index) => index >= numPriA))
             {
                 if (t.Item1 != null)
-                    t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value");
+                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
                 if (t.Item2 != null)
-                    t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value");
+                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
                 if (t.Item3 != null)
-                    t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value");
+                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
             }
 
             // Still in Primary.
@@ -223,19 +223,19 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 if (t.Item1 != null)
                 {
                     BindingHelper.CreateControl(t.Item1);
-                    t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value");
+                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
                 }
 
                 if (t.Item2 != null)
                 {
                     BindingHelper.CreateControl(t.Item2);
-                    t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value");
+                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
                 }
 
                 if (t.Item3 != null)
                 {
                     BindingHelper.CreateControl(t.Item3);
-                    t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value");
+                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
                 }
             }
 

@@ -153,7 +153,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // We can be a little more clever here. We can subscribe the correct binding
@@ -193,7 +193,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = ((int)s >= (int)N2OEnableValues.Enable1StageN2OSol);
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // Hookup the enable binding method. This is simpler to see here.
@@ -231,7 +231,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // We can be a little more clever here. We can subscribe the correct binding
@@ -271,7 +271,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (((int)s > (int)N2OEnableValues.Enable1StageN2OSol) && (s != N2OEnableValues.Enable1StageN2OFuel));
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // Hookup the enable binding method. This is simpler to see here.
@@ -309,7 +309,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // We can be a little more clever here. We can subscribe the correct binding
@@ -349,7 +349,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (int)s > 2 && (int)s < 5;
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // Hookup the enable binding method. This is simpler to see here.
@@ -387,7 +387,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (s == N2OLambdaFeedbackValues.OverrideTargetLambda) ? true : false;
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // We can be a little more clever here. We can subscribe the correct binding
@@ -427,7 +427,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (int)s > 3 && (int)s < 5;
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             // Hookup the enable binding method. This is simpler to see here.
@@ -485,7 +485,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (s >= N2OEnableValues.Enable1StageN2OSol);
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             Func<Binding> funcOverstage2Enabled = () =>
@@ -503,7 +503,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = (s == N2OEnableValues.Enable2StageN2OFuel || s == N2OEnableValues.Enable1StageN2OFuel);
                 };
 
-                return b;
+                return BindingHelper.Follow(b);
             };
 
             Func<Binding> funcOverprogressive = new Func<Binding>(delegate
@@ -520,7 +520,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = cal.GetOption<float>("Progressive Ramp").Value != 0f;
                 };
 
-                return vis;
+                return BindingHelper.Follow(vis);
             });
 
             this.tabControl1.DataBindings.Add(enablingFunc());

@@ -214,6 +214,17 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             base.OnLostFocus(e);
         }
 
+        /// <summary>
+        /// Mono clears ChangingText only in the TextChanged that the new text raises. Text equal to
+        /// the shown text raises none, and the flag left set would keep the next typed key from
+        /// counting as a user edit, so leaving the box would not parse it.
+        /// </summary>
+        protected override void UpdateEditText()
+        {
+            base.UpdateEditText();
+            ChangingText = false;
+        }
+
         void SelectAllText()
         {
             Select(0, Text.Length);

@@ -15,6 +15,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 		/// </summary>
 		TwoStepInputMethods _selectedMethod;
 		public event PropertyChangedEventHandler PropertyChanged;
+		/// <summary>
+		/// Mono's Binding writes SelectedMethod back to its option only on this event, not on
+		/// PropertyChanged.
+		/// </summary>
+		public event EventHandler SelectedMethodChanged;
 
 		public TwoStepInputMethodsRadioGroup()
 		{
@@ -43,6 +48,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
 				SetRadioCheckness(_selectedMethod);
 				InvokePropertyChanged("SelectedMethod");
+				if (SelectedMethodChanged != null)
+					SelectedMethodChanged(this, EventArgs.Empty);
 			}
 		}
 		/// <summary>

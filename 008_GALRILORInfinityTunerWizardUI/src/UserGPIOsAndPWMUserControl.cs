@@ -225,7 +225,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 			// The items are false and true, shown through ConditionConverter. The option is
 			// written on every selection change, not on validation.
 			control.SetupDataSource(new bool[2] { false, true }, ValueStringConverters.ConditionConverter);
-			control.DataBindings.Add("SelectedValue", option, "Value", false, DataSourceUpdateMode.OnPropertyChanged);
+			BindingHelper.Follow(control.DataBindings.Add("SelectedValue", option, "Value", false, DataSourceUpdateMode.OnPropertyChanged));
 		}
 		#endregion
 	}

@@ -238,6 +238,61 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void InjectorSetupSecondaryRowsFollowHasSecondaryInjectors()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            var row = Ui(() =>
+            {
+                form.ShowWizard("Injector Setup");
+                var page = All(form).OfType<InjectorSetupWizardUserControl>().Single(p => p.Visible);
+                return All(page).OfType<Label>().Single(c => c.Text == "Secondary Fuel Type");
+            });
+            Assert.False(Ui(() => row.Visible));
+            Ui(() => cal.GetOption<bool>("Has Secondary Injectors").Value = true);
+            Assert.True(Ui(() => row.Visible));
+        }
+
+        [Fact]
+        public void RevLimit2StepInputMethodReachesItsItems()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Ui(() =>
+            {
+                form.ShowWizard("Rev Limit 2 Step");
+                Find<RadioButton>(form, "radioButton_DisabledWhen12V").PerformClick();
+            });
+            var method = cal.GetOption<TwoStepInputMethods>(TwoStepInputMethod.NAME);
+            Assert.Equal(TwoStepInputMethods.DisableWhen12V, method.Value);
+            Assert.True(method.SaveToModel());
+            float invert = 0;
+            bool same = false;
+            Assert.True(ELGenericItem.GetBothOutputAndInitialValue(ELItemNames.TwoStepClutchInvert, ref invert, ref same));
+            Assert.Equal(1f, invert);
+        }
+
+        [Fact]
+        public void AOneKeyEditReachesItsOptionWhenTheFieldIsLeft()
+        {
+            Connect(FullModel);
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            var option = Ui(() =>
+            {
+                form.ShowWizard("Engine");
+                var editor = All(form).OfType<OptionNumUpDown>().Single(c => c.Option != null && c.Option.Name == "Engine Displacement");
+                editor.Focus();
+                // the focused box selects its text, one key replaces it, then focus leaves
+                editor.Controls.OfType<TextBox>().Single().SelectedText = "7";
+                typeof(Control).GetMethod("OnLostFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { EventArgs.Empty });
+                return (ICalibrationOptionBase<float>)editor.Option;
+            });
+            Assert.Equal(7f, option.ValueInDisplayUnit, 3);
+        }
+
+        [Fact]
         public void MainWizardShowsOnePagePerPageAndWritesChangedValues()
         {
             var ecu = Connect(FullModel);
