@@ -8,6 +8,9 @@ INSERT INTO InfinityTunerWizardScripts (WizardType, Name, Description, Scripts) 
  ('Basic','Sample 4 Cylinder','Sample preset: an engine with four cylinders.',
   '{"scope":{},"data":{"Number of Cylinders":"4"}}');
 INSERT INTO InfinityTunerWizardScripts (WizardType, Name, Description, Scripts) VALUES
+ ('CamCrank','60 Tooth Crank','Sample preset: a 60 tooth crank wheel with more noise cancellation.',
+  '{"scope":{},"data":{"Crank Teeth Count":"60","Crank Noise Cancellation":"4"}}');
+INSERT INTO InfinityTunerWizardScripts (WizardType, Name, Description, Scripts) VALUES
  ('CoolantTemperature','Generic Coolant Sensor','Generic coolant temperature thermistor.',
   '{"scope":{},"data":{"Coolant Temp Calibration [C]":"Coolant_Temp_degC"}}'),
  ('CoolantTemperature','GM Coolant Sensor','GM 12146312 coolant temperature sensor.',

@@ -60,11 +60,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
             var cal = WizardManager.GetInstance().Calibration;
             var description = cal.ModelInfo.GetUIExplanation(WizardName);
-            textBox_Description.DataBindings.Add("Text",
+            BindingHelper.Follow(textBox_Description.DataBindings.Add("Text",
                     cal.GetMatchedWizard(InfinityTunerWizardTypes.CamCrank),
                     "Description",
                     false,
-                    DataSourceUpdateMode.OnPropertyChanged);
+                    DataSourceUpdateMode.OnPropertyChanged));
             textBox_Description.Width = UIRowsHelper.BROWSELABEL_WIDTH;
             var rows = UIRowsHelper.Add(UIRowsHelper.AddBrowseLabel(UIRowsHelper.AddHeader(UIRowsHelper.CreateNew(), WIZARD_NAME, description, Font.FontFamily), InfinityTunerWizardTypes.CamCrank), textBox_Description, null, null);
 

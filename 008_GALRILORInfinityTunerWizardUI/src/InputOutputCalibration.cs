@@ -97,16 +97,16 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     // Any of the three cells in a row may be null; every present cell shows only
                     // while IsGeneralPurposeOutputFunction is true.
                     if (tuple.Item1 != null)
-                        tuple.Item1.DataBindings.Add("Visible",
-                            gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsGeneralPurposeOutputFunction);
+                        BindingHelper.Follow(tuple.Item1.DataBindings.Add("Visible",
+                            gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsGeneralPurposeOutputFunction));
 
                     if (tuple.Item2 != null)
-                        tuple.Item2.DataBindings.Add("Visible",
-                            gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsGeneralPurposeOutputFunction);
+                        BindingHelper.Follow(tuple.Item2.DataBindings.Add("Visible",
+                            gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsGeneralPurposeOutputFunction));
 
                     if (tuple.Item3 != null)
-                        tuple.Item3.DataBindings.Add("Visible",
-                            gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsGeneralPurposeOutputFunction);
+                        BindingHelper.Follow(tuple.Item3.DataBindings.Add("Visible",
+                            gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsGeneralPurposeOutputFunction));
                 }
             }
 
@@ -138,16 +138,16 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     foreach (Tuple<Control, Control, Control> tuple in tachoUiRows)
                     {
                         if (tuple.Item1 != null)
-                            tuple.Item1.DataBindings.Add("Visible",
-                                gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsTachoOutputFunction);
+                            BindingHelper.Follow(tuple.Item1.DataBindings.Add("Visible",
+                                gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsTachoOutputFunction));
 
                         if (tuple.Item2 != null)
-                            tuple.Item2.DataBindings.Add("Visible",
-                                gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsTachoOutputFunction);
+                            BindingHelper.Follow(tuple.Item2.DataBindings.Add("Visible",
+                                gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsTachoOutputFunction));
 
                         if (tuple.Item3 != null)
-                            tuple.Item3.DataBindings.Add("Visible",
-                                gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsTachoOutputFunction);
+                            BindingHelper.Follow(tuple.Item3.DataBindings.Add("Visible",
+                                gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_IsTachoOutputFunction));
                     }
                 }
 
@@ -158,20 +158,24 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             {
                 var eventConditionLabel = UIRowsHelper.CreateLabelForOptionName("Condition");
                 var activationPanel = new Panel();
+                // Each condition combo gets a binding context of its own before it is bound: under
+                // Mono a bound combo that gets one from its form selects its first item and writes
+                // it into the output.
                 var activeOn = new ComboBox
                 {
                     DropDownStyle = ComboBoxStyle.DropDownList,
                     Dock = DockStyle.Left,
-                    Margin = new Padding(5)
+                    Margin = new Padding(5),
+                    BindingContext = new BindingContext()
                 };
 
                 // The combo named activeOn edits ActiveAtLeast with the values false/true shown
                 // through ConditionConverter, while the combo below named activeAtLeast edits
                 // ActiveOn.
                 activeOn.SetupDataSource(new[] { false, true }, ValueStringConverters.ConditionConverter, false);
-                activeOn.DataBindings.Add("SelectedValue",
+                BindingHelper.Follow(activeOn.DataBindings.Add("SelectedValue",
                     gpOutputOpt, "ActiveAtLeast",
-                    false, DataSourceUpdateMode.OnPropertyChanged);
+                    false, DataSourceUpdateMode.OnPropertyChanged));
 
                 var threshold = new NumericUpDown()
                 {
@@ -206,18 +210,19 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                             e.Value = NumericConverter.ToSingle((decimal)e.Value);
                         }
                     };
-                threshold.DataBindings.Add(binding);
+                threshold.DataBindings.Add(BindingHelper.Follow(binding));
 
                 var activeAtLeast = new ComboBox
                 {
                     DropDownStyle = ComboBoxStyle.DropDownList,
                     Dock = DockStyle.Left,
-                    Margin = new Padding(5)
+                    Margin = new Padding(5),
+                    BindingContext = new BindingContext()
                 };
                 activeAtLeast.SetupDataSource(gpOutputOpt.ActiveOnSelections, null, true);
-                activeAtLeast.DataBindings.Add("SelectedValue",
+                BindingHelper.Follow(activeAtLeast.DataBindings.Add("SelectedValue",
                     gpOutputOpt, "ActiveOn",
-                    false, DataSourceUpdateMode.OnPropertyChanged);
+                    false, DataSourceUpdateMode.OnPropertyChanged));
 
                 // Left-docked controls are laid out from the last one in the collection, so on
                 // screen they run activeOn, threshold, activeAtLeast from left to right;
@@ -232,14 +237,14 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
                 // The condition label and its panel both show only while RequiresSettingCondition
                 // is true.
-                eventConditionLabel.DataBindings.Add("Visible",
+                BindingHelper.Follow(eventConditionLabel.DataBindings.Add("Visible",
                     (gpOutputOpt), TableSetupCalibrationOptionFrom2DTable.PropertyName_RequiresSettingCondition,
                     false, DataSourceUpdateMode.OnPropertyChanged
-                );
-                activationPanel.DataBindings.Add("Visible",
+                ));
+                BindingHelper.Follow(activationPanel.DataBindings.Add("Visible",
                     (gpOutputOpt), TableSetupCalibrationOptionFrom2DTable.PropertyName_RequiresSettingCondition,
                     false, DataSourceUpdateMode.OnPropertyChanged
-                );
+                ));
                 UIRowsHelper.Add(uiRows, eventConditionLabel, activationPanel);
             }
 
@@ -326,8 +331,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     }
                     
                     // visibility
-                    lbl.DataBindings.Add("Visible",
-                        gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_ShouldShowFrequencyControl);
+                    BindingHelper.Follow(lbl.DataBindings.Add("Visible",
+                        gpOutputOpt, TableSetupCalibrationOptionFrom2DTable.PropertyName_ShouldShowFrequencyControl));
 
                     IEnumerable<Tuple<Control, Control, Control>> tempAfterEx = uiRows.Where((t, index) => index >= countEx);
                     foreach (Tuple<Control, Control, Control> tuple in tempAfterEx)

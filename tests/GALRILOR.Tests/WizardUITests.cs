@@ -451,6 +451,45 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void AFunctionChosenInAnOutputsDialogReachesItsTable()
+        {
+            Connect(FullModel);
+            var output = WizardManager.GetInstance().Calibration.GetOption("Spare GPO1");
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            var list = Ui(() =>
+            {
+                form.ShowWizard("Coolant Temperature");
+                return All(form).OfType<BrightIdeasSoftware.ObjectListView>().Single(l => l.Objects.Cast<object>().Contains(output));
+            });
+            bool conditionShown = false;
+            OnDialog<InputOutputCalibration>(dialog =>
+            {
+                var function = All(dialog).OfType<OptionComboBox>().Single(c => c.Option == output);
+                function.SelectedIndex = function.FindStringExact("BoostControl [%]");
+                conditionShown = All(dialog).OfType<Label>().Single(l => l.Text == "Condition").Visible;
+                dialog.Close();
+            });
+            // the list's tab shown and its row double-clicked open the dialog
+            Ui(() =>
+            {
+                var page = (TabPage)list.Parent.Parent;
+                ((TabControl)page.Parent).SelectedTab = page;
+                list.SelectedObject = output;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { EventArgs.Empty });
+            });
+            Assert.True(conditionShown);
+
+            // a duty function is the table's y input, and the y axis steps evenly up to its limit
+            byte input = 0;
+            float[] y = null;
+            Assert.True(ELGenericItem.RefreshBuffer("SpareGPO1 [%]"));
+            Assert.True(ELGenericItem.GetByteValue(Tuple.Create("SpareGPO1 [%]", ELStructFieldNames.axis1_selector), ref input));
+            Assert.True(ELGenericItem.GetArray(Tuple.Create("SpareGPO1 [%]", ELStructFieldNames.axis1_points), ref y));
+            Assert.Equal(3, input);
+            Assert.Equal(new float[] { 0, 24, 48, 72, 96 }, y);
+        }
+
+        [Fact]
         public void SessionNotesAreSavedAndShownAgain()
         {
             Connect(FullModel);

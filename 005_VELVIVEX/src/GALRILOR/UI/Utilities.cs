@@ -116,12 +116,14 @@ namespace GALRILOR.UI
             if (string.IsNullOrEmpty(longestString))
                 return;
 
-            using (Graphics gr = cb.CreateGraphics())
+            // Nothing here makes the combo's handle: under Mono a combo given one before it is
+            // placed in its form never shows once it was hidden there.
+            using (Graphics gr = Graphics.FromHwnd(IntPtr.Zero))
             {
                 int maxWidth = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(gr.MeasureString(longestString.Trim(), cb.Font).Width)));
                 maxWidth += (cb.Items.Count > cb.MaxDropDownItems) ? SystemInformation.VerticalScrollBarWidth : 0;
 
-                int screenLeft = cb.PointToScreen(new Point(0, cb.Left)).X;
+                int screenLeft = cb.IsHandleCreated ? cb.PointToScreen(new Point(0, cb.Left)).X : 0;
 
                 
                 if (maxWidth > Screen.PrimaryScreen.WorkingArea.Width - screenLeft)
