@@ -224,6 +224,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 		{
 			// The items are false and true, shown through ConditionConverter. The option is
 			// written on every selection change, not on validation.
+			// A binding context of its own, set before the items: under Mono a bound combo that gets
+			// one from its form selects its first item and writes it into the option.
+			control.BindingContext = new BindingContext();
 			control.SetupDataSource(new bool[2] { false, true }, ValueStringConverters.ConditionConverter);
 			BindingHelper.Follow(control.DataBindings.Add("SelectedValue", option, "Value", false, DataSourceUpdateMode.OnPropertyChanged));
 		}
