@@ -275,6 +275,17 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void UserGPIOsPageKeepsTheConditionItOpensWith()
+        {
+            Connect(FullModel);
+            var atLeast = WizardManager.GetInstance().Calibration.GetOption<bool>("GPO RPM Active When");
+            atLeast.Value = true;
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Ui(() => form.ShowWizard("User GPIOs and PWM"));
+            Assert.True(atLeast.Value);
+        }
+
+        [Fact]
         public void AOneKeyEditReachesItsOptionWhenTheFieldIsLeft()
         {
             Connect(FullModel);
