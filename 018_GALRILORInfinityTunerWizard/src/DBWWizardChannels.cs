@@ -71,6 +71,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         private DBWAPP12Rel _DBWAPP12Rel;
         private DBW1TPSABRel _DBW1TPSABRel;
         private DBW2TPSABRel _DBW2TPSABRel;
+        private DBWBias _DBWBias;
 
         //tuning channels
         private SingleCalibrationOptionFromNoOp _DBWFreq;
@@ -147,6 +148,8 @@ namespace GALRILOR.InfinityTuner.Wizard
             AddOption(_DBW1TPSBClamp);
             _DBW1TPSABRel = new DBW1TPSABRel(cal);
             AddOption(_DBW1TPSABRel);
+            _DBWBias = new DBWBias(cal);
+            AddOption(_DBWBias);
 
             //initialise the BTO options
             _DBWBTOEnable = new DBWBTOEnable(cal);

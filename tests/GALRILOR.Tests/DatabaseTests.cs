@@ -27,7 +27,7 @@ namespace GALRILOR.Tests
         [Fact]
         public void FiringOrderStringsOfEveryOfferedCylinderCount()
         {
-            Assert.Equal(new[] { "1-3-4-2" }, GALRILORDatabases.GetFiringOrderStrings(4));
+            Assert.Equal(new[] { "1-3-4-2", "custom" }, GALRILORDatabases.GetFiringOrderStrings(4));
             // The firing order option takes the first string, so no offered count may be empty.
             foreach (byte count in new byte[] { 1, 2, 3, 4, 5, 6, 8, 10, 12 })
             {

@@ -364,13 +364,18 @@ namespace GALRILOR.Tests
             Answering(DialogResult.OK, () => dbw = Show<DBWSetupForm>(WizardFormTypes.DBWSetupForm));
             Assert.True(cal.DBWFeature.Available, cal.DBWFeature.WhyIsNotAvailable);
 
-            // the form's voltages (0.5 V closed, 4.5 V open) give that range padded by 5% and clamps of -5..105%
+            // the form's voltages (0.5 V closed, 4.5 V open) give that range padded by 5% and clamps of -5..105%,
+            // for the second body too, and the resting 0.9 V (10%) the bias bracket 9.5..10.5
+            Ui(() => All(dbw).OfType<CheckBox>().Single(c => c.Text == "Two throttle bodies").Checked = true);
             Ui(() => Find<Button>(dbw, "button_Write").PerformClick());
             Assert.Equal("The drive by wire calibration was written.", Ui(() => Find<Label>(dbw, "label_Status").Text));
             var range = cal.GetOption<Range>(DBW1TPSAMinMax.NAME);
             var clamp = cal.GetOption<Range>(DBW1TPSAClamp.NAME);
-            Assert.True(range.ReadFromModel() && clamp.ReadFromModel());
-            Assert.Equal(new[] { 0.3f, 4.7f, -5f, 105f }, new[] { range.Value.Lower, range.Value.Upper, clamp.Value.Lower, clamp.Value.Upper });
+            var range2 = cal.GetOption<Range>(DBW2TPSAMinMax.NAME);
+            var bias = cal.GetOption<float[]>(DBWBias.NAME);
+            Assert.True(range.ReadFromModel() && clamp.ReadFromModel() && range2.ReadFromModel() && bias.ReadFromModel());
+            Assert.Equal(new[] { 0.3f, 4.7f, -5f, 105f, 0.3f, 4.7f }, new[] { range.Value.Lower, range.Value.Upper, clamp.Value.Lower, clamp.Value.Upper, range2.Value.Lower, range2.Value.Upper });
+            Assert.Equal(new[] { 0, 9.5, 10, 10.5, 100 }, bias.Value.Select(v => Math.Round(v, 3)));
         }
 
         [Fact]
