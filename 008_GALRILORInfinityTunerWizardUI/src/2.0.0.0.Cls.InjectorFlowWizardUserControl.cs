@@ -109,17 +109,17 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 {
                     // Visibility follows the calibration's "Has Secondary Injectors" option, so
                     // these rows show or hide as that value changes.
-                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 }
 
                 if (t.Item2 != null)
                 {
-                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 }
 
                 if (t.Item3 != null)
                 {
-                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 } 
             }
 

@@ -167,11 +167,11 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             foreach (var t in rows.Where((t, index) => index >= numPriA))
             {
                 if (t.Item1 != null)
-                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 if (t.Item2 != null)
-                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 if (t.Item3 != null)
-                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
             }
 
             // Still in Primary.
@@ -223,19 +223,19 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 if (t.Item1 != null)
                 {
                     BindingHelper.CreateControl(t.Item1);
-                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item1.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 }
 
                 if (t.Item2 != null)
                 {
                     BindingHelper.CreateControl(t.Item2);
-                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item2.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 }
 
                 if (t.Item3 != null)
                 {
                     BindingHelper.CreateControl(t.Item3);
-                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value"));
+                    BindingHelper.Follow(t.Item3.DataBindings.Add("Visible", c.GetOption("Has Secondary Injectors"), "Value", false, BindingHelper.DisplayOnly));
                 }
             }
 

@@ -92,12 +92,12 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             string explain = cal.ModelInfo.GetUIExplanation(this.WizardName);
 
             // Bind Two Step Method
-            twoStepInputMethodsRadioGroup1.DataBindings.Add(
+            BindingHelper.Follow(twoStepInputMethodsRadioGroup1.DataBindings.Add(
                 "SelectedMethod",
                 cal.GetOption("2 Step Input Method"),
                 "Value",
                 false,
-                DataSourceUpdateMode.OnPropertyChanged);
+                DataSourceUpdateMode.OnPropertyChanged));
 
             // The first two captions are fixed. The third follows the maximum-speed option through
             // the binding below.

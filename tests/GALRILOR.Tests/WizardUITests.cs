@@ -255,6 +255,31 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void HasSecondaryInjectorsStaysWhenTheWizardClosesFromAnotherPage()
+        {
+            Connect(FullModel);
+            var hasSecondary = WizardManager.GetInstance().Calibration.GetOption<bool>("Has Secondary Injectors");
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Ui(() => { form.ShowWizard("Injector Setup"); hasSecondary.Value = true; form.ShowWizard("Cam/Crank"); });
+            Answering(DialogResult.Cancel, () => Ui(() => Find<Button>(form, "button_Close").PerformClick()));
+            Assert.True(hasSecondary.Value);
+        }
+
+        [Fact]
+        public void InjectorSetupRotaryLoadsWithInjectorsFromFiveUpSecondary()
+        {
+            Connect(FullModel);
+            WizardManager.GetInstance().Calibration.GetOption<byte>("Number of Cylinders").Value = 6;
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            var page = Ui(() =>
+            {
+                form.ShowWizard("Injector Setup Rotary");
+                return All(form).OfType<InjectorSetupWizardUserControl>().Single(p => p.Visible);
+            });
+            Assert.True(Ui(() => page.IsCalibrationLoaded));
+        }
+
+        [Fact]
         public void RevLimit2StepInputMethodReachesItsItems()
         {
             Connect(FullModel);
