@@ -21,6 +21,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             if (option == null) return;
 
             Option = option;
+            // A binding context of its own, set before the items: under Mono a bound combo that gets
+            // one from its form selects its first item and writes it into the option.
+            BindingContext = new BindingContext();
             // The item list is filled before SelectedValue is bound, so the bound value can match
             // an item.
             this.SetupDataSource<string>(option.ValueStringSelections, null, true);
@@ -38,24 +41,6 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             this.ClearDataSource();
 
             Option = null;
-        }
-
-        bool _bindingContextChanging;
-
-        // Under Mono a bound combo box added to its row selects the list's first item as it gets
-        // its binding context, and the binding would write that item into the option. The
-        // selection is kept from the binding then and read again from the option.
-        protected override void OnBindingContextChanged(EventArgs e)
-        {
-            _bindingContextChanging = true;
-            try { base.OnBindingContextChanged(e); }
-            finally { _bindingContextChanging = false; }
-            foreach (Binding binding in DataBindings) { binding.ReadValue(); }
-        }
-
-        protected override void OnSelectedValueChanged(EventArgs e)
-        {
-            if (!_bindingContextChanging) { base.OnSelectedValueChanged(e); }
         }
 
         void HandleOptionPropertyChanged(object o, PropertyChangedEventArgs e)
