@@ -23,7 +23,7 @@ namespace GALRILOR.Metric.Quantities
         /// <summary>
         /// Example: 60 cc/min × 1e-6 / 60 = 1e-6 m³/s.
         /// </summary>
-        public static readonly Unit<FlowVolume> CubicCentiMeterPerMinute = new Unit<FlowVolume>("cc/min", a => a * 1e-6 * (1.0/60.0), a => a / 1e-6 * (60.0)) { GEMSName = "m3/min" };
+        public static readonly Unit<FlowVolume> CubicCentiMeterPerMinute = new Unit<FlowVolume>("cc/min", a => a * 1e-6 * (1.0/60.0), a => a / 1e-6 * (60.0)) { GEMSName = "cm3/min" };
         public static readonly Unit<FlowVolume> MilliLiterPerSecond = new Unit<FlowVolume>("ml/s", a => a * 1e-6, a => a / 1e-6) { GEMSName = "ml/s" };
 
         public string GEMSName
