@@ -101,6 +101,7 @@ namespace GALRILOR.Metric
             {
                 return;
             }
+            reader.MoveToContent();
 
             // Expects a sequence of Unit elements, each shaped like the ones WriteXml writes.
             while (reader.NodeType != XmlNodeType.EndElement)
