@@ -66,7 +66,8 @@ namespace GALRILOR.InfinityTuner.Wizard
 				return true ;
 
 			// The value is read again so the other flag bits are kept when bit 0 is replaced.
-			ELGenericItem.GetBothOutputAndInitialValue ( "ApplicationSettings" , ref output_value , ref isInitialValidLocal ) ;
+			if ( !ELGenericItem.GetBothOutputAndInitialValue ( "ApplicationSettings" , ref output_value , ref isInitialValidLocal ) )
+				return false ;
 
 			flags = ( int ) output_value ;
 			output = ( enable ) ? APPLICATION_SETTINGS_FLAGS_KEY_OFF_COMMIT_MASK : 0 ;
