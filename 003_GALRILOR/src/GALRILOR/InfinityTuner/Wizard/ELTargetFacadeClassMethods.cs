@@ -98,7 +98,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 		public const float STOICH_RATIO_ETHANOL = 9.0F ;
 		public const float STOICH_RATIO_GASOLINE = 14.7F ;
 		public const float STOICH_RATIO_METHANOL = 6.47F ;
-		public const float STOICH_RATIO_FLEXFUEL = 2 ;
+		public const float STOICH_RATIO_FLEXFUEL = STOICH_RATIO_E85 ;
 	}
 
 	/// <summary>
