@@ -18,6 +18,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.EEU.Server
         public PI_EEUMonitor()
         {
             Thread monitorThread = new Thread(new ThreadStart(EEUMonitor));
+            monitorThread.IsBackground = true;
             monitorThread.Start();
         }
 
@@ -180,6 +181,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.EEU.Server
 
         List<EventDescriptor> supportedEvents;
         IEEUManagerSettings _IEE;
+        [NonSerialized]
+        PI_EEUMonitor monitor_;
 
         public PI_EEUPlugin()
         {
@@ -255,9 +258,10 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.EEU.Server
 
         public void Start()
         {
-            // Each call starts a new loop thread with its own filter and overwrites the stored
-            // thread id.
-            PI_EEUMonitor mon = new PI_EEUMonitor();
+            // Only the first call starts the loop thread with its filter and stores its thread id;
+            // later calls reuse the running loop.
+            if (monitor_ == null)
+                monitor_ = new PI_EEUMonitor();
         }
 
         public void Stop()
