@@ -127,7 +127,8 @@ namespace GALRILOR.UI
                     }
                     else if (e.KeyCode == Keys.Home)
                     {
-                        SelectedIndex = 0;
+                        if (Items.Count > 0)
+                            SelectedIndex = 0;
 
                     }
                     else if (e.KeyCode == Keys.End)
@@ -140,7 +141,8 @@ namespace GALRILOR.UI
                         // A page is one less than the visible rows. With MaxDropDownItems 8 and
                         // index 20 this gives 13, clamped at 0.
                         int newIndex = SelectedIndex - (this.MaxDropDownItems - 1);
-                        SelectedIndex = ((newIndex >= 0) ? newIndex : 0);
+                        if (Items.Count > 0)
+                            SelectedIndex = ((newIndex >= 0) ? newIndex : 0);
                     }
                     else if (e.KeyCode == Keys.Next)
                     {
