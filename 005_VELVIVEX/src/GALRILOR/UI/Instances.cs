@@ -218,12 +218,13 @@ namespace GALRILOR.UI
 
         protected override bool ProcessDialogKey(Keys keyData)
         {
-            // Canceled is cleared before committing; the key still goes to base processing
-            // afterwards.
+            // Canceled is cleared for this commit only and set again after it, so a later edit
+            // also needs Enter; the key still goes to base processing afterwards.
             if (keyData == Keys.Return || (keyData == Keys.Return))
             {
                 this.Canceled = false;
                 CommitValueIfPossible();
+                this.Canceled = true;
             }
 
 
