@@ -336,7 +336,7 @@ namespace VELVIVEX.GALRILOR.UI
       {
         // Removing the panel raises ControlRemoved, so it gets NotDisplayed before the dialog goes
         // away.
-        BasePluginPanel panel = this.PluginArea.Controls[0] as BasePluginPanel;
+        BasePluginPanel panel = (this.PluginArea.Controls.Count > 0) ? this.PluginArea.Controls[0] as BasePluginPanel : null;
         if (panel != null)
         {
           this.PluginArea.Controls.Remove(panel);
