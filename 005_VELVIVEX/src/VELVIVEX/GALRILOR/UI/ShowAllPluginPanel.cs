@@ -442,8 +442,8 @@ namespace VELVIVEX.GALRILOR.UI
         }
 
         /// <summary>
-        /// Updates a single item in place instead of rebuilding the tree. Any descriptor that is
-        /// not an ActionDescriptor is treated as an EventDescriptor.
+        /// Updates a single item in place. The tree is rebuilt only when a newly bound item is not
+        /// listed yet. Any descriptor that is not an ActionDescriptor is treated as an EventDescriptor.
         /// </summary>
         public override void BindingStatusChanged(AbstractDescriptor descriptor, bool isBound)
         {
@@ -460,7 +460,19 @@ namespace VELVIVEX.GALRILOR.UI
             // The TreeNodeCollection string indexer matches on Name, so root names must equal the
             // SinkName or SourceName of their children.
             var root = this.TreeView_.Nodes[rootName];
-            var childNode = root.Nodes[descriptor.Name] as ShowAllPluginPanel.AbstractChildNode;
+            var childNode = root == null ? null : root.Nodes[descriptor.Name] as ShowAllPluginPanel.AbstractChildNode;
+
+            // An item that is not listed yet appears only once bound, so the groups are rebuilt.
+            if (childNode == null)
+            {
+                if (isBound)
+                {
+                    this.TreeView_.Nodes.Clear();
+                    this.TreeView_.Nodes.AddRange(this.GetRoots().ToArray());
+                    this.TreeView_.Refresh();
+                }
+                return;
+            }
 
             // In bound-only mode an unbound item leaves the list. A group left empty is removed
             // too, matching GetRoots, which never adds empty groups.
