@@ -8,8 +8,8 @@ using GALRILOR.UI;
 namespace GALRILOR.InfinityTuner.Wizard.UI
 {
     /// <summary>
-    /// Helpers that bind screen controls to calibration options. Every binding writes back to the
-    /// option as soon as the control's property changes.
+    /// Helpers that bind screen controls to calibration options. Every two-way binding writes back
+    /// to the option as soon as the control's property changes.
     /// </summary>
     public static class BindingHelper
     {
@@ -145,7 +145,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 throw new ArgumentNullException("argument cannot be null.");
             }
 
-            var bind = new Binding(propertyName, option, optionPropertyName, false, DataSourceUpdateMode.OnPropertyChanged);
+            var bind = new Binding(propertyName, option, optionPropertyName, false, DataSourceUpdateMode.Never);
             // The option property must hold a Range; only its Lower bound reaches the control, and
             // no Parse handler is attached.
             bind.Format += delegate(object o, ConvertEventArgs e)
@@ -165,7 +165,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 throw new ArgumentNullException("argument cannot be null.");
             }
 
-            var bind = new Binding(propertyName, option, optionPropertyName, false, DataSourceUpdateMode.OnPropertyChanged);
+            var bind = new Binding(propertyName, option, optionPropertyName, false, DataSourceUpdateMode.Never);
             // Same as the lower-bound binding, but shows Range.Upper.
             bind.Format += delegate(object o, ConvertEventArgs e)
             {
