@@ -518,6 +518,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             if (e.Column == olvColumn_Type)
             {
                 ComboBox cb = new ComboBox();
+                // A binding context of its own, set before the items: under Mono a combo that gets one
+                // from the list selects its first item in place of the injector's type.
+                cb.BindingContext = new BindingContext();
                 // The list drops open as soon as the editor takes focus, so one double click shows
                 // the choices.
                 cb.GotFocus += (o, ee) =>
@@ -548,11 +551,13 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                             {
                                 case InjectorTypes.Primary:
                                     // Primary
+                                    cb.SelectedValue = RotaryInjectorTypes.Primary;
                                     break;
 
                                 case InjectorTypes.Secondary:
                                     // Secondary / Third
                                     bool Is3rdStage = WizardManager.GetInstance().Calibration.GetOptionAs<Injector3rdStageEnabled>(Injector3rdStageEnabled.GetName(inum)).Value;
+                                    cb.SelectedValue = Is3rdStage ? RotaryInjectorTypes.ThirdStage : RotaryInjectorTypes.Secondary;
                                     break;
                             }
                         }
