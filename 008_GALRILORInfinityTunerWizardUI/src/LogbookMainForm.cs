@@ -236,9 +236,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 					if (exceededBuffer.Length > buff.Length)
 					{
 						MessageBox.Show("Engine Number too long to store");
-						return;
 					}
-					if (!ELModelID.StoreDataInString2("Model_ID", exceededBuffer))
+					else if (!ELModelID.StoreDataInString2("Model_ID", exceededBuffer))
 						MessageBox.Show("Engine Number could not be written");
 				}
             }
