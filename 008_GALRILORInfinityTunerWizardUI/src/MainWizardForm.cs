@@ -706,7 +706,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     // Cleared first so the queue holds only the options from this close.
                     _optionsToRevert.Clear();
                     // Revert options
-                    _optionsToRevert.AddRange(cal.AllOptions.Where(o => o.SaveToModelWithRestartPending));
+                    if (cal != null) _optionsToRevert.AddRange(cal.AllOptions.Where(o => o.SaveToModelWithRestartPending));
                     this.HideForm();
                     return;
                 }
