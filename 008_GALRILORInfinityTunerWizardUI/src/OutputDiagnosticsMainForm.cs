@@ -121,6 +121,8 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             ThreadSafeUtility.DoActionInUIThread(this, () =>
                                                            {
                                                                label_Error.Text = "Cannot run this wizard because a diagnostics model is required.";
+                                                               label_Error.Visible = true;
+                                                               splitContainerMain.Enabled = false;
                                                            });
         }
 
