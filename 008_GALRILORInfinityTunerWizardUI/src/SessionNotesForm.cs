@@ -39,8 +39,9 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             textBoxSession.MaxLength = int.MaxValue;
             textBoxTrack.MaxLength = int.MaxValue;
             textBoxDriverName.MaxLength = int.MaxValue;
-            // Ranges are opened to the full decimal span so that values read from the controller
-            // can be assigned without falling outside the designer's Minimum/Maximum.
+            // Ranges are opened to the full decimal span (outing starts at zero, as it is stored
+            // unsigned) so that values read from the controller can be assigned without falling
+            // outside the designer's Minimum/Maximum.
             numericUpDownBarometer.Maximum  = decimal.MaxValue;
             numericUpDownBarometer.Minimum = decimal.MinValue;
             numericUpDownCorrection.Maximum = decimal.MaxValue;
@@ -48,7 +49,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             numericUpDownDensityAltitude.Maximum = decimal.MaxValue;
             numericUpDownDensityAltitude.Minimum = decimal.MinValue;
             numericUpDownOuting.Maximum = decimal.MaxValue;
-            numericUpDownOuting.Minimum = decimal.MinValue;
+            numericUpDownOuting.Minimum = uint.MinValue;
             numericUpDownRelativeHumidity.Maximum = decimal.MaxValue;
             numericUpDownRelativeHumidity.Minimum = decimal.MinValue;
             numericUpDownTemperature.Maximum = decimal.MaxValue;
@@ -88,6 +89,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             }
 
             // Loaded before Show so the first paint already shows the controller's values.
+            Unload();
             LoadFromConnectedModel();
             Show();
             Activate();
