@@ -598,11 +598,15 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 {
                     var tmpValues = _single1DTableAxisValue.ValueInDisplayUnit.Clone() as float[];
                     tmpValues[rowIndex] = data;
+                    var tmpData = _single1DTableValue.ValueInDisplayUnit.Clone() as float[];
+                    Array.Sort(tmpValues, tmpData);
                     var tmp = tmpValues.ToList();
-                    tmp.Sort();
                     _single1DTableAxisValue.ValueInDisplayUnit = tmp.Distinct().ToArray();
                     _single1DTableAxisValue.SaveToModel();
                     _single1DTableAxisValue.ReadFromModel();
+                    _single1DTableValue.ValueInDisplayUnit = tmpData;
+                    _single1DTableValue.SaveToModel();
+                    _single1DTableValue.ReadFromModel();
                 }
 
                 ResetTable();
