@@ -28,7 +28,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
         private ManualResetEvent _showingWizardForm = new ManualResetEvent(true);
         private ManualResetEvent _loadingCal = new ManualResetEvent(true);
         private WizardStates _currentState;
-        private bool _isModelConnected;
+        private volatile bool _isModelConnected;
         /// <summary>
         /// Set when a connect arrives outside Normal state. Cleared by a disconnect or once
         /// EnterState(Normal) has replayed it.
@@ -89,7 +89,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
 
         public bool IsModelConnected
         {
-            get { lock (_isModelDisconnectedLocker) { return _isModelConnected; } }
+            get { return _isModelConnected; }
             private set
             {
                 // Serializes connect and disconnect transitions. The equality check turns repeated
@@ -893,7 +893,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     // Runs the loading step on a thread-pool thread and returns at once.
                     // AsyncProcessingCallback must call EndInvoke to pair with BeginInvoke, and
                     // EndInvoke rethrows any exception the action threw.
-                    prepareCalibration.BeginInvoke(new AsyncCallback(AsyncProcessingCallback), null);
+                    prepareCalibration.BeginInvoke(new AsyncCallback(AsyncProcessingCallback), this);
                 }
             }
             finally
@@ -994,7 +994,19 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
             // This callback is static, so the delegate to end is taken from the AsyncResult rather
             // than from state.
             var action = (Action)((AsyncResult)result).AsyncDelegate;
-            action.EndInvoke(result);
+            try
+            {
+                action.EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                var launcher = result.AsyncState as WizardLauncher;
+                if (launcher != null)
+                {
+                    launcher.WhyCalibrationIsNotLoaded = ex.Message;
+                    launcher.UpdateUIForCalibration(false, ex.Message);
+                }
+            }
         }
 
 
