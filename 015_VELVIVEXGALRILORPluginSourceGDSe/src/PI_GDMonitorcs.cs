@@ -43,7 +43,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
         Int32 nCount,
         IntPtr[] hHandle,
         bool bWaitAll,
-        [In] Int64 dwMilliseconds // time-out interval
+        [In] UInt32 dwMilliseconds // time-out interval
         );
 
         [DllImport("kernel32.dll")]
@@ -103,7 +103,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
         private void WaitForEventTrigger()
         {
             // 0xFFFFFFFF as a DWORD is the infinite wait.
-            Int64 timeOut = (Int64)UInt32.MaxValue;
+            UInt32 timeOut = UInt32.MaxValue;
             while (true)
             {
                 if (_ThreadStop)
