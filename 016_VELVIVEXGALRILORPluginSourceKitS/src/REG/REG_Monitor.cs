@@ -8,7 +8,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
 {
     /// <summary>
     /// Change events sit first in the wait array, followed by UpdateEvent and then ExitEvent, so a
-    /// wait result below the list count is an index into _RegistryEvents.
+    /// wait result below the list count is an index into the copy of _RegistryEvents the array was built from.
     /// </summary>
     class REG_Monitor
     {
@@ -26,6 +26,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
 
         // Global variables
         List<RegistryEvent> _RegistryEvents;
+        List<IntPtr> _KeyHandles;	// Open key handle for each entry in _RegistryEvents.
 
         /// <summary>
         /// Auto-reset, so each Set wakes the wait thread exactly once.
@@ -49,6 +50,9 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         [DllImport("advapi32.dll")]
         static extern long RegNotifyChangeKeyValue(IntPtr key, bool watchSubTree, int notifyFilter, IntPtr regEvent, bool async); //RegNotifyChangeKeyValue
 
+        [DllImport("advapi32.dll")]
+        static extern int RegCloseKey(IntPtr hKey); //RegCloseKey
+
         #endregion
 
         #region		Public member functions
@@ -59,6 +63,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             ExitEvent = new AutoResetEvent(false);
             UpdateEvent = new AutoResetEvent(false);
             _RegistryEvents = new List<RegistryEvent>();
+            _KeyHandles = new List<IntPtr>();
 
             // The wait loop runs on its own thread from construction, so handles are waited on
             // before any key is added.
@@ -81,15 +86,21 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         /// <param name="SubKey"></param>
         public void RemoveEvent(string RootKey, string SubKey)
         {
-            for (int iPos = 0; iPos < _RegistryEvents.Count; ++iPos)
+            lock (_RegistryEvents)
             {
-                if (_RegistryEvents[iPos].Rootkey == RootKey && _RegistryEvents[iPos].Subkey == SubKey)
+                for (int iPos = 0; iPos < _RegistryEvents.Count; ++iPos)
                 {
-                    // UpdateEvent makes the wait thread rebuild its handle array without the
-                    // removed entry.
-                    _RegistryEvents.Remove(_RegistryEvents[iPos]);
-                    UpdateEvent.Set();
-                    return;
+                    if (_RegistryEvents[iPos].Rootkey == RootKey && _RegistryEvents[iPos].Subkey == SubKey)
+                    {
+                        if (IntPtr.Zero != _KeyHandles[iPos])
+                            RegCloseKey(_KeyHandles[iPos]);
+                        _KeyHandles.RemoveAt(iPos);
+                        // UpdateEvent makes the wait thread rebuild its handle array without the
+                        // removed entry.
+                        _RegistryEvents.Remove(_RegistryEvents[iPos]);
+                        UpdateEvent.Set();
+                        return;
+                    }
                 }
             }
         }
@@ -108,7 +119,11 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             // one event object.
             regEvent.EventHandle = CreateOneEvent(regEvent.Subkey);
 
-            _RegistryEvents.Add(regEvent);
+            lock (_RegistryEvents)
+            {
+                _RegistryEvents.Add(regEvent);
+                _KeyHandles.Add(IntPtr.Zero);
+            }
 
             // Every key is re-armed, not only the new one, and then UpdateEvent is set so the wait
             // array picks up the new handle.
@@ -123,46 +138,54 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         bool isEventRegistering = false;
         /// <summary>
         /// Each notification fires once, so every key has to be re-armed after it signals. The key
-        /// is reopened on each pass.
+        /// handle is opened once and reused on each pass.
         /// </summary>
         public void RegisterEvent()
         {
-            isEventRegistering = true;
-            for (int i = 0; i < _RegistryEvents.Count; i++)
+            lock (_RegistryEvents)
             {
-                IntPtr resultSubKey = IntPtr.Zero;
-                IntPtr tmpHandle = IntPtr.Zero;
-                try
+                isEventRegistering = true;
+                for (int i = 0; i < _RegistryEvents.Count; i++)
                 {
-                    // Any root other than HKLM or HKCU falls back to HKEY_LOCAL_MACHINE.
-                    long rootKey = HKEY_LOCAL_MACHINE;
-                    switch (_RegistryEvents[i].Rootkey)
+                    IntPtr resultSubKey = IntPtr.Zero;
+                    IntPtr tmpHandle = IntPtr.Zero;
+                    try
                     {
-                        case "HKLM":
-                            rootKey = HKEY_LOCAL_MACHINE;
-                            break;
-                        case "HKCU":
-                            rootKey = HKEY_CURRENT_USER;
-                            break;
+                        // Any root other than HKLM or HKCU falls back to HKEY_LOCAL_MACHINE.
+                        long rootKey = HKEY_LOCAL_MACHINE;
+                        switch (_RegistryEvents[i].Rootkey)
+                        {
+                            case "HKLM":
+                                rootKey = HKEY_LOCAL_MACHINE;
+                                break;
+                            case "HKCU":
+                                rootKey = HKEY_CURRENT_USER;
+                                break;
+                        }
+
+                        tmpHandle = _RegistryEvents[i].EventHandle;
+
+                        if (IntPtr.Zero == _KeyHandles[i])
+                        {
+                            RegOpenKey(new IntPtr((int)rootKey), _RegistryEvents[i].Subkey, out resultSubKey);
+                            _KeyHandles[i] = resultSubKey;
+                        }
+                        resultSubKey = _KeyHandles[i];
+                        // The final true makes the call asynchronous: it returns at once and signals
+                        // EventHandle on the next value change anywhere in the subtree.
+                        RegNotifyChangeKeyValue(resultSubKey, true, (int)REG_NOTIFY_CHANGE_LAST_SET, _RegistryEvents[i].EventHandle, true);
                     }
-
-                    tmpHandle = _RegistryEvents[i].EventHandle;
-
-                    RegOpenKey(new IntPtr((int)rootKey), _RegistryEvents[i].Subkey, out resultSubKey);
-                    // The final true makes the call asynchronous: it returns at once and signals
-                    // EventHandle on the next value change anywhere in the subtree.
-                    RegNotifyChangeKeyValue(resultSubKey, true, (int)REG_NOTIFY_CHANGE_LAST_SET, _RegistryEvents[i].EventHandle, true);
-                }
-                catch (Exception e)
-                {
-                    if (IntPtr.Zero != resultSubKey && IntPtr.Zero != tmpHandle)
+                    catch (Exception e)
                     {
-                        RegNotifyChangeKeyValue(resultSubKey, true, (int)REG_NOTIFY_CHANGE_LAST_SET, tmpHandle, true);
+                        if (IntPtr.Zero != resultSubKey && IntPtr.Zero != tmpHandle)
+                        {
+                            RegNotifyChangeKeyValue(resultSubKey, true, (int)REG_NOTIFY_CHANGE_LAST_SET, tmpHandle, true);
+                        }
+                        LogMessages.Exception(e, "Exception is thrown in RegisterEvent");
                     }
-                    LogMessages.Exception(e, "Exception is thrown in RegisterEvent");
                 }
+                isEventRegistering = false;
             }
-            isEventRegistering = false;
             UpdateEvent.Set();
         }
 
@@ -189,11 +212,14 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             {
                 // Two extra slots are added for UpdateEvent and ExitEvent. For 3 keys the length
                 // is 5: indices 0-2 are keys, 3 is update and 4 is exit.
-                IntPtr[] hMultiple = new IntPtr[_RegistryEvents.Count + 2];
+                RegistryEvent[] waitEvents;
+                lock (_RegistryEvents)
+                    waitEvents = _RegistryEvents.ToArray();
+                IntPtr[] hMultiple = new IntPtr[waitEvents.Length + 2];
                 // Fill an array with the events we will wait for.
-                for (int i = 0; i < _RegistryEvents.Count; i++)
+                for (int i = 0; i < waitEvents.Length; i++)
                 {
-                    hMultiple[i] = _RegistryEvents[i].EventHandle;
+                    hMultiple[i] = waitEvents[i].EventHandle;
                 }
                 hMultiple[hMultiple.Length - 1 - EXIT_EVENT] = ExitEvent.Handle;
                 hMultiple[hMultiple.Length - 1 - UPDATE_EVENT] = UpdateEvent.Handle;
@@ -210,8 +236,11 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
                 {
                     // Skipped while another thread is re-arming, since the list may be changing.
                     // Keys are still re-armed afterwards.
-                    if (!isEventRegistering)
-                        ProcessAction(eventID);
+                    if (!isEventRegistering && eventID >= 0 && eventID < waitEvents.Length)
+                    {
+                        lock (_RegistryEvents)
+                            ProcessAction(_RegistryEvents.IndexOf(waitEvents[eventID]));
+                    }
                     RegisterEvent();
                 }
             }
