@@ -14,10 +14,13 @@ public class AssemblyResolver
         if (assemblyName.EndsWith(".resources"))
             return null;
 
-        // Loads from the GALRILOR subfolder next to this assembly. This throws if the file is
+        // Loads from the GALRILOR subfolder next to this assembly. This returns null if the file is
         // absent.
-        return Assembly.LoadFrom(Path.Combine(
+        string assemblyPath = Path.Combine(
             Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "GALRILOR"),
-            assemblyName + ".dll"));
+            assemblyName + ".dll");
+        if (!File.Exists(assemblyPath))
+            return null;
+        return Assembly.LoadFrom(assemblyPath);
     }
 }
