@@ -157,12 +157,12 @@ namespace GALRILOR.InfinityTuner.Wizard
             Calibration cal = WizardManager.GetInstance().Calibration;
             ICalibrationOptionBase option = cal.GetOption("Crank Teeth Count");
             int degreesBtwnEachTooth = 360 / Convert.ToInt32(option.ValueString);
-            // At exactly 0 the offset wraps to the full spacing and one is borrowed from cam sync.
+            // At exactly 0 the offset wraps to the full spacing less the step and one is borrowed from cam sync.
             // A cam sync of 0 first becomes twice the tooth count. E.g. with 36 teeth, offset 0
-            // and cam 0 become offset 10 and cam 71.
+            // and cam 0 become offset 9.5 and cam 71.
             if (NumericConverter.ToSingle((Convert.ToDecimal(this.Value))) == 0)
             {
-                this.Value = degreesBtwnEachTooth;
+                this.Value = NumericConverter.ToSingle(degreesBtwnEachTooth - SMALL_CHANGE);
                 if (cal.GetOption(CamSyncAdjust.NAME).ValueString == "0")
                 {
                     cal.GetOption(CamSyncAdjust.NAME).ValueString = Convert.ToString(Convert.ToDecimal(cal.GetOption("Crank Teeth Count").ValueString) * 2);
@@ -181,11 +181,11 @@ namespace GALRILOR.InfinityTuner.Wizard
             Calibration cal = WizardManager.GetInstance().Calibration;
             ICalibrationOptionBase option = cal.GetOption("Crank Teeth Count");
             int degreesBtwnEachTooth = 360 / Convert.ToInt32(option.ValueString);
-            // Below 5 the offset becomes the full spacing and one is borrowed from cam sync. E.g.
-            // offset 3 with 10-degree spacing becomes 10.
+            // Below 5 the offset wraps into the previous tooth and one is borrowed from cam sync. E.g.
+            // offset 3 with 10-degree spacing becomes 8.
             if (NumericConverter.ToSingle(Convert.ToDecimal(this.Value)) < 5)
             {
-                this.Value = degreesBtwnEachTooth;
+                this.Value = NumericConverter.ToSingle(degreesBtwnEachTooth + Convert.ToDecimal(this.Value) - LARGE_CHANGE);
                 if (cal.GetOption(CamSyncAdjust.NAME).ValueString == "0")
                 {
                     cal.GetOption(CamSyncAdjust.NAME).ValueString = Convert.ToString(Convert.ToDecimal(cal.GetOption("Crank Teeth Count").ValueString) * 2);
