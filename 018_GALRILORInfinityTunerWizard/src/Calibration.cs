@@ -525,10 +525,9 @@ namespace GALRILOR.InfinityTuner.Wizard
             float engineSpeed = 0f;
             while (shouldRetry)
             {
-                // The return value of the read is ignored; if it fails, engineSpeed keeps its
-                // previous value, starting at 0.
-                ELGenericItem.GetOutputValueLive("EngineSpeed [RPM]", ref engineSpeed);
-                if (engineSpeed != 0f)
+                // A failed read is treated like a running engine, so the user is asked again.
+                bool speedRead = ELGenericItem.GetOutputValueLive("EngineSpeed [RPM]", ref engineSpeed);
+                if (!speedRead || engineSpeed != 0f)
                 {
                     if (!WizardManager.GetInstance().AskUserRetry(
                         "Restart ECU Warning",
