@@ -69,7 +69,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 
         /// <summary>
         /// Accepts 6 to 10 printable ASCII characters, space through tilde. If the Model_ID data
-        /// cannot be read, nothing is written and true is still returned.
+        /// cannot be read, nothing is written and false is returned.
         /// </summary>
         public static bool ChangePassword(string newPW)
         {
@@ -96,13 +96,17 @@ namespace GALRILOR.InfinityTuner.Wizard
                     return false;
                 }
             }
+            else
+            {
+                return false;
+            }
 
             return true;
         }
 
         /// <summary>
         /// Unlike ChangePassword, an empty password returns false instead of throwing, and
-        /// unreadable Model_ID data throws instead of returning true.
+        /// unreadable Model_ID data throws instead of returning false.
         /// </summary>
         public static bool TestPassword(string userPW)
         {
