@@ -79,7 +79,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 if (oldModelInfo == null)
                 {
                     WizardManager.GetInstance().ShowError(resultString);
-                    return true;
+                    return false;
                 }
 
                 // Get all channels that appear in Rename methods in all script files
