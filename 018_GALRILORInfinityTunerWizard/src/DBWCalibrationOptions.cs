@@ -107,7 +107,7 @@ namespace GALRILOR.InfinityTuner.Wizard
   public class DBWAPP2Clamp : ClampOutputCalibrationOptionFromAIC
   {
 
-    public new const String NAME = "DBW_APP2 Clamp Low | DBW_APP1 Clamp High";
+    public new const String NAME = "DBW_APP2 Clamp Low | DBW_APP2 Clamp High";
 
     public DBWAPP2Clamp(IOptionsContainer cal)
       : base(cal, NAME, -5, 105, new String[] { "DBW" }, "DBW_APP2 [%]", 0.1f, null, true)
