@@ -156,7 +156,7 @@ namespace GALRILOR.InfinityTuner.Wizard
             this.CanCustomizeFiringDegrees = CheckCanCustomizeFiringDegrees(Value, ParentCalibration);
             var newFiringOrder = CalcDegrees(this.Value, ParentCalibration);
             //for custom comparing key points
-            if (FiringOrder.IsFiringOrderCustom(this.Value) && this.Degrees.Length == newFiringOrder.Length)
+            if (FiringOrder.IsFiringOrderCustom(this.Value) && this.Degrees != null && this.Degrees.Length == newFiringOrder.Length)
                 return;
             SetDegrees(newFiringOrder, false);
         }
