@@ -75,7 +75,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case FuelTypes.HydrousETOH:
                     return 10.0f;
                 case FuelTypes.LPG:
-                    return 2.0f;
+                    return 15.5f;
                 default:
                     throw new NotImplementedException(fuelType.ToString());
             }
