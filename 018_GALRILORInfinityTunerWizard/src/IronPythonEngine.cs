@@ -16,7 +16,7 @@ namespace GALRILOR.InfinityTuner.Wizard
         private EventRaisingStreamWriter _sw;
 
         private string _script;
-        private bool _running;
+        private volatile bool _running;
 
         public event EventHandler<ScriptEngineEvtArgs<string>> StringWritten;
 
@@ -74,9 +74,11 @@ namespace GALRILOR.InfinityTuner.Wizard
                 {
                     if (String.IsNullOrEmpty(_script))
                     {
-                        // Throwing here ends the loop, so an empty script stops this worker for
-                        // good.
-                        throw new Exception("Script may not be empty");
+                        // An empty script is reported as output and the worker keeps waiting for
+                        // the next one.
+                        OnStringWritten(this, new ScriptEngineEvtArgs<string>("Script may not be empty"));
+                        _running = false;
+                        continue;
                     }
 
                     OnScriptRunningStatusChange(this,
