@@ -230,7 +230,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                 case 10:
                     return new System.Collections.Generic.List<string> { "1", "2", "3", "4", "5", "6", "8", "10" };
                 case 12:
-                    return new System.Collections.Generic.List<string> { "1", "2", "3", "4", "5", "6", "8", "12" };
+                    return new System.Collections.Generic.List<string> { "1", "2", "3", "4", "5", "6", "8", "10", "12" };
                 default:
                     throw new ArgumentException(string.Format("max cylinder count ({0}) is invalid", maxCylinderCount));
             }
