@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Cureos.Measures;
 
 namespace GALRILOR.InfinityTuner.Wizard
@@ -22,9 +23,9 @@ namespace GALRILOR.InfinityTuner.Wizard
 
 		public override string ToString()
 		{
-			// Writes two decimals with the current culture, so the text may not parse back to the
+			// Writes two decimals with the invariant culture, so the text may not parse back to the
 			// same values.
-			return string.Format(@"{0:0.00}, {1:0.00}", Lower, Upper);
+			return string.Format(CultureInfo.InvariantCulture, @"{0:0.00}, {1:0.00}", Lower, Upper);
 		}
 
 		/// <summary>
@@ -40,10 +41,10 @@ namespace GALRILOR.InfinityTuner.Wizard
 			{
 				// Only the first two parts are read, so "1, 2, 3" parses as (1, 2). With fewer
 				// than two parts the index error is wrapped in an ArgumentException. float.Parse
-				// uses the current culture.
+				// uses the invariant culture.
 				var pair = value.Split(',');
-				var valueLower = float.Parse(pair[0].Trim());
-				var valueUpper = float.Parse(pair[1].Trim());
+				var valueLower = float.Parse(pair[0].Trim(), CultureInfo.InvariantCulture);
+				var valueUpper = float.Parse(pair[1].Trim(), CultureInfo.InvariantCulture);
 				return new Range(valueLower, valueUpper);
 			}
 			catch (Exception e)
