@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -452,13 +453,13 @@ namespace GALRILOR.InfinityTuner.Wizard
 			// start the array with left square bracket
 			stringValue.Append(@"[");
 			// add first value
-			stringValue.Append(SingleConverter(value[0]));
+			stringValue.Append(value[0].ToString("r", CultureInfo.InvariantCulture));
 			// Separators go before each value after the first, so there is no trailing ", " for
 			// the parser to meet.
 			for (int i02 = 1; i02 < value.Length; i02++)
 			{
 				// append value separator followed with valut
-				stringValue.Append(@", ").Append(SingleConverter(value[i02]));
+				stringValue.Append(@", ").Append(value[i02].ToString("r", CultureInfo.InvariantCulture));
 			}
 			// end the array with right square bracket
 			stringValue.Append(@"]");
@@ -491,7 +492,7 @@ namespace GALRILOR.InfinityTuner.Wizard
 			float[] convertedValueArray = new float[stringValues.Length];
 			for (int i02 = 0; i02 < stringValues.Length; i02++)
 			{
-				convertedValueArray[i02] = Single.Parse(stringValues[i02]);
+				convertedValueArray[i02] = Single.Parse(stringValues[i02], CultureInfo.InvariantCulture);
 			}
 			
 			return convertedValueArray;
