@@ -50,12 +50,11 @@ namespace GALRILOR.InfinityTuner.Wizard
             {
                 JToken optionToken = rootToken["options"];
 
-                // Each entry of "options" is handled on its own worker thread, so cal.AddOption,
-                // cal.AddPredefinedOption and validationResult are called concurrently.
-                // StringBuilder is not thread-safe, so messages from several faulty entries can
-                // interleave. Each "return" inside this lambda only skips the current entry; it
+                // Each entry of "options" is handled in order on the calling thread, so
+                // cal.AddOption, cal.AddPredefinedOption and validationResult are called one at a
+                // time. Each "return" inside this lambda only skips the current entry; it
                 // does not stop the loop.
-                Parallel.ForEach(optionToken, (JToken o) =>
+                optionToken.ToList().ForEach((JToken o) =>
                 {
                     // Empty objects and other value-less entries are skipped without any message.
                     if (!o.HasValues)
@@ -545,7 +544,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                                 {
                                     dataSourceChannelName = (string)o["channel_name"];
                                     startInputNumber = 0;
-                                    endInputNumber = 0;
+                                    endInputNumber = byte.MaxValue;
                                 }
 
                                 BiDictionaryOneToOne<byte, string> mapping;
