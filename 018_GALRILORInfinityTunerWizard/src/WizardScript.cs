@@ -45,7 +45,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                     if (option != null)
                     {
                         option.ReadFromModel();
-                        dataObj.Add(new JProperty(name, option.ValueString));
+                        dataObj[name] = option.ValueString;
                     }
                 }
             }
