@@ -470,10 +470,10 @@ namespace GALRILOR.InfinityTuner.Wizard
                 if (calDB.IsImportCalibration)
                 {
                     var engineSpeed = 0f;
-                    ELGenericItem.GetOutputValueLive("EngineSpeed [RPM]", ref engineSpeed);
-                    // Anything above 10 RPM counts as running; the user must stop the engine or
-                    // cancel.
-                    while (engineSpeed > 10f)
+                    bool speedRead = ELGenericItem.GetOutputValueLive("EngineSpeed [RPM]", ref engineSpeed);
+                    // Anything above 10 RPM counts as running, and so does a failed read; the user
+                    // must stop the engine or cancel.
+                    while (!speedRead || engineSpeed > 10f)
                     {
                         if (!WizardManager.GetInstance().AskUserAccept(
                                     "Error", "Calibration data cannot be imported while the engine is running." +
@@ -482,7 +482,7 @@ namespace GALRILOR.InfinityTuner.Wizard
                             return;
                         }
 
-                        ELGenericItem.GetOutputValueLive("EngineSpeed [RPM]", ref engineSpeed);
+                        speedRead = ELGenericItem.GetOutputValueLive("EngineSpeed [RPM]", ref engineSpeed);
                     }
                 }
 
