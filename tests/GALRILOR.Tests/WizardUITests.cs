@@ -277,6 +277,19 @@ namespace GALRILOR.Tests
                 return All(form).OfType<InjectorSetupWizardUserControl>().Single(p => p.Visible);
             });
             Assert.True(Ui(() => page.IsCalibrationLoaded));
+
+            // the Type editor of the secondary injector 8 opens on its type, so confirming it keeps that type
+            var shown = Ui(() =>
+            {
+                var list = Find<BrightIdeasSoftware.ObjectListView>(page, "galrilorObjectListView_Injectors");
+                var item = list.Items.Cast<BrightIdeasSoftware.OLVListItem>().Single(i => ((InjectorPhasing)i.RowObject).InjectorNumber == 7);
+                list.StartCellEdit(item, list.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Type").Index);
+                var editor = list.Controls.OfType<ComboBox>().Single();
+                var value = editor.SelectedValue;
+                list.FinishCellEdit(true);
+                return value;
+            });
+            Assert.Equal(RotaryInjectorTypes.Secondary, shown);
         }
 
         [Fact]
