@@ -172,6 +172,19 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void EcuIsNotRestartedWhileTheEngineSpeedCannotBeRead()
+        {
+            var model = Path.Combine(Path.GetTempPath(), "wizard-without-engine-speed.json");
+            File.WriteAllLines(model, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Models", "wizard-sample.json"))
+                .Where(line => !line.Contains("\"EngineSpeed [RPM]\"")));
+            var cal = ReadCalibration(model);
+            var asked = new List<string>();
+            WizardManager.GetInstance().AskUserRetry = (title, text) => { asked.Add(title); return false; };
+            Assert.False(cal.TrySaveAndRestartECU());
+            Assert.Equal(new[] { "Restart ECU Warning" }, asked);
+        }
+
+        [Fact]
         public void LogbookReadsExportsAndResets()
         {
             var cal = ReadCalibration();
