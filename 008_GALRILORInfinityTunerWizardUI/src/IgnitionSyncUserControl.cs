@@ -177,8 +177,12 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                 numericUpDown_CamAdj
                 );
 
-            var csa = WizardManager.GetInstance().Calibration.GetOption("Cam Sync Adjustment");
-            csa.PropertyChanged -= this.HandleCSAProperyChanged;
+            // The calibration is gone when the wizard is closed off line.
+            if (WizardManager.GetInstance().Calibration != null)
+            {
+                var csa = WizardManager.GetInstance().Calibration.GetOption("Cam Sync Adjustment");
+                csa.PropertyChanged -= this.HandleCSAProperyChanged;
+            }
 
             // Detaches panel2 from the wizard panel's row so the next load can add it again.
             panel2.Parent.Controls.Remove(panel2);
