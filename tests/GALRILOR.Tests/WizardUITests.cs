@@ -293,6 +293,29 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void IgnitionSyncRetardBelowOneStepBorrowsACamTooth()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var offset = cal.GetOption<float>(TrigOffset.NAME);
+            var camSync = cal.GetOption(CamSyncAdjust.NAME);
+            float spacing = 360 / int.Parse(cal.GetOption("Crank Teeth Count").ValueString);
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Func<string, float, float[]> retard = (button, from) => Ui(() =>
+            {
+                offset.Value = from;
+                camSync.ValueString = "3";
+                Find<Button>(form, button).PerformClick();
+                return new[] { offset.Value, float.Parse(camSync.ValueString) };
+            });
+            Ui(() => form.ShowWizard("Ignition Sync"));
+
+            // the offset wraps into the previous tooth, so the angle drops by the step
+            Assert.Equal(new[] { spacing - 0.5f, 2 }, retard("button_RetTimingSmall", 0));
+            Assert.Equal(new[] { spacing - 2, 2 }, retard("button_RetTimingLarge", 3));
+        }
+
+        [Fact]
         public void RevLimit2StepInputMethodReachesItsItems()
         {
             Connect(FullModel);
