@@ -293,6 +293,23 @@ namespace GALRILOR.Tests
         }
 
         [Fact]
+        public void ATableAxisPointMovedPastItsNeighbourTakesItsValueAlong()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var axis = cal.GetOption<float[]>("Coolant Temp Breakpoints");
+            var values = cal.GetOption<float[]>("Coolant Temp Table");
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Ui(() =>
+            {
+                form.ShowWizard("Coolant Temperature");
+                All(form).OfType<Table1DEdit>().Single().BindedDataTable.Rows[0][0] = 2f;
+            });
+            Assert.Equal(new[] { 1.5f, 2, 2.5f, 3.5f, 4.5f }, axis.Value);
+            Assert.Equal(new[] { 80.0, 120, 40, 10, -20 }, values.Value.Select(v => Math.Round(v, 1)));
+        }
+
+        [Fact]
         public void IgnitionSyncRetardBelowOneStepBorrowsACamTooth()
         {
             Connect(FullModel);
