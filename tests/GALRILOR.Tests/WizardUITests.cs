@@ -277,6 +277,59 @@ namespace GALRILOR.Tests
                 return All(form).OfType<InjectorSetupWizardUserControl>().Single(p => p.Visible);
             });
             Assert.True(Ui(() => page.IsCalibrationLoaded));
+
+            // the Type editor of the secondary injector 8 opens on its type, so confirming it keeps that type
+            var shown = Ui(() =>
+            {
+                var list = Find<BrightIdeasSoftware.ObjectListView>(page, "galrilorObjectListView_Injectors");
+                var item = list.Items.Cast<BrightIdeasSoftware.OLVListItem>().Single(i => ((InjectorPhasing)i.RowObject).InjectorNumber == 7);
+                list.StartCellEdit(item, list.Columns.Cast<ColumnHeader>().Single(c => c.Text == "Type").Index);
+                var editor = list.Controls.OfType<ComboBox>().Single();
+                var value = editor.SelectedValue;
+                list.FinishCellEdit(true);
+                return value;
+            });
+            Assert.Equal(RotaryInjectorTypes.Secondary, shown);
+        }
+
+        [Fact]
+        public void ATableAxisPointMovedPastItsNeighbourTakesItsValueAlong()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var axis = cal.GetOption<float[]>("Coolant Temp Breakpoints");
+            var values = cal.GetOption<float[]>("Coolant Temp Table");
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Ui(() =>
+            {
+                form.ShowWizard("Coolant Temperature");
+                All(form).OfType<Table1DEdit>().Single().BindedDataTable.Rows[0][0] = 2f;
+            });
+            Assert.Equal(new[] { 1.5f, 2, 2.5f, 3.5f, 4.5f }, axis.Value);
+            Assert.Equal(new[] { 80.0, 120, 40, 10, -20 }, values.Value.Select(v => Math.Round(v, 1)));
+        }
+
+        [Fact]
+        public void IgnitionSyncRetardBelowOneStepBorrowsACamTooth()
+        {
+            Connect(FullModel);
+            var cal = WizardManager.GetInstance().Calibration;
+            var offset = cal.GetOption<float>(TrigOffset.NAME);
+            var camSync = cal.GetOption(CamSyncAdjust.NAME);
+            float spacing = 360 / int.Parse(cal.GetOption("Crank Teeth Count").ValueString);
+            var form = Show<MainWizardForm>(WizardFormTypes.MainWizardForm);
+            Func<string, float, float[]> retard = (button, from) => Ui(() =>
+            {
+                offset.Value = from;
+                camSync.ValueString = "3";
+                Find<Button>(form, button).PerformClick();
+                return new[] { offset.Value, float.Parse(camSync.ValueString) };
+            });
+            Ui(() => form.ShowWizard("Ignition Sync"));
+
+            // the offset wraps into the previous tooth, so the angle drops by the step
+            Assert.Equal(new[] { spacing - 0.5f, 2 }, retard("button_RetTimingSmall", 0));
+            Assert.Equal(new[] { spacing - 2, 2 }, retard("button_RetTimingLarge", 3));
         }
 
         [Fact]
