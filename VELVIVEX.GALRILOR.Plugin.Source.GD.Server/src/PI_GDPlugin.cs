@@ -58,10 +58,10 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
 
         public List<EventDescriptor> GetEvents() { return suportedEvents; }
 
-        private PI_GDMonitorcs GDMonitor;
+        private PI_GDMonitor GDMonitor;
         public void Start()
         {
-            GDMonitor = new PI_GDMonitorcs();
+            GDMonitor = new PI_GDMonitor();
         }
 
         public void Stop()

@@ -1,5 +1,5 @@
 // Stand-in for the graphics driver's DEM interface library (VELVIVEX.DEM.Graphics): only the members
-// 015's PI_GDMonitorcs calls. No driver is present: the stand-in driver only keeps what is registered
+// 015's PI_GDMonitor calls. No driver is present: the stand-in driver only keeps what is registered
 // with it (under Mono the monitor fails at kernel32 CreateEvent before it gets here).
 using System;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
     /// Watches five named driver events on one background thread and turns each signal into a
     /// FireAction call keyed by its type string.
     /// </summary>
-    class PI_GDMonitorcs
+    class PI_GDMonitor
     {   
         static readonly uint POWERPLAY = 512u;
         static readonly uint OVERDRIVER = 1024u;
@@ -52,7 +52,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.GD.Server
         [DllImport("TriggerEvent.dll")]
         static extern Int32 RegisterEvent(IntPtr hEvent);
 
-        public PI_GDMonitorcs()
+        public PI_GDMonitor()
         {
             // Slot order fixes meaning: 0 Gamma, 1 Powerplay, 2 Overdriver, 3 OTM, 4 VideoMode.
             _AllEventHandles = new IntPtr[NUMBEREVENTS];
