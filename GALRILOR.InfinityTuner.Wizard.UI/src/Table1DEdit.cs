@@ -600,8 +600,7 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     tmpValues[rowIndex] = data;
                     var tmpData = _single1DTableValue.ValueInDisplayUnit.Clone() as float[];
                     Array.Sort(tmpValues, tmpData);
-                    var tmp = tmpValues.ToList();
-                    _single1DTableAxisValue.ValueInDisplayUnit = tmp.Distinct().ToArray();
+                    _single1DTableAxisValue.ValueInDisplayUnit = tmpValues.Distinct().ToArray();
                     _single1DTableAxisValue.SaveToModel();
                     _single1DTableAxisValue.ReadFromModel();
                     _single1DTableValue.ValueInDisplayUnit = tmpData;
