@@ -467,8 +467,7 @@ namespace VELVIVEX.GALRILOR.UI
             {
                 if (isBound)
                 {
-                    this.TreeView_.Nodes.Clear();
-                    this.TreeView_.Nodes.AddRange(this.GetRoots().ToArray());
+                    this.ShowBindings(this.TargetDescriptor_, this.ShowAll_);
                     this.TreeView_.Refresh();
                 }
                 return;
