@@ -92,14 +92,15 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
               "CanDecreaseSmall", false, DataSourceUpdateMode.OnPropertyChanged));
 
             // Pickup Filter Delay
-            trackBar_DelayLevel.DataBindings.Add("Value", cal.GetOption("Pickup Sensor Delay [us/10]"),
-              "Value", false, DataSourceUpdateMode.OnPropertyChanged);
             // The track bar range comes from the option's limits, replacing the designer's 0 to
-            // 5000. Both the slider and the box stay in raw us/10 units.
+            // 5000, before the binding pushes the option's value into it. The slider stays in raw
+            // us/10 units.
             trackBar_DelayLevel.Minimum =
               cal.GetOptionAs<ICalibrationOptionBase<int>>("Pickup Sensor Delay [us/10]").MinValue;
             trackBar_DelayLevel.Maximum =
               cal.GetOptionAs<ICalibrationOptionBase<int>>("Pickup Sensor Delay [us/10]").MaxValue;
+            trackBar_DelayLevel.DataBindings.Add("Value", cal.GetOption("Pickup Sensor Delay [us/10]"),
+              "Value", false, DataSourceUpdateMode.OnPropertyChanged);
             // Ticks and steps are 500 raw units, which is 50 on the numeric box.
             trackBar_DelayLevel.TickFrequency = 500;
             trackBar_DelayLevel.SmallChange = 500;
@@ -124,6 +125,10 @@ namespace GALRILOR.InfinityTuner.Wizard.UI
                     e.Value = Convert.ToInt32(e.Value) * 10;
                 }
             };
+            // The box's range is the option's too, in displayed units, set before the binding
+            // pushes a value into it.
+            numericUpDown_DelayLevel.Minimum = Convert.ToDecimal(cal.GetOptionAs<ICalibrationOptionBase<int>>("Pickup Sensor Delay [us/10]").MinValue) / 10;
+            numericUpDown_DelayLevel.Maximum = Convert.ToDecimal(cal.GetOptionAs<ICalibrationOptionBase<int>>("Pickup Sensor Delay [us/10]").MaxValue) / 10;
             numericUpDown_DelayLevel.DataBindings.Add(b);
 
             // The box steps by one option resolution step in displayed units. A resolution of 50

@@ -131,10 +131,9 @@ namespace GALRILOR.InfinityTuner.Wizard
             // not too close to 5v
             double M = Math.Max(_closedTPS1Val, _openTPS1Val);
             double M2;
-            // The error only fires when both sensors exceed 4.7v; one high sensor on its own
-            // passes.
+            // Either sensor above 4.7v is an error.
             M2 = _singleSpring ? Math.Max(_singleSpringRestingV2, _openTPS2Val) : Math.Max(_closedTPS2Val, _openTPS2Val);
-            if (M > 4.7 && M2 > 4.7)
+            if (M > 4.7 || M2 > 4.7)
             {
                 ErrorString = string.Format("Error: maximum sensor voltage cannot exceed 4.70 Volts for paired sensors (you have: {0:F2}v and {1:F2}v), this could prevent the ECU from detecting sensor errors.", M, M2);
                 ValidData = false;

@@ -325,7 +325,12 @@ namespace GALRILOR.Tests
                 Find<Button>(form, button).PerformClick();
                 return new[] { offset.Value, float.Parse(camSync.ValueString) };
             });
+            // a pickup delay beyond the designer's slider and box ranges, within the option's
+            var delay = cal.GetOptionAs<ICalibrationOptionBase<int>>("Pickup Sensor Delay [us/10]");
+            delay.MaxValue = 10000;
+            delay.Value = 6000;
             Ui(() => form.ShowWizard("Ignition Sync"));
+            Assert.Equal(new[] { 6000m, 600 }, Ui(() => new[] { Find<TrackBar>(form, "trackBar_DelayLevel").Value, Find<NumericUpDown>(form, "numericUpDown_DelayLevel").Value }));
 
             // the offset wraps into the previous tooth, so the angle drops by the step
             Assert.Equal(new[] { spacing - 0.5f, 2 }, retard("button_RetTimingSmall", 0));
@@ -511,6 +516,11 @@ namespace GALRILOR.Tests
             // the form's voltages (0.5 V closed, 4.5 V open) give that range padded by 5% and clamps of -5..105%,
             // for the second body too, and the resting 0.9 V (10%) the bias bracket 9.5..10.5
             Ui(() => All(dbw).OfType<CheckBox>().Single(c => c.Text == "Two throttle bodies").Checked = true);
+            // one sensor of a pair open above 4.7 V is refused
+            Ui(() => Find<NumericUpDown>(dbw, "volts_1_1").Value = 4.8m);
+            Ui(() => Find<Button>(dbw, "button_Write").PerformClick());
+            Assert.StartsWith("Error: maximum sensor voltage cannot exceed 4.70 Volts", Ui(() => Find<Label>(dbw, "label_Status").Text));
+            Ui(() => Find<NumericUpDown>(dbw, "volts_1_1").Value = 4.5m);
             Ui(() => Find<Button>(dbw, "button_Write").PerformClick());
             Assert.Equal("The drive by wire calibration was written.", Ui(() => Find<Label>(dbw, "label_Status").Text));
             var range = cal.GetOption<Range>(DBW1TPSAMinMax.NAME);
