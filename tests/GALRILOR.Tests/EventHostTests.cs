@@ -1,7 +1,15 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Reflection;
 using System.Runtime.Remoting.Messaging;
 using EventHost;
+using VELVIVEX.CLI.Foundation.CoreAudioAPI;
+using VELVIVEX.GALRILOR.Plugin.Audio.Shared;
+using VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.Audio;
+using VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG;
 using VELVIVEX.NEWAEM.Foundation;
 using Xunit;
 
@@ -77,6 +85,15 @@ namespace GALRILOR.Tests
             Run("create audio", "bind audio", "stop audio", "create audio", "bind audio");
 
             Assert.Equal("Log.Write \"\" AudioDeviceID=dev6\n", Run("audio dev6").Replace("\r", ""));
+
+            // a stopped source fires no more
+            var audio = new AudioSourcePlugin();
+            int fired = 0;
+            audio.OnEventFired = (o, e) => fired++;
+            audio.StartFiringEvent(new AudioEventDescriptor());
+            audio.Stop();
+            MMDeviceEnumerator.DeviceChanged("dev7");
+            Assert.Equal(0, fired);
         }
 
         [Fact]
@@ -87,6 +104,15 @@ namespace GALRILOR.Tests
             Assert.Contains(@"Log.Write ""software\galrilortest"" REGObjectID=software\galrilortest", Run(@"reg HKCU\Software\GalrilorTest\Sub"));
             Assert.Equal("", Run(@"reg HKLM\Software\GalrilorTest", @"reg HKCU\Software\GalrilorTestOther"));
             Assert.Equal("error: Invalid event descriptor GalrilorTest", Host_.Execute("create reg GalrilorTest"));
+
+            // a change with no handler set goes on to re-arm the key (a Win32 call that fails here)
+            var plugin = new REG_Plugin();
+            Type association = typeof(REG_Plugin).GetNestedType("RegEventKeyAssociation", BindingFlags.NonPublic);
+            var regIndex = (IDictionary)Activator.CreateInstance(typeof(Dictionary<,>).MakeGenericType(typeof(IntPtr), association));
+            regIndex[IntPtr.Zero] = Activator.CreateInstance(association, plugin.CreateEvent(@"HKCU\Software\GalrilorTest"), IntPtr.Zero);
+            var handled = Assert.Throws<TargetInvocationException>(() => typeof(REG_Plugin)
+                .GetMethod("HandleRegistryChangeEvent", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(plugin, new object[] { regIndex, IntPtr.Zero }));
+            Assert.IsAssignableFrom<TypeLoadException>(handled.InnerException);
         }
 
         [Fact]

@@ -159,8 +159,16 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.Audio
         /// </summary>
         public void Stop()
         {
-            // Clear all suported event.
-            SuportedEvents_.Clear();
+            // Clear all suported event, taking back the registration and handler each one added.
+            lock (SyncObj_)
+            {
+                foreach (var item in SuportedEvents_)
+                {
+                    deviceEnumerator.UnRegisterNotifyclient();
+                    deviceEnumerator.OnDeviceEventsNotification -= deviceEnumerator_OnDeviceEventsNotification;
+                }
+                SuportedEvents_.Clear();
+            }
         }
 
         /// <summary>

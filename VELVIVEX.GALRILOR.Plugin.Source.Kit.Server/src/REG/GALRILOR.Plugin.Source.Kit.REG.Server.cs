@@ -122,9 +122,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         const long REG_NOTIFY_CHANGE_LAST_SET = 0x00000004L;
 
         /// <summary>
-        /// The Win32 signals stay zero until Start creates them, so adding or removing an event
-        /// before Start signals a zero handle and then waits on a confirmation that no thread will
-        /// set.
+        /// The Win32 signals stay zero until Start creates them and again after Stop, so an event
+        /// added or removed meanwhile only changes the list, which Start watches.
         /// </summary>
         public REG_Plugin()
         {
@@ -307,7 +306,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         /// <summary>
         /// The list is updated first; the listening thread then reads AddedRegEvent_, opens the key
         /// and sets the confirmation. Resetting the confirmation before signalling keeps an earlier
-        /// Set from releasing this wait early.
+        /// Set from releasing this wait early. Without a listening thread (a zero signal) there is
+        /// no confirmation to wait for.
         /// </summary>
         private void AddSupportedEvent(REGEventDescriptor regEvent)
         {
@@ -315,8 +315,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             AddedRegEvent_ = regEvent;
             ListeningThreadEventAddedConfirmationEvent_.Reset();
 
-            SetEvent(SupportedEventAddedSignal_);
-            ListeningThreadEventAddedConfirmationEvent_.WaitOne();
+            if (SetEvent(SupportedEventAddedSignal_))
+                ListeningThreadEventAddedConfirmationEvent_.WaitOne();
         }
 
         private void RemoveSupportedEvent(REGEventDescriptor regEvent)
@@ -325,8 +325,8 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             RemovedRegEvent_ = regEvent;
             ListeningThreadEventRemovedConfirmationEvent_.Reset();
 
-            SetEvent(SupportedEventRemovedSignal_);
-            ListeningThreadEventRemovedConfirmationEvent_.WaitOne();
+            if (SetEvent(SupportedEventRemovedSignal_))
+                ListeningThreadEventRemovedConfirmationEvent_.WaitOne();
         }
 
         #endregion
@@ -360,6 +360,12 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             {
                 Dictionary<nint, RegEventKeyAssociation> regIndex;
                 nint[] hSignals = InitializeListOfSignals(out regIndex);
+                // Events added before Start, or kept over a Stop, are watched again.
+                foreach (REGEventDescriptor regEvent in SuportedEvents_)
+                {
+                    AddedRegEvent_ = regEvent;
+                    hSignals = StartListeningForNewKey(regIndex);
+                }
                 ListeningThreadStartedConfirmationEvent_.Set();
                 while (true)
                 {
@@ -401,7 +407,15 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             // raised. A change made while OnFireEvent_ runs is still caught, because it signals
             // the event again after ResetEvent.
             RegEventKeyAssociation regEventKeyAssociation = regIndex[signal];
-            OnFireEvent_(this, new REGEvent(regEventKeyAssociation.RegEventDescriptor));
+            // A handler that is unset or throws must not end the listening thread.
+            try
+            {
+                OnFireEvent_(this, new REGEvent(regEventKeyAssociation.RegEventDescriptor));
+            }
+            catch (Exception ex)
+            {
+                VELVIVEX.LOG.Foundation.LogMessages.Exception(ex);
+            }
             ResetEvent(signal);
             RegNotifyChangeKeyValue(regEventKeyAssociation.RegKey, true, (int)REG_NOTIFY_CHANGE_LAST_SET, signal, true);
 
@@ -552,13 +566,15 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         }
 
         /// <summary>
-        /// Stop called without a prior Start signals a zero handle and then waits forever.
+        /// Stop called without a prior Start signals a zero handle and does not wait. The closed
+        /// signals are zeroed, so later adds and removes do not wait either.
         /// </summary>
         private void StopListeningThread()
         {
             ListeningThreadStoppedConfirmationEvent_.Reset();
-            SetEvent(StopListeningThreadSignal_);
-            ListeningThreadStoppedConfirmationEvent_.WaitOne();            
+            if (SetEvent(StopListeningThreadSignal_))
+                ListeningThreadStoppedConfirmationEvent_.WaitOne();
+            StopListeningThreadSignal_ = SupportedEventAddedSignal_ = SupportedEventRemovedSignal_ = IntPtr.Zero;
         }
         #endregion
     }

@@ -75,9 +75,10 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
         public void StopThread()
         {
             ExitEvent.Set();
-            // Clearing the shared manager drops every registered handler, including ones that
-            // other monitors may be relying on.
-            REG.GetIREG().Clear();
+            // Only this monitor's subkeys leave the shared manager; other monitors keep theirs.
+            lock (_RegistryEvents)
+                foreach (RegistryEvent regEvent in _RegistryEvents)
+                    REG.GetIREG().UnRegisterREGAction(regEvent.Subkey);
         }
 
         /// <summary>
@@ -115,8 +116,6 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
 
             regEvent.Rootkey = RootKey;
             regEvent.Subkey = SubKey;
-            // The event is named after the subkey, so two monitors watching the same subkey share
-            // one event object.
             regEvent.EventHandle = CreateOneEvent(regEvent.Subkey);
 
             lock (_RegistryEvents)
@@ -189,7 +188,7 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             UpdateEvent.Set();
         }
 
-        // This function creates a named event that is signaled when the registry key changes.
+        // This function creates an event that is signaled when the registry key changes.
         IntPtr CreateOneEvent(string eventName)
         {
             IntPtr ps = IntPtr.Zero;
@@ -197,9 +196,9 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.REG
             // Backslashes are replaced because the kernel treats them as namespace separators in
             // event names. For example, Software\X becomes Software.X.
             eventName = eventName.Replace("\\",".");
-            // Auto-reset and initially unsignaled. If a named event already exists, its handle is
-            // returned.
-            IntPtr iRValue = CreateEvent(ps, false, false, eventName);
+            // Auto-reset and initially unsignaled. The event has no name: a named one would be
+            // shared by every key and monitor with the same subkey, and wake only one of them.
+            IntPtr iRValue = CreateEvent(ps, false, false, null);
             return iRValue;
         }
 
