@@ -159,14 +159,12 @@ namespace VELVIVEX.GALRILOR.Plugin.Source.Kit.Server.Audio
         /// </summary>
         public void Stop()
         {
-            // Clear all suported event, taking back the registration and handler each one added.
+            // Clear all suported event; StopFiringEvent takes back the registration and handler
+            // each one added.
             lock (SyncObj_)
             {
-                foreach (var item in SuportedEvents_)
-                {
-                    deviceEnumerator.UnRegisterNotifyclient();
-                    deviceEnumerator.OnDeviceEventsNotification -= deviceEnumerator_OnDeviceEventsNotification;
-                }
+                foreach (var item in SuportedEvents_.ToArray())
+                    StopFiringEvent(item);
                 SuportedEvents_.Clear();
             }
         }
